@@ -370,6 +370,10 @@ namespace SistemaHonorarios
 
             return Valor;
         }
+        public string DevDic(Dictionary<string, string> Dic, string Busca)
+        {
+            return DevDic(Dic, Busca, false);
+        }
         /// <summary>
         /// Returns the company logo bytes. A non-numeric rut, a missing company or a NULL logo all
         /// return a one-byte array rather than null, so callers can always take Length.

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
-using ADOX;
 
 namespace SistemaHonorarios
 {

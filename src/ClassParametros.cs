@@ -13,6 +13,7 @@ namespace SistemaHonorarios
         /// </summary>
         public static string BaseDatosDefecto;      // BD a Abrir a Conexion corriente
         public static string ConexionDefecto;       // Conexion Defecto
+        public static string ConexionSisconta;      // Conexion a la BD de trabajo (misma que ConexionDefecto)
         public static string ConexionSqlServer;     // Conexion Sql Server
         public static string ConexionBrarilia;      // Conexion a Bd Brarilia
         public static string Mensaje;               // Mensaje a mostrar en MDI

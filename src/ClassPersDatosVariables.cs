@@ -8,7 +8,6 @@ using System.IO;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 
-using CyleZa;
 
 namespace SistemaHonorarios
 {
