@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SistemaHonorarios.Tests
+{
+    /// <summary>
+    /// A fresh working database and folders for one test, set up through the program's own start.
+    /// </summary>
+    static class Entorno
+    {
+        public static string Carpeta;
+        public static string CarpetaDbf;
+        public static string CarpetaCliente;
+
+        public static void Nuevo()
+        {
+            Carpeta = Path.Combine(Path.GetTempPath(), "SistemaHonorarios.Tests", Guid.NewGuid().ToString("N"));
+            CarpetaDbf = Path.Combine(Carpeta, "Dbf");
+            CarpetaCliente = Path.Combine(Carpeta, "Datos", "1");
+            Directory.CreateDirectory(CarpetaDbf);
+            var Ajustes = new NameValueCollection
+            {
+                { "BaseDatosDefecto", "Access" },
+                { "ConexionDefecto", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(Carpeta, "Trabajo.mdb") },
+                { "ConexionDbf", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + CarpetaDbf + ";Extended Properties=dBASE IV" },
+                { "ConexionCliente", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + CarpetaCliente + ";Extended Properties=dBASE IV" },
+                { "CarpetaSistema", "Datos" },
+                { "RutCliente", "76543210" },
+                { "DigCliente", "3" },
+                { "RazonSocialCliente", "Cliente de Prueba Ltda" },
+                { "CodigoCliente", "1" },
+                { "AnoTrabajo", "2024" },
+            };
+            Program.Inicia(Ajustes, Carpeta);
+        }
+    }
+}
