@@ -815,7 +815,7 @@ namespace SistemaHonorarios
                         if (Filtro.Trim().Length > 0)
                         {
                             Wer.Append("PCTCODI>0 AND ");
-                            Wer.Append(DevStr("Subst", Valor, "PCTCODI") + "),5,3)<>'000' AND ");
+                            Wer.Append(DevStr("Subst", Valor, "PCTCODI") + ")),5,3)<>'000' AND ");
 
                             if (ClassParametros.BaseDatosDefecto == TipoBd.SqlServer.ToString())
                             {

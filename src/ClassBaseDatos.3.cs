@@ -89,9 +89,8 @@ namespace SistemaHonorarios
                            break;
                     }
                     break;
-                // Also left open: the Access form leaves four parentheses to close and the SQL
-                // Server form two. The caller appends the remaining arguments and closes them to
-                // suit the engine.
+                // Also left open: both forms leave two parentheses for the caller to close, then
+                // the substring's arguments and its own closing parenthesis.
                 case "Subst":
                     switch (Lenguaje)
                     {
@@ -518,9 +517,14 @@ namespace SistemaHonorarios
                 }
 
             }
-             // The file is reopened so the data pass starts again at the first line. In header
-             // mode that line is consumed as the column names (NombCol) and is not added as a row.
+             // The file is reopened so the data pass starts again at the line the names came from
+             // (the second for Paperless). In header mode that line is consumed as the column names
+             // (NombCol) and is not added as a row.
              oEscritor = new StreamReader(archivo);
+            if (Emp == OrigXml.Paperless.ToString())
+            {
+                oEscritor.ReadLine();
+            }
             int dtr=0;
             string[] NombCol = new string[] { };
 
@@ -630,10 +634,31 @@ namespace SistemaHonorarios
                 }
             }
         }
+        /// <summary>
+        /// With Dbf the names come from the legacy files of the dBase folder (PLCUENT, or CECOSTO
+        /// with COSCODI and COSNOMB); otherwise as the four-argument form.
+        /// </summary>
         public void LlenaCtaCc(ref DataTable Dt, string CampoCtaCc, string CampoNombre, bool Cta, bool Dbf)
         {
             DataTable DtR = new DataTable();
-
+            if (!Dbf)
+            {
+                LlenaCtaCc(ref Dt, CampoCtaCc, CampoNombre, Cta);
+                return;
+            }
+            Subruti Sub = new Subruti();
+            DtR = Sub.Tabla(Cta ? "PLCUENT" : "CECOSTO", "");
+            string Codigo = Cta ? "PCTCODI" : "COSCODI";
+            string Nombre = Cta ? "PCTNOMB" : "COSNOMB";
+            DataRow[] Result;
+            for (int i = 0; i < Dt.Rows.Count; i++)
+            {
+                Result = DtR.Select(Codigo + "=" + Dt.Rows[i][CampoCtaCc].ToString());
+                if (Result.Length > 0)
+                {
+                    Dt.Rows[i][CampoNombre] = Result[0][Nombre].ToString().Trim();
+                }
+            }
         }
         /// <summary>
         /// Fills CampoRs with the client name, followed by the paternal and maternal surnames when

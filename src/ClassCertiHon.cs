@@ -879,7 +879,7 @@ namespace SistemaHonorarios
                         Dr["CODEGLO"] = Sub.mespal(x);
                         Dr["CODEDEB"] = 0;
                         Dr["CODEHAB"] = 0;
-                        Dr["CODEDUF"] = F.Factores_[0, x];
+                        Dr["CODEDUF"] = F.Factores_[12, x];
                         Dr["SALDO"] = 0;
                         Dr["SALDOAC"] = 0;
                         Dts.Rows.Add(Dr);

@@ -169,9 +169,7 @@ namespace SistemaHonorarios {
                 Mes11 = val[11];
                 Mes12 = val[12];
                 Mes13 = val[13];
-                // Graba rebuilds every month from DtGrid rather than from the values just set, so
-                // DtGrid must already be loaded before this call.
-                Graba();
+                GrabaLinea();
             }
         }
         /// <summary>
@@ -184,7 +182,7 @@ namespace SistemaHonorarios {
             if (DtDbf.Rows.Count > 0) {
                 Comes = new double[13 + 1 + 1];
                 for (int num = 1; num <= 13; num++) {
-                    double.TryParse(DtDbf.Rows[0]["COMES" + num.ToString()].ToString(), out Comes[num]);
+                    double.TryParse(DtDbf.Rows[0]["Mes" + Subruti.mesp(num)].ToString(), out Comes[num]);
                 }
                 Mes01 = Comes[1];
                 Mes02 = Comes[2];

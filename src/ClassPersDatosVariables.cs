@@ -845,8 +845,8 @@ namespace SistemaHonorarios
         }
 
         /// <summary>
-        /// Fills Dt and DtPer for the current Rut. On the DBF path, TransfDbfSql returns an empty
-        /// DataSet, so its table lookups give null.
+        /// Fills Dt and DtPer for the current Rut; on the DBF path from the tables TransfDbfSql
+        /// converts.
         /// </summary>
         public void RecuperaDatos(bool dbf)
         {
@@ -1005,7 +1005,7 @@ namespace SistemaHonorarios
             }
             else
             {
-                DataTable Dtc = new DataTable();
+                DataTable Dtc = BD.TablaConFiltro(new StringBuilder("SELECT * FROM " + Tablas.CentroCosto.ToString()), "");
                 // The DBF templates are read only for their column layout and emptied before SQL
                 // rows are copied in.
                 DbDt = Sub.Tabla("DCODMMAA", "", ClassParametros.ConexionDbf);
@@ -1053,7 +1053,7 @@ namespace SistemaHonorarios
                         }
                         else
                         {
-                            Tipo = Sub.TipoCampo(Dr1[kv.Key].GetType().ToString());
+                            Tipo = Sub.CampoTipo(Dtt.Columns[kv.Key].DataType.ToString());
                             if (Tipo == TiposCampos.Numero.ToString())
                             {
                                 Int64.TryParse(Per.DtToda_.Rows[i][kv.Value].ToString(), out ValorN);
@@ -1095,8 +1095,6 @@ namespace SistemaHonorarios
                         DbDt.Rows[i]["MCENCO"] = Dr[0]["MCENCO"];
                         DbDt.Rows[i]["NOMBRE"] = Dr[0]["MAPPAT"].ToString().Trim() + " " + Dr[0]["MAPMAT"].ToString().Trim() + " " + Dr[0]["MNOMBR"].ToString().Trim();
                     }
-                    // Dtc is a new empty table, so this lookup never finds a match and DNOMCC
-                    // stays empty on the SQL path.
                     Dr = Dtc.Select("CcCodigo = " + DbDt.Rows[i]["MCENCO"].ToString());
                     if (Dr.Length > 0)
                     {
@@ -1108,10 +1106,11 @@ namespace SistemaHonorarios
             }
 
             // Rows whose MCENCO text differs from Cual are removed; rows with no personal match
-            // have an empty MCENCO and are dropped too.
+            // have an empty MCENCO and are dropped too. The loops run backwards because deleting
+            // an added row removes it at once.
             if (SoloUnCc)
             {
-                for (int i = 0; i < DbDt.Rows.Count; i++)
+                for (int i = DbDt.Rows.Count - 1; i >= 0; i--)
                 {
 
                     if (DbDt.Rows[i]["MCENCO"].ToString() != Cual)
@@ -1122,7 +1121,7 @@ namespace SistemaHonorarios
                 }
                 DbDt.AcceptChanges();
 
-                for (int i = 0; i < Dtt.Rows.Count; i++)
+                for (int i = Dtt.Rows.Count - 1; i >= 0; i--)
                 {
                     if (Dtt.Rows[i]["MCENCO"].ToString() != Cual)
                     {
@@ -1143,9 +1142,32 @@ namespace SistemaHonorarios
             return Ds;
         }
 
+        /// <summary>
+        /// Turns the month's DBF tables (RecuperaDbf) into the working database's layout
+        /// (RecuperaSisco's tables, without rows), mapping names through CamposEquiv; kept in
+        /// DsDbfConv.
+        /// </summary>
         public DataSet TransfDbfSql()
         {
-            DataSet DsOl = new DataSet();
+            ClassBaseDatos BD = new ClassBaseDatos();
+            DataSet DsOl = RecuperaSisco().Clone();
+            foreach (DataTable DtO in RecuperaDbf().Tables)
+            {
+                DataTable DtD = DsOl.Tables[DtO.TableName];
+                Dictionary<string, string> Dic = BD.CamposEquiv(false, DtO.TableName);
+                foreach (DataRow DrO in DtO.Rows)
+                {
+                    DataRow DrD = DtD.NewRow();
+                    foreach (KeyValuePair<string, string> kv in Dic)
+                    {
+                        if (DtO.Columns.Contains(kv.Key) && DtD.Columns.Contains(kv.Value) && DrO[kv.Key] != DBNull.Value)
+                            DrD[kv.Value] = DrO[kv.Key];
+                    }
+                    DtD.Rows.Add(DrD);
+                }
+                BD.LlenaCeroNuloTodo(ref DtD);
+            }
+            DsDbfConv = DsOl;
             return DsOl;
         }
         /// <summary>
@@ -1160,9 +1182,8 @@ namespace SistemaHonorarios
             ClassBaseDatos BD;
             if (dbf)
             {
-                Dts = DsDbfConv.Tables[Tablas.PerVariable.ToString()];
-                // On the DBF path Dts is the table held in DsDbfConv, so adding Nombre changes
-                // that shared table and a second call throws on the duplicate column.
+                // A copy, so that adding Nombre leaves the table held in DsDbfConv as it is.
+                Dts = DsDbfConv.Tables[Tablas.PerVariable.ToString()].Copy();
                 Dts.Columns.Add("Nombre", typeof(string)).SetOrdinal(0);
 
                 DtPers = DsDbfConv.Tables[Tablas.Personal.ToString()];
@@ -1271,11 +1292,10 @@ namespace SistemaHonorarios
 
 
             NumComprimidos[1] = Sub.NombreLibro(Libros.Sueldos.ToString(), PerMes.ToString(), PerAño.ToString());
-            // The other three file names reuse characters 1–7 of the D book name under a different
-            // first letter, so NombreLibro must return at least 8 characters.
-            NumComprimidos[0] = "P" + NumComprimidos[1].Substring(1, 7);
-            NumComprimidos[2] = "H" + NumComprimidos[1].Substring(1, 7);
-            NumComprimidos[3] = "M" + NumComprimidos[1].Substring(1, 7);
+            // The other three file names reuse the D book name after its first letter.
+            NumComprimidos[0] = "P" + NumComprimidos[1].Substring(1);
+            NumComprimidos[2] = "H" + NumComprimidos[1].Substring(1);
+            NumComprimidos[3] = "M" + NumComprimidos[1].Substring(1);
 
 
             DataTable Dt = Sub.Tabla("PCODMMAA", " WHERE MRUT=5 order by MCENCO ", ClassParametros.ConexionDbf);
@@ -1313,12 +1333,22 @@ namespace SistemaHonorarios
             return Ds;
         }
 
+        /// <summary>
+        /// The same five tables as RecuperaDbf (Personal, PerVariable, HaberesyDescVar,
+        /// HaberesyDesc, MovPersonal) from the working database, for the company and month.
+        /// </summary>
         public DataSet RecuperaSisco()
         {
-
-
-
+            ClassBaseDatos BD = new ClassBaseDatos();
+            string[] Tbls = { Tablas.Personal.ToString(), Tablas.PerVariable.ToString(), Tablas.HaberesyDescVar.ToString(),
+                Tablas.HaberesyDesc.ToString(), Tablas.MovPersonal.ToString() };
             DataSet DsSisco = new DataSet();
+            foreach (string Tbl in Tbls)
+            {
+                DataTable DtS = BD.TablaConFiltro(Tbl, "SELECT * FROM " + Tbl + (Tbl == Tablas.HaberesyDesc.ToString() ? "" : were(false, false)));
+                DtS.TableName = Tbl;
+                DsSisco.Tables.Add(DtS);
+            }
             return DsSisco;
         }
 
@@ -1430,9 +1460,10 @@ namespace SistemaHonorarios
                     Int64.TryParse(DtTodo.Rows[0]["HEnormal"].ToString(), out ValoresMes[1]);
                     Int64.TryParse(DtTodo.Rows[0]["HE100"].ToString(), out ValoresMes[2]);
                     Int64.TryParse(DtTodo.Rows[0]["HrsExDgo"].ToString(), out ValoresMes[3]);
-                    // DiasTrab can hold fractional days, and a value like "20.5" fails
-                    // Int64.TryParse and counts as 0.
-                    Int64.TryParse(DtTodo.Rows[0]["DiasTrab"].ToString(), out ValoresMes[4]);
+                    // DiasTrab can hold fractional days ("20.5"): read as a number, whole days kept.
+                    double Dias = 0;
+                    double.TryParse(DtTodo.Rows[0]["DiasTrab"].ToString(), out Dias);
+                    ValoresMes[4] = (Int64)Dias;
 
                     TotImponible[0] = TotImponible[0] + ValoresMes[0];
                     // HE100 is added twice, as shown; HEnormal and HrsExDgo are added once.
@@ -1523,17 +1554,105 @@ namespace SistemaHonorarios
 
         }
 
+        /// <summary>
+        /// Computes the pay of the loaded worker (Rut and the month's entry fields) with the
+        /// parameters of CargaParametros and saves it with GrabaCálculo; false when the worker is
+        /// not in the month's staff or the save fails. Caps are the TopesPesos of the month (a cap
+        /// of 0 caps nothing); amounts are rounded to pesos.
+        /// </summary>
         bool Calculo()
         {
+            Per.P_Rut = Rut;
+            Per.Recupera(false);
+            if (Per.PerDts_.Rows.Count == 0)
+            {
+                return false;
+            }
+            Func<double, double, int> Topa = (Valor, Tope) => (int)Math.Round(Tope > 0 && Valor > Tope ? Tope : Valor);
+            Licencia = (int)Math.Min(UltimoDia, Licencias(DtMovPer.Select("Rut=" + Rut.ToString()), false));
+            // Part month: monthly amounts are paid by days worked over UltimoDia (30 or the
+            // month's days, MesLab); a daily wage is paid per day worked.
+            double Prop = Math.Min(DiasTrab, UltimoDia) / UltimoDia;
+            int SueldoMes = Per.P_TipoSueldo == 2 ? Per.P_Sueldo * 30 : Per.P_Sueldo;
+            Sueldo = (int)Math.Round(Per.P_TipoSueldo == 2 ? Per.P_Sueldo * DiasTrab : Per.P_Sueldo * Prop);
 
+            // Zone bonus (GratZona 2 north, 3 south) on the wage, capped; week-rest pay (semana
+            // corrida) on the variable pay by working days and Sundays.
+            GratiZona = Per.GratZona_ == 2 ? Topa(Sueldo * PorcZonaNorte / 100, GratZonaNorteTope)
+                : Per.GratZona_ == 3 ? Topa(Sueldo * PorcZonaSur / 100, GratZonaSurTope) : 0;
+            OtrosImp = OtrosI + GratiZona + (DiasScHab > 0 ? (int)Math.Round((Bonos + OtrosI) / DiasScHab * DiasScDgo) : 0);
+            PropHd();
+            int Imponible = Sueldo + Bonos + OtrosImp + OtHdImp;
 
-            return true;
+            // Hours: FactorHe (50%, 100%, ordinary) on the monthly wage, or on the taxable pay
+            // when CalHe50/CalHe100 is 2 (Sobre total imponible). Sunday hours at the ordinary
+            // rate, Sunday overtime at 100%; late hours are taken off.
+            HEnormal = (int)Math.Round(Horasextra * (CalHe50 == 2 ? Imponible : SueldoMes) * FactorHe[0]);
+            HE100 = (int)Math.Round(hora100 * (CalHe100 == 2 ? Imponible : SueldoMes) * FactorHe[1]);
+            HrsDgo = (int)Math.Round(HorasDgo * SueldoMes * FactorHe[2]);
+            HrsExDgo = (int)Math.Round(HorasExDgo * SueldoMes * FactorHe[1]);
+            Hatraso = (int)Math.Round(HorasAtr * SueldoMes * FactorHe[2]);
+            Imponible = Imponible + HEnormal + HE100 + HrsDgo + HrsExDgo - Hatraso;
+
+            // Bonus (GratiTipo 1 legal, 2 none, 3 agreed): 25% of the wage, or of the taxable pay
+            // when CalGr is 2, up to the month's cap by days worked.
+            Gratif = Per.P_GratiTipo == 1 ? Topa((CalGr == 2 ? Imponible : Sueldo) * 0.25, TopesPesos[CTopegrat] * Prop)
+                : Per.P_GratiTipo == 3 ? Per.P_GratiValor : 0;
+            TotImpon = Imponible + Gratif;
+
+            AsigFam = TramoAfam(Per.CfSueldo_ > 0 ? Per.CfSueldo_ : TotImpon) + FamRet;
+            Movilizacion = (int)Math.Round(Per.P_Movilizacion * Prop);
+            Colacion = (int)Math.Round(Per.P_Colacion * Prop);
+            OtrosNoImp = Vacaciones + Indemn + Desahucio;
+            TotalGan = TotImpon + AsigFam + Movilizacion + Colacion + OtrosNoImp + OtHdNiNt + OtHdNiTr;
+
+            // Pension (fund + commission, and the disability insurance the employer pays) on the
+            // pay up to the AFP cap; none for a pensioner who does not contribute (Jubilado 2).
+            ImponAfp = Topa(TotImpon, TopesPesos[CTopeAfp]);
+            ImponInd = Topa(TotImpon, TopesPesos[CTopeRegAnt]);
+            PorcAfp = Per.Jubilado_ == 2 ? 0 : AfpPorc(false);
+            PorcInv = Per.Jubilado_ == 2 ? 0 : AfpPorc(true);
+            Afp = (int)Math.Round(ImponAfp * PorcAfp / 100);
+            SinvBase = ImponAfp;
+            Sinvalidez = (int)Math.Round(SinvBase * PorcInv / 100);
+            AfpAhorro = Topa(Per.AfpAhorro_, TopesPesos[CTopeAhorro]);
+            // Voluntary savings (ApvTipo 1 pesos, 2 UF, 3 % of the taxable pay), capped.
+            Apv = Topa(Per.ApvTipo_ == 2 ? Per.ApvValor_ * Uf : Per.ApvTipo_ == 3 ? TotImpon * Per.ApvValor_ / 100 : Per.ApvValor_, TopesPesos[CTopeApv]);
+            DepConv = Per.DepConvenido_;
+
+            // Unemployment insurance: open-ended contract (1) 0.6% worker and 2.4% employer,
+            // others 3% employer, after 11 years 0.8% employer only.
+            ImponSc = Per.SegCesantia_ ? Topa(TotImpon, TopesPesos[CTopeSc]) : 0;
+            bool Indefinido = Per.P_ContratoCodigo == 1 && !Per.SegCes11Años_;
+            ScApTrab = Indefinido ? (int)Math.Round(ImponSc * 0.006) : 0;
+            ScApEmpl = (int)Math.Round(ImponSc * (Per.SegCes11Años_ ? 0.008 : Indefinido ? 0.024 : 0.03));
+
+            // Health: 7% of the pay up to its cap; an agreed plan above that is the additional.
+            int ImponSalud = Topa(TotImpon, TopesPesos[CTopeSalud]);
+            Isapre = (int)Math.Round(ImponSalud * 0.07);
+            Pactado = PactadoIsap(DtMovPer, Per.PerDts_.Rows[0], ImponSalud);
+            AdicIsapre = Pactado > Isapre ? Pactado - Isapre : 0;
+
+            // Income tax: the bracket (in UTM) that holds the taxable pay, factor less rebate.
+            TotTribu = Math.Max(0, TotImpon - Afp - Isapre - ScApTrab - Apv + OtHdNiTr);
+            ImptoUnico = 0;
+            foreach (DataRow Iu in DtImptoU.Rows)
+            {
+                if (TotTribu > Convert.ToDouble(Iu["IuDesde"]) * Utm && TotTribu <= Convert.ToDouble(Iu["IuHasta"]) * Utm)
+                {
+                    ImptoUnico = (int)Math.Round(TotTribu * Convert.ToDouble(Iu["IuFactor"]) - Convert.ToDouble(Iu["IuRebaja"]) * Utm);
+                }
+            }
+
+            OtrosDesc = Prestamos + Mercaderia;
+            TotDesc = Afp + AfpAhorro + Apv + Isapre + AdicIsapre + ScApTrab + ImptoUnico + OtrosDesc + OtDescHd;
+            Apago = TotalGan - TotDesc - Anticipos;
+            return GrabaCálculo();
         }
 
         /// <summary>
-        /// Loads parameters and, when Todas is true, loads each row of the month into the fields in
-        /// turn; the per-row step is the parameterless Calculo, which returns true and does
-        /// nothing. Always returns true.
+        /// Loads parameters and computes the worker in use or, when Todas is true, each row of the
+        /// month in turn (with its loans and goods taken from the row); false if any fails.
         /// </summary>
         public bool Calculo(bool Todas)
         {
@@ -1549,13 +1668,15 @@ namespace SistemaHonorarios
                 {
                     CargaDatos(Dts, i, TipoCarga.todos.ToString());
                     Rut = Convert.ToInt32(Dts.Rows[i]["Rut"].ToString());
-                    Calculo();
+                    int.TryParse(Dts.Rows[i]["Prestamos"].ToString(), out Prestamos);
+                    int.TryParse(Dts.Rows[i]["Mercaderia"].ToString(), out Mercaderia);
+                    Grabo = Calculo() && Grabo;
 
                 }
             }
             else
             {
-                Calculo();
+                Grabo = Calculo();
             }
             return Grabo;
         }
@@ -1848,39 +1969,232 @@ namespace SistemaHonorarios
         }
 
 
+        /// <summary>
+        /// Adds up the worker's earnings and deductions of the month (DtOtHd) by the kind of their
+        /// code in DtHabDesc (TipoHabDesc: 1 taxable, 2 non-taxable, 3 deduction) into OtHdImp,
+        /// OtHdNiTr (non-taxable but subject to income tax, HdTributable 1), OtHdNiNt and OtDescHd.
+        /// Amounts in UF (HdMoneda 2) become pesos; codes with HdPropDs 1 go by days worked.
+        /// </summary>
         void PropHd()
         {
-            
+            OtHdImp = 0; OtHdNiNt = 0; OtHdNiTr = 0; OtDescHd = 0;
+            foreach (DataRow Hd in DtOtHd.Select("Rut=" + Rut.ToString()))
+            {
+                DataRow[] Cod = DtHabDesc.Select("HdCodigo=" + Hd["HdCodigo"].ToString());
+                if (Cod.Length == 0)
+                {
+                    continue;
+                }
+                double Monto = Convert.ToDouble(Hd["HdMonto"]) * (Hd["HdMoneda"].ToString() == "2" ? Uf : 1);
+                if (Cod[0]["HdPropDs"].ToString() == "1")
+                {
+                    Monto = Monto * Math.Min(DiasTrab, UltimoDia) / UltimoDia;
+                }
+                int Valor = (int)Math.Round(Monto);
+                switch (Cod[0]["HdTipo"].ToString())
+                {
+                    case "1":
+                        OtHdImp += Valor;
+                        break;
+                    case "2":
+                        if (Cod[0]["HdTributable"].ToString() == "1")
+                            OtHdNiTr += Valor;
+                        else
+                            OtHdNiNt += Valor;
+                        break;
+                    case "3":
+                        OtDescHd += Valor;
+                        break;
+                }
+            }
         }
+
+        /// <summary>
+        /// Loads the parameters of the month (PerMes, PerAño): UF, UTM, minimum wage, caps and zone
+        /// rates (DatosFijos; caps in UF, the bonus cap in minimum wages a year), the company's
+        /// choices (Empresas: CalcGrat, CalcHr50, CalcHr100, MesLab, CCAF, mutual), AFP rates,
+        /// Isapres, tax and family-allowance brackets, and the month's staff movements and
+        /// earnings/deductions; with Dbf these last come from the legacy files (their names).
+        /// </summary>
         public void CargaParametros(bool Dbf)
         {
-            
+            ClassBaseDatos BD = new ClassBaseDatos();
+            Func<string, string> Periodo = P => " WHERE " + P + "Mes=" + PerMes.ToString() + " AND " + P + "Año=" + PerAño.ToString();
+            DataTable Df = BD.TablaTodaWere(Tablas.DatosFijos.ToString(), Periodo("Df"));
+            DataTable Em = BD.TablaTodaWere(Tablas.Empresas.ToString(), " WHERE EmRut=" + PerEmpresa.ToString());
+            BD.LlenaCeroNuloTodo(ref Df);
+            BD.LlenaCeroNuloTodo(ref Em);
+            string[] Topes = { "DfTopeAfp", "DfTopeSc", "DfTopeSalud", "DfTopeAhorro", "DfTopeRegAnt", "DfTopeGrat", "DfTopeGratZNorte", "DfTopeGratZSur", "DfTopeApv" };
+            TopesUf = new double[Topes.Length];
+            TopesPesos = new Int64[Topes.Length];
+            Uf = 0; Utm = 0; IngMinimo = 0; PorcZonaNorte = 0; PorcZonaSur = 0;
+            double Jornada = 45;
+            if (Df.Rows.Count > 0)
+            {
+                Uf = Convert.ToDouble(Df.Rows[0]["DfUf"]);
+                Utm = Convert.ToInt32(Df.Rows[0]["DfUtm"]);
+                IngMinimo = Convert.ToInt32(Df.Rows[0]["DfIngMinimo"]);
+                PorcZonaNorte = Convert.ToDouble(Df.Rows[0]["DfPorcZonaNorte"]);
+                PorcZonaSur = Convert.ToDouble(Df.Rows[0]["DfPorcZonaSur"]);
+                if (Convert.ToDouble(Df.Rows[0]["DfJornada"]) > 0)
+                    Jornada = Convert.ToDouble(Df.Rows[0]["DfJornada"]);
+                for (int i = 0; i < Topes.Length; i++)
+                    TopesUf[i] = Convert.ToDouble(Df.Rows[0][Topes[i]]);
+            }
+            for (int i = 0; i < Topes.Length; i++)
+                TopesPesos[i] = (Int64)Math.Round(TopesUf[i] * (i == CTopegrat ? IngMinimo / 12.0 : Uf));
+            GratZonaNorteTope = (int)TopesPesos[CTopeGratZNorte];
+            GratZonaSurTope = (int)TopesPesos[CTopeGratZSur];
+            // Hourly rate over the monthly wage: 28 days over 4 weeks of Jornada hours, month of 30.
+            double Hora = 28.0 / (30 * 4 * Jornada);
+            FactorHe = new double[3] { Hora * 1.5, Hora * 2, Hora };
+
+            CalGr = 0; CalHe50 = 0; CalHe100 = 0; MesLab = 0; PorcMutual = 0;
+            CodCcaf = new int[2]; CodMutual = new int[2];
+            if (Em.Rows.Count > 0)
+            {
+                CalGr = Convert.ToInt32(Em.Rows[0]["EmCalGr"]);
+                CalHe50 = Convert.ToInt32(Em.Rows[0]["EmCalHe50"]);
+                CalHe100 = Convert.ToInt32(Em.Rows[0]["EmCalHe100"]);
+                MesLab = Convert.ToInt32(Em.Rows[0]["EmMesLab"]);
+                CodCcaf[0] = Convert.ToInt32(Em.Rows[0]["EmCcaf"]);
+                CodMutual[0] = Convert.ToInt32(Em.Rows[0]["EmMutual"]);
+                PorcMutual = Convert.ToDouble(Em.Rows[0]["EmPorcMutual"]);
+            }
+            AfCcaf = CodCcaf[0] > 0;
+            AfMutual = CodMutual[0] > 0;
+            UltimoDiaMes = DateTime.DaysInMonth(PerAño, PerMes);
+            UltimoDia = MesLab == 2 ? UltimoDiaMes : 30;
+
+            DtAfp = BD.TablaTodaWere(Tablas.Afp.ToString(), Periodo("Af"));
+            DtIsapre = BD.TablaTodaWere(Tablas.Isapre.ToString(), "");
+            DtCcaf = BD.TablaTodaWere(Tablas.Ccaf.ToString(), "");
+            DtMutual = BD.TablaTodaWere(Tablas.Mutual.ToString(), "");
+            DtImptoU = BD.TablaTodaWere(Tablas.ImptoUnico.ToString(), Periodo("Iu") + " ORDER BY IuTramo");
+            BD.LlenaCeroNuloTodo(ref DtAfp);
+            BD.LlenaCeroNuloTodo(ref DtImptoU);
+            DataTable Af = BD.TablaTodaWere(Tablas.AsigFamiliar.ToString(), Periodo("Asf") + " ORDER BY AsfTramo");
+            BD.LlenaCeroNuloTodo(ref Af);
+            AfTramo = new int[Af.Rows.Count, 4];
+            for (int i = 0; i < Af.Rows.Count; i++)
+            {
+                AfTramo[i, 0] = Convert.ToInt32(Af.Rows[i]["AsfTramo"]);
+                AfTramo[i, 1] = Convert.ToInt32(Af.Rows[i]["AsfDesde"]);
+                AfTramo[i, 2] = Convert.ToInt32(Af.Rows[i]["AsfHasta"]);
+                AfTramo[i, 3] = Convert.ToInt32(Af.Rows[i]["AsfMonto"]);
+            }
+
+            if (Dbf)
+            {
+                DataSet Ds = RecuperaDbf();
+                DtMovPer = Ds.Tables[Tablas.MovPersonal.ToString()];
+                DtOtHd = Ds.Tables[Tablas.HaberesyDescVar.ToString()];
+                DtHabDesc = Ds.Tables[Tablas.HaberesyDesc.ToString()];
+            }
+            else
+            {
+                DtMovPer = BD.TablaTodaWere(Tablas.MovPersonal.ToString(), were(false, false));
+                DtOtHd = BD.TablaTodaWere(Tablas.HaberesyDescVar.ToString(), Were);
+                DtHabDesc = BD.TablaTodaWere(Tablas.HaberesyDesc.ToString(), "");
+                BD.LlenaCeroNuloTodo(ref DtOtHd);
+                BD.LlenaCeroNuloTodo(ref DtHabDesc);
+            }
         }
 
+        /// <summary>
+        /// Loads the month's row of the worker in use (Rut) into the fields, Dt and DtPer, and
+        /// fills Nombre from the worker's data.
+        /// </summary>
         public void CargaDatosRut(bool Dbf)
         {
-            
+            RecuperaDatos(Dbf);
+            if (Dbf)
+            {
+                CargaDatos(Dt, 0, TipoCarga.todos.ToString());
+            }
+            if (DtPer.Rows.Count > 0)
+            {
+                Nombre = DtPer.Rows[0]["Nombres"].ToString().Trim() + " " + DtPer.Rows[0]["ApPat"].ToString().Trim() + " " + DtPer.Rows[0]["ApMat"].ToString().Trim();
+            }
         }
 
+        /// <summary>
+        /// Payslip of the worker in use: its month's row (with Nombre and leave days) and its
+        /// personal data; with ParaDatatable also a Liquidacion table of the computed items
+        /// (Concepto, Monto) for a grid.
+        /// </summary>
         public DataSet VerLiq(bool ParaDatatable, bool Dbf)
         {
             DataSet Ds = new DataSet();
-            
+            CargaParametros(Dbf);
+            CargaDatosRut(Dbf);
+            DataTable Dtl = Dt.Copy();
+            Dtl.Columns.Add("Nombre", typeof(string)).SetOrdinal(0);
+            foreach (DataRow Dr in Dtl.Rows)
+            {
+                Dr["Nombre"] = Nombre;
+            }
+            CargaLicencias(ref Dtl, Dbf);
+            Dtl.TableName = Tablas.PerVariable.ToString();
+            DataTable Dtp = DtPer.Copy();
+            Dtp.TableName = Tablas.Personal.ToString();
+            Ds.Tables.Add(Dtl);
+            Ds.Tables.Add(Dtp);
+            if (ParaDatatable)
+            {
+                DataTable Liq = new DataTable("Liquidacion");
+                Liq.Columns.Add("Concepto", typeof(string));
+                Liq.Columns.Add("Monto", typeof(Int64));
+                string[,] Items = ISqlStrCalculo(Tabla);
+                // The first three are the month, the year and the Rut.
+                for (int i = 3; i < Items.GetLength(0); i++)
+                {
+                    Liq.Rows.Add(Items[i, 0], Convert.ToInt64(Items[i, 1]));
+                }
+                Ds.Tables.Add(Liq);
+            }
             return Ds;
 
         }
+
+        /// <summary>
+        /// Payslips of the month: every worker when Todas is true, else the worker in use (Rut);
+        /// SoloUnCc keeps cost centre Ccosto. Tables PerVariable (with Nombre and leave days) and
+        /// Personal.
+        /// </summary>
         public DataSet VerLiqTodas(bool Todas, bool SoloUnCc, int Ccosto, bool Dbf)
         {
             DataSet Ds = new DataSet();
-            
+            CargaParametros(Dbf);
+            RecuperaTodos(SoloUnCc, Ccosto, Dbf);
+            DataView Dv = new DataView(Dts);
+            if (!Todas)
+            {
+                Dv.RowFilter = "Rut=" + Rut.ToString();
+            }
+            DataTable Dtl = Dv.ToTable();
+            CargaLicencias(ref Dtl, Dbf);
+            Dtl.TableName = Tablas.PerVariable.ToString();
+            DataTable Dtp = DtPers.Copy();
+            Dtp.TableName = Tablas.Personal.ToString();
+            Ds.Tables.Add(Dtl);
+            Ds.Tables.Add(Dtp);
             return Ds;
 
         }
 
 
+        /// <summary>
+        /// Adds a Licencia column to Dtvar: each row's leave days (movement type 3) in DtMovPer,
+        /// at most the month's UltimoDia; with Dbf the movements carry the legacy names.
+        /// </summary>
         void CargaLicencias(ref DataTable Dtvar, bool Dbf)
         {
-            
+            Dtvar.Columns.Add("Licencia", typeof(int));
+            foreach (DataRow Dr in Dtvar.Rows)
+            {
+                Dr["Licencia"] = Math.Min(UltimoDia, Licencias(DtMovPer.Select((Dbf ? "MOVRUT=" : "Rut=") + Dr["Rut"].ToString()), Dbf));
+            }
         }
 
 

@@ -697,11 +697,55 @@ namespace SistemaHonorarios
         public DataSet Contrato(string FormatoContrato, string[] Horario, string Direc)
         {
             DataSet DsContrato = new DataSet();
+            Subruti Reng = new Subruti();
+            DatosEmpresa();
+            StringBuilder SqlStr = new StringBuilder("        En " + CiudadFiniquito + ", a " + FInicio.Day.ToString() + " de " + Reng.mespal(FInicio.Month) +
+                " de " + FInicio.Year.ToString() + ", entre " + ClassParametros.RazonSocialCliente.Trim() + ", rut " + ClassParametros.RutCliente.ToString("n0") +
+                "-" + Reng.validarut(ClassParametros.RutCliente));
+            SqlStr.Append(",representada por " + RepLegalNombre + ", rut " + RepLegalRut + ", ambos ");
+            SqlStr.Append("con domicilio en " + DirecEmpresa + ", y don(ña) " + Nombres + " " + ApPat + " " + ApMat);
+            SqlStr.Append(", rut " + Rut.ToString("n0") + "-" + Dv + ", nacido(a) el " + FNacim.ToShortDateString() + ", domiciliado(a) en " + Direcion.Trim());
+            SqlStr.Append(", se ha convenido el siguiente contrato de trabajo: ");
+            ContrEn = SqlStr.ToString();
+            Contr01 = "        PRIMERO : Don(ña) " + Nombres + " " + ApPat + " " + ApMat + " se compromete a prestar servicios a " +
+                ClassParametros.RazonSocialCliente.Trim() + " en calidad de " + CargoNombre.Trim() + ", en " + Direc + ".";
+            Contr02 = "        SEGUNDO : La jornada de trabajo será la siguiente: " + string.Join(", ", Horario) + ".";
+            Contr03 = "        TERCERO : El empleador pagará una remuneración de $ " + Sueldo.ToString("n0") + " " + TipoSueldoNom.ToLower() +
+                ", más $ " + Movilizacion.ToString("n0") + " de movilización y $ " + Colacion.ToString("n0") + " de colación.";
+            SqlStr = new StringBuilder("        CUARTO : El presente contrato es " + ContratoNombre.ToLower() + ", desde el " + FInicio.Day.ToString() +
+                " de " + Reng.mespal(FInicio.Month) + " de " + FInicio.Year.ToString());
+            if (FTermino.Year > 1900)
+                SqlStr.Append(" hasta el " + FTermino.Day.ToString() + " de " + Reng.mespal(FTermino.Month) + " de " + FTermino.Year.ToString());
+            SqlStr.Append(". Para constancia firman las partes el presente contrato en dos ejemplares, quedando uno de ellos en poder de cada parte.");
+            Contr04 = SqlStr.ToString();
+            DataTable Dt = Maep_10.Copy();
+            Dt.TableName = "Maep_10";
+            DsContrato.Tables.Add(Dt);
+            DsContrato.Tables.Add(Textos(new string[,] { { "Formato", FormatoContrato }, { "ContrEn", ContrEn }, { "Contr01", Contr01 },
+                { "Contr02", Contr02 }, { "Contr03", Contr03 }, { "Contr04", Contr04 } }));
             return DsContrato;
         }
 
         void DatosEmpresa()
         {
+            Subruti Reng = new Subruti();
+            Maep_10 = Reng.Tabla("MAEP_10", " WHERE MAEPRUT=" + ClassParametros.RutCliente.ToString(),
+                ClassParametros.ConexionDbf);
+            Maep_10.Columns.Add("RepLegal", typeof(string));
+            RepLegalNombre = "";
+            RepLegalRut = "";
+            DirecEmpresa = "";
+            CiudadFiniquito = "";
+            if (Maep_10.Rows.Count > 0)
+            {
+                // El nombre del representante legal se busca por su rut en el maestro PROVEED.
+                Reng.LlenaRs(ref Maep_10, "MAEPRRL", "RepLegal", true);
+                DataRow Dr = Maep_10.Rows[0];
+                RepLegalNombre = Dr["RepLegal"].ToString();
+                RepLegalRut = Reng.DevInt64(Dr, "MAEPRRL").ToString("n0") + "-" + Dr["MAEPDRL"].ToString().Trim();
+                DirecEmpresa = Dr["MAEPDIR"].ToString().Trim() + " " + Dr["MAEPNUM"].ToString().Trim() + ", " + Dr["MAEPCOM"].ToString().Trim();
+                CiudadFiniquito = Dr["MAEPCIU"].ToString().Trim();
+            }
         }
         //Aqui comienza lo que llena las tabla del finiqito
         public DataSet Finiquito1(string RutEmpl, string Empresa, string Mes, string Año)
@@ -791,16 +835,42 @@ namespace SistemaHonorarios
              SqlStr = new StringBuilder("     Para constancia firman  las  partes  el  presente  finiquito en dos " );
             SqlStr.Append("ejemplares, quedando uno de ellos en poder de cada parte.");
             Constancia = SqlStr.ToString();
-            // The return value comes from LiqSue, which builds a new empty DataSet. The wording is
-            // only available through the P_ properties set above.
+            // The return value comes from LiqSue: the tables gathered above and the wording, which
+            // is also in the P_ properties set above.
             return LiqSue();
         }
         public DataSet LiqSue()
         {
             DataSet dS = new DataSet();
+            string[] NomTablas = { "Dcodmmaa", "Finiquit", "Maep_10" };
+            DataTable[] Tbls = { Dcodmmaa, Finiquit, Maep_10 };
+            for (int i = 0; i < Tbls.Length; i++)
+            {
+                DataTable Dt = Tbls[i].Copy();
+                Dt.TableName = NomTablas[i];
+                dS.Tables.Add(Dt);
+            }
+            dS.Tables.Add(Textos(new string[,] { { "En", En }, { "Primero", Primero }, { "Segundo", Segundo },
+                { "Tercero", Tercero }, { "Constancia", Constancia }, { "CiudadFiniq", CiudadFiniquito },
+                { "FechaFiniq", FechaFiniq.ToShortDateString() } }));
+            DsFiniquito = dS;
             return dS;
-            
          }
+
+        /// <summary>
+        /// Una tabla "Textos" de una fila: cada par {columna, texto} es una columna.
+        /// </summary>
+        DataTable Textos(string[,] Partes)
+        {
+            DataTable Dt = new DataTable("Textos");
+            for (int i = 0; i < Partes.GetLength(0); i++)
+                Dt.Columns.Add(Partes[i, 0], typeof(string));
+            DataRow Dr = Dt.NewRow();
+            for (int i = 0; i < Partes.GetLength(0); i++)
+                Dr[i] = Partes[i, 1];
+            Dt.Rows.Add(Dr);
+            return Dt;
+        }
 
        
 
@@ -1753,7 +1823,7 @@ namespace SistemaHonorarios
                     AfpAhorro = Convert.ToInt32(Temp.Rows[i]["MAHORR"].ToString());
                     SueEmpre = false;
                     if (Convert.ToInt32(Temp.Rows[i]["MSUEEMP"].ToString()) == 2)
-                        SueEmpre = false;
+                        SueEmpre = true;
                     if (graba)
                         Graba();
                 }
@@ -2124,9 +2194,36 @@ namespace SistemaHonorarios
             return Tiene;
         }
 
+        /// <summary>
+        /// Copia los datos variables del mes anterior al mes en uso a cada trabajador del mes (o
+        /// solo a Rut cuando Todos es falso) que no tiene datos con valores en el mes.
+        /// </summary>
         public bool TraspasoHdMesAnt(bool Todos, string Rut)
         {
             bool Exito = true;
+            ClassBaseDatos Dat = new ClassBaseDatos();
+            DateTime Ant = new DateTime(PerAño, PerMes, 1).AddMonths(-1);
+            DataTable DtVar = Dat.TablaConFiltro(Tabla[1], "SELECT * FROM " + Tabla[1] + were(false, true));
+            DataTable DtAnt = Dat.TablaConFiltro(Tabla[1], "SELECT Rut FROM " + Tabla[1] + " WHERE PerEmpresa=" + PerEmpresa.ToString() +
+                " AND PerMes=" + Ant.Month.ToString() + " AND PerAño=" + Ant.Year.ToString());
+            RecuperaToda(false, 0);
+            for (int i = 0; i < DtToda.Rows.Count; i++)
+            {
+                string Rutt = DtToda.Rows[i]["Rut"].ToString();
+                if ((!Todos && Rutt != Rut.Trim()) || TieneDatos(Rutt, ref DtVar) || DtAnt.Select("Rut=" + Rutt).Length == 0)
+                    continue;
+                ClassPersDatosVariables TbVa = new ClassPersDatosVariables();
+                TbVa.PerCliente_ = PerCliente;
+                TbVa.PerEmpresa_ = PerEmpresa;
+                TbVa.PerMes_ = Ant.Month;
+                TbVa.PerAño_ = Ant.Year;
+                TbVa.Rut_ = Convert.ToInt32(Rutt);
+                TbVa.RecuperaDatosVar();
+                TbVa.PerMes_ = PerMes;
+                TbVa.PerAño_ = PerAño;
+                if (!TbVa.GrabaParam())
+                    Exito = false;
+            }
             return Exito;
         }
     }

@@ -497,7 +497,7 @@ namespace SistemaHonorarios
             DrRw = DtR.NewRow();
             DrRw["DMES"] = 99;
             
-            DrRw["D151I"] = DtR.Compute("sum(D151I)", "").ToString();
+            DrRw["D151I"] = DtR.Compute("sum(D151I)", "");
             DrRw["D151"] = DtR.Compute("sum(D151)", "").ToString();
             DrRw["D151D"] = DtR.Compute("sum(D151D)", "").ToString();
             DrRw["D151A"] = DtR.Compute("sum(D151A)", "").ToString();
@@ -506,7 +506,7 @@ namespace SistemaHonorarios
             
             
             
-             DrRw["D155I"] = DtR.Compute("sum(D155I)", "").ToString();
+             DrRw["D155I"] = DtR.Compute("sum(D155I)", "");
             DrRw["D155"] = DtR.Compute("sum(D155)", "").ToString();
             DrRw["D155D"] = DtR.Compute("sum(D155D)", "").ToString();
 
@@ -543,11 +543,52 @@ namespace SistemaHonorarios
             return Por;
         }
 
+        /// <summary>
+        /// Each code IVAnnn of the year's summary against column L0nnn of the monthly forms (Ivas) of
+        /// IVARUT: DnnnI the summary, Dnnn the form, DnnnD their difference; twelve month rows, a
+        /// month missing on either side reads 0, and a totals row (DMES 99). dbf is not used.
+        /// </summary>
         public DataTable CuadraturaIvas(bool dbf)
         { 
-            
-                DataTable DtV = new DataTable();
-
+            string[] Codigos = { "142", "537", "538", "089", "077", "048", "049", "151", "155", "062", "543", "091", "092", "093", "795", "094", "504" };
+            DataTable DtV = new DataTable();
+            DtV.Columns.Add("DMES", typeof(int));
+            foreach (string Cod in Codigos)
+            {
+                DtV.Columns.Add("D" + Cod + "I", typeof(long));
+                DtV.Columns.Add("D" + Cod, typeof(long));
+                DtV.Columns.Add("D" + Cod + "D", typeof(long));
+            }
+            RecuperaAño();
+            ClassBaseDatos Ba = new ClassBaseDatos();
+            DataTable Dtc = Ba.TablaConFiltro(new StringBuilder("select * FROM Ivas WHERE IvaEmpresa=" + IVARUT + " and IvaAño=" + IVAAÑO), "");
+            DataRow DrRw;
+            long[] Valor;
+            for (int a = 1; a <= 12; a++)
+            {
+                DataRow[] FilaR = DtIvas.Select("IVAMES=" + a);
+                DataRow[] FilaL = Dtc.Select("IvaMes=" + a);
+                DrRw = DtV.NewRow();
+                DrRw["DMES"] = a;
+                foreach (string Cod in Codigos)
+                {
+                    Valor = new long[2];
+                    if (FilaR.Length > 0) { long.TryParse(FilaR[0]["IVA" + Cod].ToString(), out Valor[0]); }
+                    if (FilaL.Length > 0) { long.TryParse(FilaL[0]["L0" + Cod].ToString(), out Valor[1]); }
+                    DrRw["D" + Cod + "I"] = Valor[0];
+                    DrRw["D" + Cod] = Valor[1];
+                    DrRw["D" + Cod + "D"] = Valor[0] - Valor[1];
+                }
+                DtV.Rows.Add(DrRw);
+            }
+            //Totales
+            DrRw = DtV.NewRow();
+            DrRw["DMES"] = 99;
+            for (int c = 1; c < DtV.Columns.Count; c++)
+            {
+                DrRw[c] = DtV.Compute("sum(" + DtV.Columns[c].ColumnName + ")", "");
+            }
+            DtV.Rows.Add(DrRw);
             return DtV;
         }
 

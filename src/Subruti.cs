@@ -195,13 +195,60 @@ namespace SistemaHonorarios
             Directory.CreateDirectory(Carpeta);
             return Carpeta;
         }
+        /// <summary>
+        /// La hoja pedida del libro Excel (.xls o .xlsx); su primera fila da los nombres de las columnas.
+        /// </summary>
         public DataTable RecuperaHojaExcel(string Archivo, string Hoja)
         {
-            throw new NotImplementedException();
+            DataTable Dt = new DataTable(Hoja);
+            using (FileStream Fs = File.Open(Archivo, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (ExcelDataReader.IExcelDataReader Lector = ExcelDataReader.ExcelReaderFactory.CreateReader(Fs))
+            {
+                while (Lector.Name != Hoja)
+                {
+                    if (!Lector.NextResult())
+                        throw new ArgumentException("No existe la hoja " + Hoja + " en " + Archivo);
+                }
+                if (Lector.Read())
+                {
+                    for (int i = 0; i < Lector.FieldCount; i++)
+                        Dt.Columns.Add(Convert.ToString(Lector.GetValue(i)).Trim(), typeof(object));
+                }
+                while (Lector.Read())
+                {
+                    DataRow Dr = Dt.NewRow();
+                    for (int i = 0; i < Dt.Columns.Count; i++)
+                        Dr[i] = Lector.GetValue(i) ?? DBNull.Value;
+                    Dt.Rows.Add(Dr);
+                }
+            }
+            return Dt;
         }
+        /// <summary>
+        /// Escribe en Carpeta\Archivo (.XLS) los títulos de las columnas de la grilla y sus filas.
+        /// </summary>
         public void AExcel(string Carpeta, string Archivo, ref DataGridView Dtg)
         {
-            throw new NotImplementedException();
+            NPOI.HSSF.UserModel.HSSFWorkbook Libro = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            NPOI.SS.UserModel.ISheet Hoja = Libro.CreateSheet("Hoja1");
+            NPOI.SS.UserModel.IRow Fila = Hoja.CreateRow(0);
+            for (int c = 0; c < Dtg.Columns.Count; c++)
+                Fila.CreateCell(c).SetCellValue(Dtg.Columns[c].HeaderText);
+            for (int f = 0; f < Dtg.Rows.Count; f++)
+            {
+                Fila = Hoja.CreateRow(f + 1);
+                for (int c = 0; c < Dtg.Columns.Count; c++)
+                {
+                    object Valor = Dtg.Rows[f].Cells[c].Value;
+                    double Numero;
+                    if (Valor is string || Valor is DateTime || !double.TryParse(Convert.ToString(Valor), out Numero))
+                        Fila.CreateCell(c).SetCellValue(Convert.ToString(Valor));
+                    else
+                        Fila.CreateCell(c).SetCellValue(Numero);
+                }
+            }
+            using (FileStream Fs = new FileStream(Path.Combine(Carpeta, Archivo), FileMode.Create))
+                Libro.Write(Fs);
         }
     }
 }
