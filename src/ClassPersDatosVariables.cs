@@ -1160,7 +1160,7 @@ namespace SistemaHonorarios
                     DataRow DrD = DtD.NewRow();
                     foreach (KeyValuePair<string, string> kv in Dic)
                     {
-                        if (DtO.Columns.Contains(kv.Key) && DtD.Columns.Contains(kv.Value) && DrO[kv.Key] != DBNull.Value)
+                        if (DtO.Columns.Contains(kv.Key) && DtD.Columns.Contains(kv.Value) && DrO[kv.Key].ToString().Trim() != "")
                             DrD[kv.Value] = DrO[kv.Key];
                     }
                     DtD.Rows.Add(DrD);
@@ -2166,6 +2166,10 @@ namespace SistemaHonorarios
         {
             DataSet Ds = new DataSet();
             CargaParametros(Dbf);
+            if (Dbf)
+            {
+                TransfDbfSql();
+            }
             RecuperaTodos(SoloUnCc, Ccosto, Dbf);
             DataView Dv = new DataView(Dts);
             if (!Todas)

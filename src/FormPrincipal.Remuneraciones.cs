@@ -69,7 +69,7 @@ namespace SistemaHonorarios
             AgregaItem(MenuRem, "&Archivo de pago (Banco 16)", () =>
             {
                 string C = Cc();
-                string Fecha = C == null ? null : Pregunta("Fecha de pago", DateTime.Today.ToString("dd-MM-yyyy"));
+                string Fecha = C == null ? null : Pregunta("Fecha de pago", DateTime.Today.ToString("yyyy-MM-dd"));
                 if (Fecha == null) return;
                 ClassPersDatosVariables D = DatosVar();
                 MuestraArchivo(D.GeneraArchPago(D.ResumenPago(C != "", C == "" ? "0" : C), 16, Fecha));

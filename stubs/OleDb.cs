@@ -28,7 +28,7 @@ namespace System.Data.OleDb
 
         static OleDbConnection()
         {
-            foreach (var T in new[] { typeof(FnIif), typeof(FnUcase), typeof(FnLcase), typeof(FnMid), typeof(FnStr), typeof(FnInt) })
+            foreach (var T in new[] { typeof(FnIif), typeof(FnUcase), typeof(FnMid), typeof(FnStr), typeof(FnInt) })
                 SqliteFunction.RegisterFunction(T);
         }
 
@@ -46,19 +46,12 @@ namespace System.Data.OleDb
 
         public void Open()
         {
-            var Partes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            foreach (var P in ConnectionString.Split(';'))
-            {
-                int i = P.IndexOf('=');
-                if (i > 0) Partes[P.Substring(0, i).Trim()] = P.Substring(i + 1).Trim().Trim('"', '\'');
-            }
-            string Fuente;
-            Partes.TryGetValue("Data Source", out Fuente);
-            Fuente = (Fuente ?? "").Replace('\\', Path.DirectorySeparatorChar);
+            var Partes = new DbConnectionStringBuilder { ConnectionString = ConnectionString };
+            object Valor;
+            string Fuente = (Partes.TryGetValue("Data Source", out Valor) ? Valor.ToString() : "").Replace('\\', Path.DirectorySeparatorChar);
             if (!Path.IsPathRooted(Fuente)) Fuente = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Fuente);
-            string Ext;
             Cargadas.Clear();
-            if (Partes.TryGetValue("Extended Properties", out Ext) && Ext.IndexOf("dBASE", StringComparison.OrdinalIgnoreCase) >= 0)
+            if (Partes.TryGetValue("Extended Properties", out Valor) && Valor.ToString().IndexOf("dBASE", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 CarpetaDbf = Fuente;
                 Sqlite = new SqliteConnection("Data Source=:memory:");
@@ -86,7 +79,7 @@ namespace System.Data.OleDb
 
         public OleDbTransaction BeginTransaction()
         {
-            return new OleDbTransaction(Sqlite.BeginTransaction(), this);
+            return new OleDbTransaction(Sqlite.BeginTransaction());
         }
 
         /// <summary>Only OleDbSchemaGuid.Tables: TABLE_NAME and TABLE_TYPE of the user tables.</summary>
@@ -112,13 +105,15 @@ namespace System.Data.OleDb
         /// <summary>The SqliteCommand for a Jet statement: translated and, for dBase, its tables loaded.</summary>
         internal SqliteCommand Prepara(string Sql, OleDbTransaction Trans, List<SqliteParameter> Parametros)
         {
+            Nombradas = Jet.TablasNombradas(Sql);
             if (CarpetaDbf != null)
-                foreach (var T in Jet.TablasNombradas(Sql))
-                    if (Cargadas.Add(T))
+                foreach (var T in Nombradas)
+                    if (!Cargadas.Contains(T))
                     {
                         Dbase.Carga(Sqlite, CarpetaDbf, T);
-                        ColumnasTexto = null;
+                        Cargadas.Add(T);
                     }
+            ColumnasTexto = null;
             var C = new SqliteCommand(Jet.Traduce(Sql, this), Sqlite);
             if (Trans != null) C.Transaction = Trans.Sqlite;
             foreach (var P in Parametros)
@@ -127,17 +122,14 @@ namespace System.Data.OleDb
         }
 
         HashSet<string> ColumnasTexto;
+        List<string> Nombradas;
 
-        /// <summary>Names of the text columns of every table (to tell string + from numeric +).</summary>
+        /// <summary>Names of the text columns of the tables the statement names (to tell string + from numeric +).</summary>
         internal HashSet<string> Textos()
         {
             if (ColumnasTexto != null) return ColumnasTexto;
             var H = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-            var Tablas = new List<string>();
-            using (var C = new SqliteCommand("SELECT name FROM sqlite_master WHERE type='table'", Sqlite))
-            using (var R = C.ExecuteReader())
-                while (R.Read()) Tablas.Add(R.GetString(0));
-            foreach (var T in Tablas)
+            foreach (var T in Nombradas)
                 using (var C = new SqliteCommand("PRAGMA table_info([" + T + "])", Sqlite))
                 using (var R = C.ExecuteReader())
                     while (R.Read())
@@ -147,22 +139,15 @@ namespace System.Data.OleDb
                     }
             return ColumnasTexto = H;
         }
-
-        internal void OlvidaEsquema()
-        {
-            ColumnasTexto = null;
-        }
     }
 
     public sealed class OleDbTransaction : IDisposable
     {
         internal SqliteTransaction Sqlite;
-        internal OleDbConnection Conexion;
 
-        internal OleDbTransaction(SqliteTransaction t, OleDbConnection c)
+        internal OleDbTransaction(SqliteTransaction t)
         {
             Sqlite = t;
-            Conexion = c;
         }
 
         public void Commit() { Sqlite.Commit(); }
@@ -182,14 +167,11 @@ namespace System.Data.OleDb
             return P;
         }
 
-        public int Count { get { return Lista.Count; } }
         public void Clear() { Lista.Clear(); }
     }
 
     public sealed class OleDbCommand : IDisposable
     {
-        public OleDbCommand() : this("", null) { }
-
         public OleDbCommand(string cmdText, OleDbConnection connection)
         {
             CommandText = cmdText;
@@ -212,11 +194,7 @@ namespace System.Data.OleDb
         public int ExecuteNonQuery()
         {
             using (var C = Prepara())
-            {
-                int n = C.ExecuteNonQuery();
-                if (Regex.IsMatch(CommandText, @"^\s*(CREATE|ALTER|DROP)\b", RegexOptions.IgnoreCase)) Connection.OlvidaEsquema();
-                return n;
-            }
+                return C.ExecuteNonQuery();
         }
 
         public object ExecuteScalar()
@@ -257,12 +235,6 @@ namespace System.Data.OleDb
             }
         }
 
-        public int Fill(DataSet dataSet, string srcTable)
-        {
-            if (!dataSet.Tables.Contains(srcTable)) dataSet.Tables.Add(srcTable);
-            return Fill(dataSet.Tables[srcTable]);
-        }
-
         public void Dispose() { }
     }
 
@@ -272,7 +244,7 @@ namespace System.Data.OleDb
         static readonly Regex Fichas = new Regex(
             @"'(?:[^']|'')*'|#[^#']*#|\[[^\]]*\]|[\p{L}_][\p{L}\p{N}_$]*|\d+(?:\.\d+)?|\s+|.", RegexOptions.Singleline);
         static readonly HashSet<string> FuncionesTexto = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-            { "UCASE", "LCASE", "UPPER", "LOWER", "MID", "SUBSTR", "TRIM", "LTRIM", "RTRIM", "STR", "IIF" };
+            { "UCASE", "UPPER", "LOWER", "MID", "SUBSTR", "TRIM", "LTRIM", "RTRIM", "STR" };
 
         /// <summary>The tables a statement names after FROM and JOIN (and in FROM's comma list).</summary>
         public static List<string> TablasNombradas(string Sql)
@@ -379,11 +351,7 @@ namespace System.Data.OleDb
         /// <summary>A Jet date literal (yyyy-mm-dd or mm/dd/yyyy, optional time) as stored: yyyy-MM-dd[ HH:mm:ss].</summary>
         static string Fecha(string s)
         {
-            DateTime D;
-            if (!DateTime.TryParseExact(s.Trim(), new[] { "yyyy-M-d", "yyyy-M-d H:m:s", "yyyy/M/d", "M/d/yyyy", "M/d/yyyy H:m:s", "yyyyMMdd" },
-                    CultureInfo.InvariantCulture, DateTimeStyles.None, out D))
-                D = DateTime.Parse(s, CultureInfo.InvariantCulture);
-            return Texto(D);
+            return Texto(DateTime.Parse(s, CultureInfo.InvariantCulture));
         }
 
         static string Texto(DateTime D)
@@ -399,7 +367,10 @@ namespace System.Data.OleDb
         }
     }
 
-    /// <summary>Reads NAME.DBF (dBase III/IV) into a table of the in-memory SQLite database.</summary>
+    /// <summary>
+    /// Reads NAME.DBF (dBase III/IV) into a table of the in-memory SQLite database. As Jet gives them:
+    /// N and F as Double, C as text right-trimmed, D as DateTime, L as Boolean, blanks as null.
+    /// </summary>
     static class Dbase
     {
         public static void Carga(SqliteConnection Cnn, string Carpeta, string Tabla)
@@ -426,7 +397,7 @@ namespace System.Data.OleDb
                 char Tipo = (char)B[d + 11];
                 int L = B[d + 16], Dec = B[d + 17];
                 if (Tipo == 'C') L += Dec * 256;
-                string Sq = Tipo == 'N' || Tipo == 'F' ? (Dec > 0 || Tipo == 'F' ? "DOUBLE" : "INTEGER") :
+                string Sq = Tipo == 'N' || Tipo == 'F' ? "DOUBLE" :
                             Tipo == 'D' ? "DATE" : Tipo == 'L' ? "BOOLEAN" : "TEXT COLLATE NOCASE";
                 Ddl.Append((Nombres.Count > 0 ? "," : "") + "[" + Nom + "] " + Sq);
                 Nombres.Add(Nom); Tipos.Add(Tipo); Pos.Add(p); Lar.Add(L);
@@ -492,15 +463,6 @@ namespace System.Data.OleDb
         public override object Invoke(object[] a)
         {
             return a[0] is DBNull || a[0] == null ? a[0] : Convert.ToString(a[0], CultureInfo.InvariantCulture).ToUpperInvariant();
-        }
-    }
-
-    [SqliteFunction(Name = "LCASE", Arguments = 1, FuncType = FunctionType.Scalar)]
-    sealed class FnLcase : SqliteFunction
-    {
-        public override object Invoke(object[] a)
-        {
-            return a[0] is DBNull || a[0] == null ? a[0] : Convert.ToString(a[0], CultureInfo.InvariantCulture).ToLowerInvariant();
         }
     }
 

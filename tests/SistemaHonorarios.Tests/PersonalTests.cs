@@ -20,9 +20,7 @@ namespace SistemaHonorarios.Tests
 
         static ClassPersonalW Per(int Mes) => new ClassPersonalW(ClassParametros.RutCliente, Mes.ToString(), "2024");
 
-        /// <summary>
-        /// Saves a worker of March 2024 (cargo 3, cost centre Cc, 500000 a month) through Graba.
-        /// </summary>
+        /// <summary>A worker of March 2024 (cargo 3, 500000 a month) saved through Graba.</summary>
         static ClassPersonalW Graba(int Rut, string ApPat, int Cc)
         {
             var P = Per(3);
@@ -76,7 +74,6 @@ namespace SistemaHonorarios.Tests
             Assert.Equal("CONTADOR", Q.P_CargoNombre);
             Assert.Equal("VENTAS", Q.P_CcNombre);
             Assert.Equal("Indefinido", Q.P_ContratoNombre);
-            Assert.Equal(new DateTime(2020, 2, 1), Q.P_FInicio);
             Q.RecuperaAyuda();
             Assert.Equal(new[] { "ALVAREZ", "PEREZ" }, Q.PerDts_.Rows.Cast<DataRow>().Select(r => r["ApPat"].ToString()));
             Q.RecuperaToda(true, 2);
@@ -195,9 +192,8 @@ namespace SistemaHonorarios.Tests
         }
 
         /// <summary>
-        /// June 2024 staff file: A (contract 1, one dependent, a 30-character surname), B (contract 2, no
-        /// dependents, a 25-character surname); A earns 100000 a month January to June, B 50000 a month in
-        /// March 2024 and in July 2023 (fixed-term contracts also count the second half of the year before).
+        /// June 2024 staff: A (contract 1, one dependent, 100000 a month), B (contract 2: 50000 in March 2024
+        /// and July 2023, the year before counts too).
         /// </summary>
         static void Ccaf()
         {
@@ -235,17 +231,18 @@ namespace SistemaHonorarios.Tests
             Directory.CreateDirectory(Path.Combine(ClassParametros.CarpetaSistema, "999"));
             string Csv = Path.Combine(ClassParametros.CarpetaSistema, "999", ClassParametros.RutCliente + ".csv");
             var Dtg = new DataGridView();
-            string Hoy = DateTime.Now.ToString("yyyyMMdd");
+            var S = new Subruti();
+            string Hoy = DateTime.Now.ToString("yyyyMMdd"), Dv = S.validarut(ClassParametros.RutCliente);
             SinMensaje(() => Per(6).ArchivoIngCcaf("18 Septiembre", ".CSV (virtual)", "2024", ref Dtg, false));
             string[] Lineas = File.ReadAllLines(Csv);
             // a 30-character part keeps its first 24; 25 characters stay whole
-            Assert.Equal(RutA + ";" + new Subruti().validarut(RutA) + ";" + Largo.Substring(0, 24) + ";SOTO;JUAN;600000;0;0;0;0;600000;6;100000;1"
-                + ClassParametros.RutCliente + ";3;0;9876543;3;" + Hoy + ";2024", Lineas[0]);
-            Assert.StartsWith(RutB + ";" + new Subruti().validarut(RutB) + ";" + new string('Y', 25) + ";LARA;ANA;", Lineas[1]);
+            Assert.Equal(RutA + ";" + S.validarut(RutA) + ";" + Largo.Substring(0, 24) + ";SOTO;JUAN;600000;0;0;0;0;600000;6;100000;1;"
+                + ClassParametros.RutCliente + ";" + Dv + ";0;9876543;3;" + Hoy + ";2024", Lineas[0]);
+            Assert.StartsWith(RutB + ";" + S.validarut(RutB) + ";" + new string('Y', 25) + ";LARA;ANA;", Lineas[1]);
             SinMensaje(() => Per(6).ArchivoIngCcaf("Los Andes", ".CSV (virtual)", "2024", ref Dtg, false));
             Assert.EndsWith(";600000;0;0;0;0;600000;1;6;100000;1", File.ReadAllLines(Csv)[0]);
             SinMensaje(() => Per(6).ArchivoIngCcaf("", ".CSV (Correo Elect)", "2024", ref Dtg, true));
-            Assert.Equal(new[] { "1;" + ClassParametros.RutCliente + ";3;" + RutA + ";" + new Subruti().validarut(RutA) + ";" + Largo + " SOTO JUAN;2024;600000;0;0;0;0;600000;6;100000;1;1;" },
+            Assert.Equal(new[] { "1;" + ClassParametros.RutCliente + ";" + Dv + ";" + RutA + ";" + S.validarut(RutA) + ";" + Largo + " SOTO JUAN;2024;600000;0;0;0;0;600000;6;100000;1;1;" },
                 File.ReadAllLines(Csv));
         }
 

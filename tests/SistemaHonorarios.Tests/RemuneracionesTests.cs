@@ -67,6 +67,23 @@ namespace SistemaHonorarios.Tests
             return new ClassPersDatosVariables { PerMes_ = 3, PerAño_ = 2024 };
         }
 
+        /// <summary>
+        /// The client's March 2024 legacy files: D (Alvarez 30 days, Bravo, Castro 20.5 days), P
+        /// (cost centres 2, 2, 1), H (a bonus of Alvarez), M (empty), and the catalogue HABDESC.
+        /// </summary>
+        static void Antiguos()
+        {
+            string[] Cd = Campos("PerVariable", "DANOMB,C,40"), Cp = Campos("Personal", "COSNOMB,C,30"), Ch = Campos("HaberesyDescVar"), Cc = Campos("HaberesyDesc");
+            Func<string, string> Cli = n => Path.Combine(Entorno.CarpetaCliente, n + ".DBF");
+            Dbf.Escribe(Cli("D10324"), Cd, Fila(Cd, "DARUT", A, "DANOMB", "ALVAREZ ANA", "DADSTRAT", 30, "DABONOT", 1000, "DOTNOIM", 480000),
+                Fila(Cd, "DARUT", B, "DANOMB", "BRAVO BETO", "DOTNOIM", 1), Fila(Cd, "DARUT", C, "DANOMB", "CASTRO CARLA", "DADSTRAT", 20.5, "DOTNOIM", 300000));
+            Dbf.Escribe(Cli("P10324"), Cp, Fila(Cp, "MRUT", A, "MAPPAT", "ALVAREZ", "MCENCO", 2, "COSNOMB", "BODEGA"),
+                Fila(Cp, "MRUT", B, "MAPPAT", "BRAVO", "MCENCO", 2, "COSNOMB", "BODEGA"), Fila(Cp, "MRUT", C, "MAPPAT", "CASTRO", "MCENCO", 1, "COSNOMB", "VENTAS"));
+            Dbf.Escribe(Cli("H10324"), Ch, Fila(Ch, "HARUT", A, "HDCODIGO", 7, "HDMONTO", 5000));
+            Dbf.Escribe(Cli("M10324"), Campos("MovPersonal"));
+            Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "HABDESC.DBF"), Cc, Fila(Cc, "HDCODIG", 7));
+        }
+
         static void Liquido(int Rut, int Mes, int Año, int Apago, params object[] Otros)
         {
             Inserta("PerVariable", "PerEmpresa,PerMes,PerAño,Rut,Apago" + string.Concat(Otros.Where((o, i) => i % 2 == 0).Select(o => "," + o)),
@@ -121,11 +138,13 @@ namespace SistemaHonorarios.Tests
         public void ElFiltroPorCentroDeCostoDejaSoloEseCentro()
         {
             var D = Marzo();
-            Liquido(A, 3, 2024, 500000);
-            Liquido(B, 3, 2024, 1);
-            Liquido(C, 3, 2024, 300000);
-            DataSet Ds = D.LibroRem(false, true, "1");
-            Assert.Equal(new[] { (double)C }, Ds.Tables["PerVariable"].AsEnumerable().Select(r => Convert.ToDouble(r["DARUT"])));
+            Antiguos();
+            // Alvarez and Bravo (cc 2) come first: deleting forward skipped Bravo (mend at 1114-1131).
+            DataSet Ds = D.LibroRem(true, true, "1");
+            DataRow R = Ds.Tables["PerVariable"].Rows.Cast<DataRow>().Single();
+            Assert.Equal(1, Ds.Tables["PerVariable"].Rows.Count);
+            Assert.Equal("CASTRO CARLA", R["NOMBRE"]);
+            Assert.Equal("VENTAS", R["DNOMCC"]);
             Assert.Single(Ds.Tables["Personal"].Rows);
         }
 
@@ -138,20 +157,20 @@ namespace SistemaHonorarios.Tests
             Liquido(C, 3, 2024, 300000);
             using (var Ventana = new FormPrincipal())
             {
-                ((PropertyGrid)Ventana.Propiedades).SelectedObject = new ClassPersDatosVariables { PerMes_ = 3, PerAño_ = 2024 };
+                Ventana.Propiedades.SelectedObject = new ClassPersDatosVariables { PerMes_ = 3, PerAño_ = 2024 };
                 var D = (ClassPersDatosVariables)Ventana.Propiedades.SelectedObject;
                 DataTable Res = D.ResumenPago(false, "0").Tables["Resumen"];
                 Assert.Equal(500000L, Res.Select("Cod=3")[0]["Monto"]);
                 Assert.Equal(-20000L, Res.Select("Cod=3")[0]["EnContra"]);
                 Assert.Equal(300000L, Res.Select("Cod=1")[0]["Monto"]);
-                Ventana.Pregunta = (t, v) => t.StartsWith("Fecha") ? "05-03-2024" : "";
+                Ventana.Pregunta = (t, v) => t.StartsWith("Fecha") ? "2024-03-05" : "";
                 Ventana.MenuRem.DropDownItems.OfType<ToolStripItem>().First(i => i.Text == "&Archivo de pago (Banco 16)").PerformClick();
                 Assert.StartsWith("Archivo ", Ventana.Estado.Text);
                 string[] Lineas = File.ReadAllLines(Ventana.Estado.Text.Substring(8));
                 string Linea = Assert.Single(Lineas); // Bravo owes, Castro is paid in cash
                 Assert.Equal(302, Linea.Length);
-                Assert.Equal("111111111Alvarez        Nunez          Ana            CCT16 123456              000500000    05032024Pago de remuneraciones de 3-2024",
-                    Linea.TrimEnd());
+                Assert.Equal(string.Concat("111111111", "Alvarez".PadRight(15), "Nunez".PadRight(15), "Ana".PadRight(15), "CCT16 ",
+                    "123456".PadRight(20), "000", "500000".PadRight(11), "05032024", "Pago de remuneraciones de 3-2024"), Linea.TrimEnd());
             }
         }
 
@@ -171,18 +190,10 @@ namespace SistemaHonorarios.Tests
         public void ElEnlaceConLosArchivosAntiguosLeeConvierteComparaYTraspasa()
         {
             var D = Marzo();
-            string[] Cd = Campos("PerVariable", "DANOMB,C,40"), Cp = Campos("Personal", "COSNOMB,C,30"), Ch = Campos("HaberesyDescVar");
-            string Cli(string n) => Path.Combine(Entorno.CarpetaCliente, n + ".DBF");
-            Dbf.Escribe(Cli("D10324"), Cd, Fila(Cd, "DARUT", A, "DANOMB", "ALVAREZ ANA", "DADSTRAT", 30, "DABONOT", 1000, "DOTNOIM", 480000),
-                Fila(Cd, "DARUT", C, "DANOMB", "CASTRO CARLA", "DADSTRAT", 20.5, "DOTNOIM", 300000));
-            Dbf.Escribe(Cli("P10324"), Cp, Fila(Cp, "MRUT", A, "MAPPAT", "ALVAREZ", "MCENCO", 2, "COSNOMB", "BODEGA"),
-                Fila(Cp, "MRUT", C, "MAPPAT", "CASTRO", "MCENCO", 1, "COSNOMB", "VENTAS"));
-            Dbf.Escribe(Cli("H10324"), Ch, Fila(Ch, "HARUT", A, "HDCODIGO", 7, "HDMONTO", 5000));
-            Dbf.Escribe(Cli("M10324"), Campos("MovPersonal"));
-            Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "HABDESC.DBF"), Campos("HaberesyDesc"), new object[] { 7, "Bono", 1, 0, 0, 0, 0, 0 });
+            Antiguos();
 
             DataSet Dbfs = D.RecuperaDbf();
-            Assert.Equal(new[] { 2, 2, 1, 1, 0 }, new[] { "Personal", "PerVariable", "HaberesyDescVar", "HaberesyDesc", "MovPersonal" }.Select(t => Dbfs.Tables[t].Rows.Count));
+            Assert.Equal(new[] { 3, 3, 1, 1, 0 }, new[] { "Personal", "PerVariable", "HaberesyDescVar", "HaberesyDesc", "MovPersonal" }.Select(t => Dbfs.Tables[t].Rows.Count));
             D.Rut_ = C;
             Assert.Single(D.CargaDatosDbf().Rows);
             Assert.Equal(20.5, D.DiasTrab_);
@@ -195,10 +206,7 @@ namespace SistemaHonorarios.Tests
             Assert.Equal(20.5, Convert.ToDouble(D.Dt_.Rows[0]["DiasTrab"]));
             D.RecuperaTodos(false, 0, true);
             D.RecuperaTodos(true, 1, true); // a second pass over the converted tables
-            Assert.Equal("Castro  Carla".Replace("  ", " ").Trim(), D.Dts_.Rows[0]["Nombre"].ToString().Replace("  ", " "));
-
-            DataTable Libro = D.LibroRem(true, true, "2").Tables["PerVariable"];
-            Assert.Equal("BODEGA", Assert.Single(Libro.Rows)["DNOMCC"]);
+            Assert.Equal(new[] { "CASTRO" }, D.Dts_.AsEnumerable().Select(r => r["Nombre"].ToString().Trim()));
 
             Liquido(A, 3, 2024, 500000);
             DataTable Dif = D.DifDbf();
@@ -207,7 +215,7 @@ namespace SistemaHonorarios.Tests
 
             D.TraspasaDesdeAlvevik(true, "PerVariable");
             DataTable Mes = D.RecuperaSisco().Tables["PerVariable"];
-            Assert.Equal(2, Mes.Rows.Count);
+            Assert.Equal(3, Mes.Rows.Count);
             Assert.Equal(1000d, Convert.ToDouble(Mes.Select("Rut=" + A)[0]["Bonos"]));
             Assert.Equal(500000d, Convert.ToDouble(Mes.Select("Rut=" + A)[0]["Apago"]));
         }
