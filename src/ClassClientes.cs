@@ -41,8 +41,8 @@ namespace SistemaHonorarios
         public void RecuperaDatos()
         {
             ClassBaseDatos Sql = new ClassBaseDatos();
-            DataTable Dt = RecuperaDatos(false, " WHERE CRut=" + CRut.ToString());
-            Rs = Dt.Rows.Count > 0 ? Sql.LlenaRs(ref Dt, CRut.ToString()) : "";
+            DataTable Dt = RecuperaDatos(false, "");
+            Rs = Sql.LlenaRs(ref Dt, CRut.ToString());
         }
 
         /// <summary>

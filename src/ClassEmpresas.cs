@@ -49,8 +49,8 @@ namespace SistemaHonorarios
         /// </summary>
         public void RecuperaDatos()
         {
-            ClassBaseDatos Sql = new ClassBaseDatos();
-            DtEmpresa = Sql.TablaConFiltro(Tabla, "SELECT * FROM " + Tabla + " WHERE EmRut=" + EmRut.ToString());
+            Subruti Sub = new Subruti();
+            DtEmpresa = Sub.Consulta(new DataTable(), "SELECT * FROM " + Tabla + " WHERE EmRut=?", ClassParametros.ConexionSisconta, EmRut);
             LlenaClase();
         }
     }

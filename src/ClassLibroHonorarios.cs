@@ -22,10 +22,9 @@ namespace SistemaHonorarios
         /// </summary>
         public DataTable RecuperAño()
         {
-            ClassBaseDatos Sql = new ClassBaseDatos();
-            DataTable Dt = Sql.TablaConFiltro(Tabla, "SELECT REMES,RERUTPRO,REFECHA,REBRUTO,RERETEN AS Ret,REPRESTAMO AS Pres,REAPAGO FROM "
-                + Tabla + " WHERE REANO=" + REANO.ToString() + " ORDER BY RERUTPRO,REMES");
-            return Dt;
+            Subruti Sub = new Subruti();
+            return Sub.Consulta(new DataTable(), "SELECT REMES,RERUTPRO,REFECHA,REBRUTO,RERETEN AS Ret,REPRESTAMO AS Pres,REAPAGO FROM "
+                + Tabla + " WHERE REANO=? ORDER BY RERUTPRO,REMES", ClassParametros.ConexionSisconta, REANO);
         }
 
         /// <summary>

@@ -2019,9 +2019,11 @@ namespace SistemaHonorarios
         public void CargaParametros(bool Dbf)
         {
             ClassBaseDatos BD = new ClassBaseDatos();
-            Func<string, string> Periodo = P => " WHERE " + P + "Mes=" + PerMes.ToString() + " AND " + P + "Año=" + PerAño.ToString();
-            DataTable Df = BD.TablaTodaWere(Tablas.DatosFijos.ToString(), Periodo("Df"));
-            DataTable Em = BD.TablaTodaWere(Tablas.Empresas.ToString(), " WHERE EmRut=" + PerEmpresa.ToString());
+            Subruti Sub = new Subruti();
+            Func<Tablas, string, string, DataTable> Periodo = (T, P, Orden) => Sub.Consulta(new DataTable(), "SELECT * FROM " + T.ToString() +
+                " WHERE " + P + "Mes=? AND " + P + "Año=?" + Orden, ClassParametros.ConexionSisconta, PerMes, PerAño);
+            DataTable Df = Periodo(Tablas.DatosFijos, "Df", "");
+            DataTable Em = Sub.Consulta(new DataTable(), "SELECT * FROM Empresas WHERE EmRut=?", ClassParametros.ConexionSisconta, PerEmpresa);
             BD.LlenaCeroNuloTodo(ref Df);
             BD.LlenaCeroNuloTodo(ref Em);
             string[] Topes = { "DfTopeAfp", "DfTopeSc", "DfTopeSalud", "DfTopeAhorro", "DfTopeRegAnt", "DfTopeGrat", "DfTopeGratZNorte", "DfTopeGratZSur", "DfTopeApv" };
@@ -2066,14 +2068,14 @@ namespace SistemaHonorarios
             UltimoDiaMes = DateTime.DaysInMonth(PerAño, PerMes);
             UltimoDia = MesLab == 2 ? UltimoDiaMes : 30;
 
-            DtAfp = BD.TablaTodaWere(Tablas.Afp.ToString(), Periodo("Af"));
+            DtAfp = Periodo(Tablas.Afp, "Af", "");
             DtIsapre = BD.TablaTodaWere(Tablas.Isapre.ToString(), "");
             DtCcaf = BD.TablaTodaWere(Tablas.Ccaf.ToString(), "");
             DtMutual = BD.TablaTodaWere(Tablas.Mutual.ToString(), "");
-            DtImptoU = BD.TablaTodaWere(Tablas.ImptoUnico.ToString(), Periodo("Iu") + " ORDER BY IuTramo");
+            DtImptoU = Periodo(Tablas.ImptoUnico, "Iu", " ORDER BY IuTramo");
             BD.LlenaCeroNuloTodo(ref DtAfp);
             BD.LlenaCeroNuloTodo(ref DtImptoU);
-            DataTable Af = BD.TablaTodaWere(Tablas.AsigFamiliar.ToString(), Periodo("Asf") + " ORDER BY AsfTramo");
+            DataTable Af = Periodo(Tablas.AsigFamiliar, "Asf", " ORDER BY AsfTramo");
             BD.LlenaCeroNuloTodo(ref Af);
             AfTramo = new int[Af.Rows.Count, 4];
             for (int i = 0; i < Af.Rows.Count; i++)

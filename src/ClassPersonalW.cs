@@ -729,8 +729,8 @@ namespace SistemaHonorarios
         void DatosEmpresa()
         {
             Subruti Reng = new Subruti();
-            Maep_10 = Reng.Tabla("MAEP_10", " WHERE MAEPRUT=" + ClassParametros.RutCliente.ToString(),
-                ClassParametros.ConexionDbf);
+            Maep_10 = Reng.Consulta(new DataTable(), "SELECT * FROM MAEP_10 WHERE MAEPRUT=?", ClassParametros.ConexionDbf,
+                ClassParametros.RutCliente);
             Maep_10.Columns.Add("RepLegal", typeof(string));
             RepLegalNombre = "";
             RepLegalRut = "";
@@ -2204,8 +2204,8 @@ namespace SistemaHonorarios
             ClassBaseDatos Dat = new ClassBaseDatos();
             DateTime Ant = new DateTime(PerAño, PerMes, 1).AddMonths(-1);
             DataTable DtVar = Dat.TablaConFiltro(Tabla[1], "SELECT * FROM " + Tabla[1] + were(false, true));
-            DataTable DtAnt = Dat.TablaConFiltro(Tabla[1], "SELECT Rut FROM " + Tabla[1] + " WHERE PerEmpresa=" + PerEmpresa.ToString() +
-                " AND PerMes=" + Ant.Month.ToString() + " AND PerAño=" + Ant.Year.ToString());
+            DataTable DtAnt = new Subruti().Consulta(new DataTable(), "SELECT Rut FROM " + Tabla[1] + " WHERE PerEmpresa=? AND PerMes=? AND PerAño=?",
+                ClassParametros.ConexionSisconta, PerEmpresa, Ant.Month, Ant.Year);
             RecuperaToda(false, 0);
             for (int i = 0; i < DtToda.Rows.Count; i++)
             {

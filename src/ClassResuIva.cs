@@ -560,8 +560,7 @@ namespace SistemaHonorarios
                 DtV.Columns.Add("D" + Cod + "D", typeof(long));
             }
             RecuperaAño();
-            ClassBaseDatos Ba = new ClassBaseDatos();
-            DataTable Dtc = Ba.TablaConFiltro(new StringBuilder("select * FROM Ivas WHERE IvaEmpresa=" + IVARUT + " and IvaAño=" + IVAAÑO), "");
+            DataTable Dtc = new Subruti().Consulta(new DataTable(), "SELECT * FROM Ivas WHERE IvaEmpresa=? AND IvaAño=?", ClassParametros.ConexionSisconta, IVARUT, IVAAÑO);
             DataRow DrRw;
             long[] Valor;
             for (int a = 1; a <= 12; a++)

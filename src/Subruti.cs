@@ -69,8 +69,16 @@ namespace SistemaHonorarios
         }
         public DataTable Tabla(StringBuilder Sql, string Conexion)
         {
-            DataTable Dt = new DataTable();
-            OleDbDataAdapter Da = new OleDbDataAdapter(Sql.ToString(), Conexion);
+            return Consulta(new DataTable(), Sql.ToString(), Conexion);
+        }
+        /// <summary>
+        /// Llena Dt con la consulta, cuyos valores van como parámetros (?), en la conexión pedida.
+        /// </summary>
+        public DataTable Consulta(DataTable Dt, string Sql, string Conexion, params object[] Valores)
+        {
+            OleDbDataAdapter Da = new OleDbDataAdapter(Sql, Conexion);
+            foreach (object Valor in Valores)
+                Da.SelectCommand.Parameters.AddWithValue("?", Valor);
             Da.Fill(Dt);
             return Dt;
         }
@@ -177,7 +185,7 @@ namespace SistemaHonorarios
         public double[] CoreccionMonetaria(string Año)
         {
             double[] Factor = new double[13];
-            DataTable Dt = Tabla("CORMONET", " WHERE CORANO=" + Año + " AND CORMES=12");
+            DataTable Dt = Consulta(new DataTable(), "SELECT * FROM CORMONET WHERE CORANO=? AND CORMES=12", ClassParametros.ConexionDbf, Convert.ToInt32(Año));
             for (int m = 1; m <= 12 && Dt.Rows.Count > 0; m++)
             {
                 double.TryParse(Dt.Rows[0]["COMES" + m.ToString()].ToString(), out Factor[m]);
