@@ -1292,10 +1292,11 @@ namespace SistemaHonorarios
 
 
             NumComprimidos[1] = Sub.NombreLibro(Libros.Sueldos.ToString(), PerMes.ToString(), PerAño.ToString());
-            // The other three file names reuse the D book name after its first letter.
-            NumComprimidos[0] = "P" + NumComprimidos[1].Substring(1);
-            NumComprimidos[2] = "H" + NumComprimidos[1].Substring(1);
-            NumComprimidos[3] = "M" + NumComprimidos[1].Substring(1);
+            // The other three file names reuse characters 1–7 of the D book name under a different
+            // first letter, so NombreLibro must return at least 8 characters.
+            NumComprimidos[0] = "P" + NumComprimidos[1].Substring(1, 7);
+            NumComprimidos[2] = "H" + NumComprimidos[1].Substring(1, 7);
+            NumComprimidos[3] = "M" + NumComprimidos[1].Substring(1, 7);
 
 
             DataTable Dt = Sub.Tabla("PCODMMAA", " WHERE MRUT=5 order by MCENCO ", ClassParametros.ConexionDbf);

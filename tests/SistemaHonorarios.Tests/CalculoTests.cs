@@ -146,10 +146,10 @@ namespace SistemaHonorarios.Tests
                 return F;
             };
             System.IO.Directory.CreateDirectory(Entorno.CarpetaCliente);
-            Dbf.Escribe(Cli("P10124"), Cp, Reg(Cp, new object[] { "MRUT", A, "MAPPAT", "ROJAS", "MAPMAT", "SOTO", "MNOMBR", "ANA", "MCENCO", 1 }));
-            Dbf.Escribe(Cli("D10124"), Cd, Reg(Cd, new object[] { "DARUT", A, "DADSTRAT", 20, "DOTNOIM", 500000 }));
-            Dbf.Escribe(Cli("H10124"), Legado("HaberesyDescVar"));
-            Dbf.Escribe(Cli("M10124"), Cm, Reg(Cm, new object[] { "MOVRUT", A, "MOVTIP", 3, "MOVDES", new DateTime(2024, 1, 21), "MOVHAS", new DateTime(2024, 1, 30) }));
+            Dbf.Escribe(Cli("P1010124"), Cp, Reg(Cp, new object[] { "MRUT", A, "MAPPAT", "ROJAS", "MAPMAT", "SOTO", "MNOMBR", "ANA", "MCENCO", 1 }));
+            Dbf.Escribe(Cli("D1010124"), Cd, Reg(Cd, new object[] { "DARUT", A, "DADSTRAT", 20, "DOTNOIM", 500000 }));
+            Dbf.Escribe(Cli("H1010124"), Legado("HaberesyDescVar"));
+            Dbf.Escribe(Cli("M1010124"), Cm, Reg(Cm, new object[] { "MOVRUT", A, "MOVTIP", 3, "MOVDES", new DateTime(2024, 1, 21), "MOVHAS", new DateTime(2024, 1, 30) }));
             DataRow Liq = Variables().VerLiqTodas(true, false, 0, true).Tables["PerVariable"].Rows.Cast<DataRow>().Single();
             Assert.Equal("ROJAS SOTO ANA", Liq["Nombre"]);
             Assert.Equal(500000L, Convert.ToInt64(Liq["Apago"]));

@@ -20,7 +20,7 @@ namespace SistemaHonorarios.Tests
         {
             Carpeta = Path.Combine(Path.GetTempPath(), "SistemaHonorarios.Tests", Guid.NewGuid().ToString("N"));
             CarpetaDbf = Path.Combine(Carpeta, "Dbf");
-            CarpetaCliente = Path.Combine(Carpeta, "Datos", "1");
+            CarpetaCliente = Path.Combine(Carpeta, "Datos", "101");
             Directory.CreateDirectory(CarpetaDbf);
             var Ajustes = new NameValueCollection
             {
@@ -32,7 +32,7 @@ namespace SistemaHonorarios.Tests
                 { "RutCliente", "76543210" },
                 { "DigCliente", "3" },
                 { "RazonSocialCliente", "Cliente de Prueba Ltda" },
-                { "CodigoCliente", "1" },
+                { "CodigoCliente", "101" },
                 { "AnoTrabajo", "2024" },
             };
             Program.Inicia(Ajustes, Carpeta);

@@ -100,7 +100,7 @@ namespace SistemaHonorarios.Tests
             Func<int, int, object[]> Fila = (Rut, Marca) => Num.Select(c => (object)(c == "MRUT" ? Rut : c == "MVALSU" ? 450000 : Marca))
                 .Concat(new object[] { "7", "MUÑOZ", "LARA", "PEDRO", "SUR 1", "", "", "2233", new DateTime(2019, 4, 1), null, new DateTime(1985, 1, 2), null }).ToArray();
             // every flag 2 (yes) for A, 1 (no) for B
-            Cliente("P10324", Campos, Fila(RutA, 2), Fila(RutB, 1));
+            Cliente("P1010324", Campos, Fila(RutA, 2), Fila(RutB, 1));
             var P = Per(3);
             P.RecuperaDbf(true);
             Assert.Equal(2, P.TotalEmpleados());
@@ -129,7 +129,7 @@ namespace SistemaHonorarios.Tests
             string[] Dec = { "DSUELDO", "DHORASE", "DGRATIF", "DABONO1", "DABONOT", "DAOTROT", "DAVACAC", "DAINDEM", "DAPREST", "DAMERCT", "DADISIS",
                 "DAOTRODT", "DTOTBAS", "DCOLACI", "DFAMILI", "DMOVILI", "DAANTIT", "DADSTRAT", "DFAMRET", "DAMERC5", "DTOTGAN", "DAFP", "DAOTROD1",
                 "DIMPINI", "DISAPRE", "D2PORCI", "DAANTI5", "DAOTROD2", "DIMPTO", "DBONOS", "DAOTROD4", "DAMERC4", "DAOTROD5", "DOTNOIM" };
-            Cliente("D10324", new[] { "DARUT,N,9" }.Concat(Dec.Select(c => c + ",N,10")).ToArray(),
+            Cliente("D1010324", new[] { "DARUT,N,9" }.Concat(Dec.Select(c => c + ",N,10")).ToArray(),
                 new object[] { RutA, 500000, null }.Concat(Dec.Skip(2).Select(c => (object)(c == "DAVACAC" ? 120000 : 0))).ToArray());
         }
 
@@ -198,12 +198,12 @@ namespace SistemaHonorarios.Tests
         static void Ccaf()
         {
             Empresa();
-            Cliente("P10624", new[] { "MRUT,N,9", "MAPPAT,C,30", "MAPMAT,C,20", "MNOMBR,C,20", "MTICON,N,1", "MCARGA,N,2", "MCARGA1,N,2", "MCARGA2,N,2" },
+            Cliente("P1010624", new[] { "MRUT,N,9", "MAPPAT,C,30", "MAPMAT,C,20", "MNOMBR,C,20", "MTICON,N,1", "MCARGA,N,2", "MCARGA1,N,2", "MCARGA2,N,2" },
                 new object[] { RutA, Largo, "SOTO", "JUAN", 1, 1, 0, 0 },
                 new object[] { RutB, new string('Y', 25), "LARA", "ANA", 2, 0, 0, 0 });
-            foreach (var Mes in Enumerable.Range(1, 6).Select(m => "D1" + m.ToString("00") + "24").Concat(Enumerable.Range(7, 6).Select(m => "D1" + m.ToString("00") + "23")))
+            foreach (var Mes in Enumerable.Range(1, 6).Select(m => "D101" + m.ToString("00") + "24").Concat(Enumerable.Range(7, 6).Select(m => "D101" + m.ToString("00") + "23")))
                 Cliente(Mes, new[] { "DARUT,N,9", "DTOTBAS,N,10" }, Mes.EndsWith("24") ? new object[] { RutA, 100000 } : new object[] { RutA, 1 },
-                    new object[] { RutB, Mes == "D10324" || Mes == "D10723" ? 50000 : 0 });
+                    new object[] { RutB, Mes == "D1010324" || Mes == "D1010723" ? 50000 : 0 });
         }
 
         [Fact]

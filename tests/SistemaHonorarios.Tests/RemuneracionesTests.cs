@@ -75,12 +75,12 @@ namespace SistemaHonorarios.Tests
         {
             string[] Cd = Campos("PerVariable", "DANOMB,C,40"), Cp = Campos("Personal", "COSNOMB,C,30"), Ch = Campos("HaberesyDescVar"), Cc = Campos("HaberesyDesc");
             Func<string, string> Cli = n => Path.Combine(Entorno.CarpetaCliente, n + ".DBF");
-            Dbf.Escribe(Cli("D10324"), Cd, Fila(Cd, "DARUT", A, "DANOMB", "ALVAREZ ANA", "DADSTRAT", 30, "DABONOT", 1000, "DOTNOIM", 480000),
+            Dbf.Escribe(Cli("D1010324"), Cd, Fila(Cd, "DARUT", A, "DANOMB", "ALVAREZ ANA", "DADSTRAT", 30, "DABONOT", 1000, "DOTNOIM", 480000),
                 Fila(Cd, "DARUT", B, "DANOMB", "BRAVO BETO", "DOTNOIM", 1), Fila(Cd, "DARUT", C, "DANOMB", "CASTRO CARLA", "DADSTRAT", 20.5, "DOTNOIM", 300000));
-            Dbf.Escribe(Cli("P10324"), Cp, Fila(Cp, "MRUT", A, "MAPPAT", "ALVAREZ", "MCENCO", 2, "COSNOMB", "BODEGA"),
+            Dbf.Escribe(Cli("P1010324"), Cp, Fila(Cp, "MRUT", A, "MAPPAT", "ALVAREZ", "MCENCO", 2, "COSNOMB", "BODEGA"),
                 Fila(Cp, "MRUT", B, "MAPPAT", "BRAVO", "MCENCO", 2, "COSNOMB", "BODEGA"), Fila(Cp, "MRUT", C, "MAPPAT", "CASTRO", "MCENCO", 1, "COSNOMB", "VENTAS"));
-            Dbf.Escribe(Cli("H10324"), Ch, Fila(Ch, "HARUT", A, "HDCODIGO", 7, "HDMONTO", 5000));
-            Dbf.Escribe(Cli("M10324"), Campos("MovPersonal"));
+            Dbf.Escribe(Cli("H1010324"), Ch, Fila(Ch, "HARUT", A, "HDCODIGO", 7, "HDMONTO", 5000));
+            Dbf.Escribe(Cli("M1010324"), Campos("MovPersonal"));
             Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "HABDESC.DBF"), Cc, Fila(Cc, "HDCODIG", 7));
         }
 
