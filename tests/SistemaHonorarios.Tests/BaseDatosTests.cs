@@ -9,17 +9,11 @@ namespace SistemaHonorarios.Tests
 {
     public class BaseDatosTests
     {
-        static void Sql(params string[] Ordenes)
-        {
-            foreach (string Orden in Ordenes)
-                Assert.True(new ClassBaseDatos().Graba(Orden), Orden + ": " + ClassParametros.Mensaje);
-        }
-
         static DataTable Lee(string Orden) => new ClassBaseDatos().TablaConFiltro("", Orden);
 
         static void Datos()
         {
-            Sql("INSERT INTO Clientes (CRut,CDv,CNombreRs,CApPaterno,CApMaterno) VALUES (12345678,'5','Juan','Perez','Soto')",
+            Entorno.Sql("INSERT INTO Clientes (CRut,CDv,CNombreRs,CApPaterno,CApMaterno) VALUES (12345678,'5','Juan','Perez','Soto')",
                 "INSERT INTO Clientes (CRut,CDv,CNombreRs,CApMaterno) VALUES (7654321,'6','Ana','Rojas')",
                 "INSERT INTO Empresas (EmRut,EmDv,EmNombreRs,EmApPaterno,EmpMaterno) VALUES (76543210,'3','Comercial Sur','','')",
                 "INSERT INTO PLCUENT (PCTCODI,PCTNOMB,PCTDE01,PCTHA01,PCTDE02,PCTHA02,PCTDE03,PCTHA03) VALUES (1010000,'ACTIVO CIRCULANTE',0,0,0,0,0,0)",
@@ -38,7 +32,7 @@ namespace SistemaHonorarios.Tests
             {
                 ClassBaseDatos.CamposTablas["PruebaBd"] = new string[,] { { "PbCodigo", "ENTERO", "", "NO", "" }, { "PbNombre", "CARACTER", "20", "", "" } };
                 Ba.ValidaBd("PruebaBd");
-                Sql("INSERT INTO PruebaBd (PbCodigo,PbNombre) VALUES (1,'Uno')");
+                Entorno.Sql("INSERT INTO PruebaBd (PbCodigo,PbNombre) VALUES (1,'Uno')");
                 ClassBaseDatos.CamposTablas["PruebaBd"] = new string[,] { { "PbCodigo", "ENTERO", "", "NO", "" }, { "PbNombre", "CARACTER", "20", "", "" },
                     { "PbFecha", "FECHA", "", "", "" }, { "PbMonto", "DECIMAL", "", "", "" } };
                 Assert.True(Ba.SiFaltanCampos("PruebaBd"));
@@ -59,7 +53,7 @@ namespace SistemaHonorarios.Tests
         {
             Entorno.Nuevo();
             Datos();
-            Sql("INSERT INTO Afp (AfMes,AfAño,AfCodigo,AfNombre) VALUES (3,2024,5,'Modelo')",
+            Entorno.Sql("INSERT INTO Afp (AfMes,AfAño,AfCodigo,AfNombre) VALUES (3,2024,5,'Modelo')",
                 "INSERT INTO Afp (AfMes,AfAño,AfCodigo,AfNombre) VALUES (4,2024,6,'Otra')");
             var Ba = new ClassBaseDatos();
             Assert.Equal(new[] { "Soltero", "Casado" }, Ba.RegCombo("EstCivil"));
@@ -172,7 +166,7 @@ namespace SistemaHonorarios.Tests
 
             Assert.Equal(3, Ba.DevMax("CentroCosto", "CcCodigo"));
             Assert.Equal(1, Ba.DevMax("Cargos", "CarCodigo"));
-            Sql("INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio) VALUES (2024,1,12345678,15)",
+            Entorno.Sql("INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio) VALUES (2024,1,12345678,15)",
                 "INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio) VALUES (2023,1,12345678,40)");
             Assert.Equal(15, Ba.Folio("LibroHonorarios", " WHERE REANO=2024"));
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.OleDb;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -23,15 +22,7 @@ namespace SistemaHonorarios.Tests
                 Valores[Cmp[i, 0]] = Cmp[i, 1] == "FECHA" ? new DateTime(1900, 1, 1) : Cmp[i, 1].StartsWith("CARACTER") ? (object)"" : 0;
             for (int i = 0; i < Pares.Length; i += 2)
                 Valores[(string)Pares[i]] = Pares[i + 1];
-            using (var Cn = new OleDbConnection(ClassParametros.ConexionDefecto))
-            {
-                Cn.Open();
-                var Cmd = new OleDbCommand("INSERT INTO " + Tabla + " (" + string.Join(",", Valores.Keys) + ") VALUES ("
-                    + string.Join(",", Valores.Keys.Select(k => "?")) + ")", Cn);
-                foreach (object V in Valores.Values)
-                    Cmd.Parameters.AddWithValue("?", V);
-                Cmd.ExecuteNonQuery();
-            }
+            Entorno.Inserta(Tabla, string.Join(",", Valores.Keys), Valores.Values.ToArray());
         }
 
         /// <summary>

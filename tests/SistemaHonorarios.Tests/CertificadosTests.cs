@@ -9,12 +9,6 @@ namespace SistemaHonorarios.Tests
 {
     public class CertificadosTests
     {
-        static void Sql(params string[] Ordenes)
-        {
-            foreach (string Orden in Ordenes)
-                Assert.True(new ClassBaseDatos().Graba(Orden), Orden + ": " + ClassParametros.Mensaje);
-        }
-
         /// <summary>Factor of month m to December: 1.06 (Jan) down to 1.005 (Dec).</summary>
         static double F(int m) => 1 + (13 - m) * 0.005;
 
@@ -27,10 +21,10 @@ namespace SistemaHonorarios.Tests
             foreach (int Año in Años)
                 foreach (string Fila in new[] { "3,22222222,50000,5000,0", "1,11111111,100009,10001,1500", "3,11111111,200000,20000,3000",
                     "1,11111111,15000,1500,0", "2,33333333,80000,0,0" })
-                    Sql("INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,REBRUTO,RERETEN,REPRESTAMO) VALUES (" + Año + "," + Fila + ")");
+                    Entorno.Sql("INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,REBRUTO,RERETEN,REPRESTAMO) VALUES (" + Año + "," + Fila + ")");
             Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,4")).ToArray(),
                 Años.Select(a => new object[] { a, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)F(m))).ToArray()).ToArray());
-            Sql("INSERT INTO Clientes (CRut,CNombreRs,CApPaterno) VALUES (11111111,'Ana','Pérez')", "INSERT INTO Clientes (CRut,CNombreRs) VALUES (22222222,'Servicios SpA')");
+            Entorno.Sql("INSERT INTO Clientes (CRut,CNombreRs,CApPaterno) VALUES (11111111,'Ana','Pérez')", "INSERT INTO Clientes (CRut,CNombreRs) VALUES (22222222,'Servicios SpA')");
         }
 
         static ClassCertiHon Certificados(int Año, bool Calcula = true)
@@ -96,7 +90,7 @@ namespace SistemaHonorarios.Tests
         {
             Entorno.Nuevo();
             Libro(2024);
-            Sql("INSERT INTO Empresas (EmRut,EmRepLegRut,EmRepLegDv) VALUES (76543210,12345678,'5')",
+            Entorno.Sql("INSERT INTO Empresas (EmRut,EmRepLegRut,EmRepLegDv) VALUES (76543210,12345678,'5')",
                 "INSERT INTO CORMONET (CORANO,CORMES," + string.Join(",", Enumerable.Range(1, 13).Select(m => "COMES" + m)) + ") VALUES (2024,12,"
                 + string.Join(",", Enumerable.Range(1, 13).Select(m => F(m).ToString(System.Globalization.CultureInfo.InvariantCulture))) + ")");
             var C = Certificados(2024);
@@ -136,7 +130,7 @@ namespace SistemaHonorarios.Tests
         {
             Entorno.Nuevo();
             Libro(2024);
-            Sql("INSERT INTO Ivas (IvaEmpresa,IvaAño,IvaMes,L0151,L0155) VALUES (76543210,2024,1,11501,1500)",
+            Entorno.Sql("INSERT INTO Ivas (IvaEmpresa,IvaAño,IvaMes,L0151,L0155) VALUES (76543210,2024,1,11501,1500)",
                 "INSERT INTO Ivas (IvaEmpresa,IvaAño,IvaMes,L0151,L0155) VALUES (76543210,2024,3,25000,3000)",
                 "INSERT INTO Ivas (IvaEmpresa,IvaAño,IvaMes,L0151,L0155) VALUES (99999999,2024,3,7,7)",
                 "INSERT INTO RESUIVA (IVARUT,IVAMES,IVAAÑO,IVA151,IVA155) VALUES (76543210,1,2024,36000,4000)");
@@ -150,7 +144,7 @@ namespace SistemaHonorarios.Tests
         {
             Entorno.Nuevo();
             Libro(2024);
-            Sql("INSERT INTO CertificadoHonorarios (CerHEmpresa,CerHAño,CerHMes,CerHRut,CerHTasa10ret,CerHTasa10retAc) VALUES (76543210,2023,5,11111111,900,900)");
+            Entorno.Sql("INSERT INTO CertificadoHonorarios (CerHEmpresa,CerHAño,CerHMes,CerHRut,CerHTasa10ret,CerHTasa10retAc) VALUES (76543210,2023,5,11111111,900,900)");
             var C = Certificados(2023);
             Assert.Empty(C.RecuperaTodo().Rows);
             Assert.Empty(C.Certificados().Tables["Resumen"].Rows);

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Specialized;
+using System.Data.OleDb;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,6 +38,25 @@ namespace SistemaHonorarios.Tests
                 { "AnoTrabajo", "2024" },
             };
             Program.Inicia(Ajustes, Carpeta);
+        }
+
+        /// <summary>Runs each statement on the working database through the program's Graba.</summary>
+        public static void Sql(params string[] Ordenes)
+        {
+            foreach (string Orden in Ordenes)
+                Assert.True(new ClassBaseDatos().Graba(Orden), Orden + ": " + ClassParametros.Mensaje);
+        }
+
+        /// <summary>Inserts one row into the working database, its values as parameters.</summary>
+        public static void Inserta(string Tabla, string Columnas, params object[] Valores)
+        {
+            using (var Cnn = new OleDbConnection(ClassParametros.ConexionDefecto))
+            {
+                Cnn.Open();
+                var Cmd = new OleDbCommand("INSERT INTO " + Tabla + " (" + Columnas + ") VALUES (" + string.Join(",", Valores.Select(v => "?")) + ")", Cnn);
+                foreach (var V in Valores) Cmd.Parameters.AddWithValue("?", V ?? DBNull.Value);
+                Cmd.ExecuteNonQuery();
+            }
         }
     }
 }

@@ -9,12 +9,6 @@ namespace SistemaHonorarios.Tests
 {
     public class IvaTests
     {
-        static void Sql(params string[] Ordenes)
-        {
-            foreach (string Orden in Ordenes)
-                Assert.True(new ClassBaseDatos().Graba(Orden), Orden + ": " + ClassParametros.Mensaje);
-        }
-
         static ClassResuIva Resumen(int Año, int Mes) =>
             new ClassResuIva { IVARUT_ = ClassParametros.RutCliente, IVAAÑO_ = Año, IVAMES_ = Mes };
 
@@ -34,7 +28,7 @@ namespace SistemaHonorarios.Tests
         /// </summary>
         static void Libro()
         {
-            Sql("INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio,REFECHA,REBRUTO,RERETEN,REPRESTAMO,REAPAGO) VALUES (2024,3,11111111,1,#2024-03-10#,600000,60000,15000,525000)",
+            Entorno.Sql("INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio,REFECHA,REBRUTO,RERETEN,REPRESTAMO,REAPAGO) VALUES (2024,3,11111111,1,#2024-03-10#,600000,60000,15000,525000)",
                 "INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio,REFECHA,REBRUTO,RERETEN,REPRESTAMO,REAPAGO) VALUES (2024,3,22222222,2,#2024-03-20#,400000,40000,5000,355000)");
             Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,4")).ToArray(),
                 new object[] { 2024, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)(m == 3 ? 1.05 : 1))).ToArray());
@@ -113,7 +107,7 @@ namespace SistemaHonorarios.Tests
             Iva.IVA151_ = 90000;
             Iva.IVA538_ = 7;
             Iva.Graba();
-            Sql("INSERT INTO Ivas (IvaEmpresa,IvaAño,IvaMes,L0151,L0538) VALUES (76543210,2024,3,100000,7)",
+            Entorno.Sql("INSERT INTO Ivas (IvaEmpresa,IvaAño,IvaMes,L0151,L0538) VALUES (76543210,2024,3,100000,7)",
                 "INSERT INTO Ivas (IvaEmpresa,IvaAño,IvaMes,L0155) VALUES (76543210,2024,5,300)",
                 "INSERT INTO Ivas (IvaEmpresa,IvaAño,IvaMes,L0155) VALUES (99999999,2024,5,111)"); // another company
             DataTable Dt = Menu("C&uadratura con formularios");

@@ -12,11 +12,6 @@ namespace SistemaHonorarios.Tests
         const int RutA = 12345678, RutB = 22222222;
         static readonly string Largo = new string('X', 30);
 
-        static void Sql(params string[] Ordenes)
-        {
-            foreach (string Orden in Ordenes)
-                Assert.True(new ClassBaseDatos().Graba(Orden), Orden + ": " + ClassParametros.Mensaje);
-        }
 
         static ClassPersonalW Per(int Mes) => new ClassPersonalW(ClassParametros.RutCliente, Mes.ToString(), "2024");
 
@@ -62,7 +57,7 @@ namespace SistemaHonorarios.Tests
         public void LosTrabajadoresSeGrabanListanYEliminan()
         {
             Entorno.Nuevo();
-            Sql("INSERT INTO Cargos (CarCodigo,CarDescripcion) VALUES (3,'CONTADOR')", "INSERT INTO CentroCosto (CcCodigo,CcNombre) VALUES (2,'VENTAS')");
+            Entorno.Sql("INSERT INTO Cargos (CarCodigo,CarDescripcion) VALUES (3,'CONTADOR')", "INSERT INTO CentroCosto (CcCodigo,CcNombre) VALUES (2,'VENTAS')");
             var P = Graba(RutA, "PEREZ", 2);
             P.P_Sueldo = 600000;
             Assert.True(P.Graba()); // update of the same worker
@@ -137,7 +132,7 @@ namespace SistemaHonorarios.Tests
         public void ElFiniquitoJuntaLaLiquidacionLaEmpresaYLosTextos()
         {
             Entorno.Nuevo();
-            Sql("INSERT INTO Cargos (CarCodigo,CarDescripcion) VALUES (3,'CONTADOR')");
+            Entorno.Sql("INSERT INTO Cargos (CarCodigo,CarDescripcion) VALUES (3,'CONTADOR')");
             Finiquitos();
             var P = Graba(RutA, "PEREZ", 2);
             P.Recupera(false);
@@ -280,8 +275,8 @@ namespace SistemaHonorarios.Tests
             Graba(RutA, "PEREZ", 1);
             Graba(RutB, "ALVAREZ", 1);
             foreach (int Rut in new[] { RutA, RutB })
-                Sql("INSERT INTO PerVariable (PerEmpresa,PerMes,PerAño,Rut,DiasTrab,Bonos,Anticipos,Indemn) VALUES (" + ClassParametros.RutCliente + ",2,2024," + Rut + ",25.5,1000,0,7)");
-            Sql("UPDATE PerVariable SET Anticipos=300 WHERE PerMes=3 AND Rut=" + RutA);
+                Entorno.Sql("INSERT INTO PerVariable (PerEmpresa,PerMes,PerAño,Rut,DiasTrab,Bonos,Anticipos,Indemn) VALUES (" + ClassParametros.RutCliente + ",2,2024," + Rut + ",25.5,1000,0,7)");
+            Entorno.Sql("UPDATE PerVariable SET Anticipos=300 WHERE PerMes=3 AND Rut=" + RutA);
             var P = Per(3);
             Assert.True(P.TraspasoHdMesAnt(false, RutA.ToString())); // A has data: nothing copied
             Assert.Equal(0.0, Convert.ToDouble(new ClassBaseDatos().TablaConFiltro("PerVariable", "SELECT DiasTrab FROM PerVariable WHERE PerMes=3 AND Rut=" + RutB).Rows[0][0]));

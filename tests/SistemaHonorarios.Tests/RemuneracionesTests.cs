@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,17 +10,6 @@ namespace SistemaHonorarios.Tests
     public class RemuneracionesTests
     {
         const int A = 11111111, B = 22222222, C = 33333333;
-
-        static void Inserta(string Tabla, string Columnas, params object[] Valores)
-        {
-            using (var Cnn = new OleDbConnection(ClassParametros.ConexionDefecto))
-            {
-                Cnn.Open();
-                var Cmd = new OleDbCommand("INSERT INTO " + Tabla + " (" + Columnas + ") VALUES (" + string.Join(",", Valores.Select(v => "?")) + ")", Cnn);
-                foreach (var V in Valores) Cmd.Parameters.AddWithValue("?", V ?? DBNull.Value);
-                Cmd.ExecuteNonQuery();
-            }
-        }
 
         /// <summary>
         /// A legacy field list from CamposEquiv's keys: names and accounts as text, dates as dates,
@@ -57,13 +45,13 @@ namespace SistemaHonorarios.Tests
             Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "HD.DBF"), Campos("HaberesyDescVar", "HDCODIG,N,6"));
             Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "HDCODAA.DBF"), Campos("HaberesyDesc"));
             Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "MOVPERS.DBF"), Campos("MovPersonal"));
-            Inserta("CentroCosto", "CcCodigo,CcNombre", 1, "Ventas");
-            Inserta("CentroCosto", "CcCodigo,CcNombre", 2, "Bodega");
+            Entorno.Inserta("CentroCosto", "CcCodigo,CcNombre", 1, "Ventas");
+            Entorno.Inserta("CentroCosto", "CcCodigo,CcNombre", 2, "Bodega");
             string Col = "PerEmpresa,PerMes,PerAño,Rut,ApPat,ApMat,Nombres,CcCodigo,FomaPago,Banco,CtaBancaria,TipoCtaBancaria,FInicio,FNacim,FTermino";
             var F = new DateTime(2020, 1, 1);
-            Inserta("Personal", Col, 76543210, 3, 2024, A, "Alvarez", "Ñuñez", "Ana", 2, 3, 16, 123456, 1, F, F, F);
-            Inserta("Personal", Col, 76543210, 3, 2024, B, "Bravo", "Soto", "Beto", 2, 3, 1, 777, 2, F, F, F);
-            Inserta("Personal", Col, 76543210, 3, 2024, C, "Castro", "Rojas", "Carla", 1, 1, null, 0, 0, F, F, F);
+            Entorno.Inserta("Personal", Col, 76543210, 3, 2024, A, "Alvarez", "Ñuñez", "Ana", 2, 3, 16, 123456, 1, F, F, F);
+            Entorno.Inserta("Personal", Col, 76543210, 3, 2024, B, "Bravo", "Soto", "Beto", 2, 3, 1, 777, 2, F, F, F);
+            Entorno.Inserta("Personal", Col, 76543210, 3, 2024, C, "Castro", "Rojas", "Carla", 1, 1, null, 0, 0, F, F, F);
             return new ClassPersDatosVariables { PerMes_ = 3, PerAño_ = 2024 };
         }
 
@@ -86,7 +74,7 @@ namespace SistemaHonorarios.Tests
 
         static void Liquido(int Rut, int Mes, int Año, int Apago, params object[] Otros)
         {
-            Inserta("PerVariable", "PerEmpresa,PerMes,PerAño,Rut,Apago" + string.Concat(Otros.Where((o, i) => i % 2 == 0).Select(o => "," + o)),
+            Entorno.Inserta("PerVariable", "PerEmpresa,PerMes,PerAño,Rut,Apago" + string.Concat(Otros.Where((o, i) => i % 2 == 0).Select(o => "," + o)),
                 new object[] { 76543210, Mes, Año, Rut, Apago }.Concat(Otros.Where((o, i) => i % 2 == 1)).ToArray());
         }
 
