@@ -33,7 +33,7 @@ namespace SistemaHonorarios
             AgregaItem(MenuRem, "&Eliminar datos del trabajador", () => Estado.Text = DatosVar().Elimina() ? "Datos eliminados" : "Error: " + ClassParametros.Mensaje);
             AgregaItem(MenuRem, "&Fila del trabajador", () => MuestraTabla(DatosVar().RecuperaRut()));
             AgregaItem(MenuRem, "Datos &variables del mes", () => MuestraTabla(DatosVar().RecuperaParaDvar()));
-            AgregaItem(MenuRem, "Grabar días de la gri&lla", () =>
+            AgregaItem(MenuRem, "Grabar día&s de la grilla", () =>
             {
                 Grilla.EndEdit();
                 ClassPersDatosVariables D = DatosVar();
@@ -74,7 +74,7 @@ namespace SistemaHonorarios
                 ClassPersDatosVariables D = DatosVar();
                 MuestraArchivo(D.GeneraArchPago(D.ResumenPago(C != "", C == "" ? "0" : C), 16, Fecha));
             });
-            AgregaItem(MenuRem, "Últimos &tres meses", () =>
+            AgregaItem(MenuRem, "Últimos t&res meses", () =>
             {
                 string Desde = Pregunta("Desde (mes-año)", "1-" + ClassParametros.AnoTrabajo);
                 string Hasta = Desde == null ? null : Pregunta("Hasta (mes-año)", "3-" + ClassParametros.AnoTrabajo);
