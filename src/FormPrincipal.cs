@@ -11,7 +11,7 @@ namespace SistemaHonorarios
     /// </summary>
     public partial class FormPrincipal : Form
     {
-        internal MenuStrip Menu;
+        internal new MenuStrip Menu;
         internal PropertyGrid Propiedades;
         internal DataGridView Grilla;
         internal ProgressBar Barra;
