@@ -369,8 +369,7 @@ namespace SistemaHonorarios {
             Subruti Subruti=new Subruti();
             DataRow Dr;
             ClassBaseDatos ClassBaseDatos = new ClassBaseDatos();
-            DataTable Dt = ClassBaseDatos.TablaConFiltro
-                (new StringBuilder("select * from CORMONET")," WHERE CORANO="+Ano);
+            DataTable Dt = Subruti.Tabla("CORMONET", " WHERE CORANO=" + Ano);
             // Null CORMES and COMES values are set to zero first, so the conversions into the int
             // and double columns do not fail on empty legacy fields.
             Subruti.LlenaCeroNulo(new string[] { "CORMES" }, ref Dt,true);

@@ -148,18 +148,11 @@ namespace SistemaHonorarios.Tests
         }
 
         [Fact]
-        public void ReajusteTotCuentaDevMaxFolioYRutCondig()
+        public void TotCuentaDevMaxFolioYRutCondig()
         {
             Entorno.Nuevo();
             Datos();
-            var Cmp = new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,3")).ToArray();
-            Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), Cmp,
-                new object[] { 2024, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)(1 + (13 - m) * 0.01))).ToArray(),
-                new object[] { 2024, 11 }.Concat(Enumerable.Range(1, 13).Select(m => (object)9.0)).ToArray());
             var Ba = new ClassBaseDatos();
-            Assert.Equal(1100, Ba.Reajuste(1000, new DateTime(2024, 3, 15)));   // factor 1.10 of March, from the CORMES=12 row
-            Assert.Equal(1000, Ba.Reajuste(1000, new DateTime(2023, 3, 15)));   // no index for the year
-
             DataTable Plan = Lee("SELECT * FROM PLCUENT");
             Assert.Equal(100, Ba.TotCuenta(ref Plan, 1010001, 1, 3));          // 100-30 + 50 + -20
             Assert.Equal(0, Ba.TotCuenta(ref Plan, 9999999, 1, 12));

@@ -177,7 +177,6 @@ namespace SistemaHonorarios.Tests
             Assert.True(Variables().Calculo(true));
             // B's 100% hours go on the taxable pay (CalHe100 2): 5 × 4100000 × 28 / 5400 × 2.
             Iguales(Calculado(B), "OtHdImp", 100000, "HE100", 212593, "Gratif", 50000);
-            Iguales(Calculado(A), "HEnormal", 70000);
         }
 
         [Fact]

@@ -90,9 +90,7 @@ namespace SistemaHonorarios.Tests
         {
             Entorno.Nuevo();
             Libro(2024);
-            Entorno.Sql("INSERT INTO Empresas (EmRut,EmRepLegRut,EmRepLegDv) VALUES (76543210,12345678,'5')",
-                "INSERT INTO CORMONET (CORANO,CORMES," + string.Join(",", Enumerable.Range(1, 13).Select(m => "COMES" + m)) + ") VALUES (2024,12,"
-                + string.Join(",", Enumerable.Range(1, 13).Select(m => F(m).ToString(System.Globalization.CultureInfo.InvariantCulture))) + ")");
+            Entorno.Sql("INSERT INTO Empresas (EmRut,EmRepLegRut,EmRepLegDv) VALUES (76543210,12345678,'5')");
             var C = Certificados(2024);
             Assert.Equal(12345678L.ToString("n0") + "-5", C.RutRepLegal_);
             DataTable Dt = C.ImpriCerti(true).Tables["CTACTE"];

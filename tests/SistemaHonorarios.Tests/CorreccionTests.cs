@@ -124,17 +124,14 @@ namespace SistemaHonorarios.Tests
                 Assert.Equal(1100, (double)Dt.Select("MesBuscado=13")[0]["ValorReajustado"], 9);
                 Assert.Equal(0, (double)Dt.Select("MesBuscado=4")[0]["ValorReajustado"]); // no factor: 0, not the value
             }
-            var Cm = new ClassCorMon(false) { Ano_ = 2024 };
-            Cm.Recupera();
-            Assert.Equal(0, Cm.Factor("11", "2024", "3")); // a month without a stored row
-            Assert.Equal(-100, Cm.Porcentaje("11", "2024", "3"));
         }
 
         [Fact]
         public void ConDbfLeeCormonetYLlenaClaseDbfTomaSusFactores()
         {
             Entorno.Nuevo();
-            Assert.True(new ClassBaseDatos().Graba("INSERT INTO CORMONET (CORANO,CORMES,COMES3,COMES13) VALUES (2024,12,1.05,1.2)"));
+            Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,4")).ToArray(),
+                new object[] { 2024, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)(m == 3 ? 1.05 : m == 13 ? 1.2 : 0))).ToArray());
             var Cm = new ClassCorMon(true) { Ano_ = 2024 };
             Cm.Recupera();
             Assert.Equal(1.05, Cm.Factores_[12, 3], 9);

@@ -61,6 +61,7 @@ namespace SistemaHonorarios.Tests
                 "INSERT INTO Certisue (CerCliente,CerEmpresa,CerAño,CerRut,CerMes,CerBruto) VALUES (1,76543210,2024,12345678,12,500000)",
                 "INSERT INTO Certisue (CerCliente,CerEmpresa,CerAño,CerRut,CerMes,CerBruto) VALUES (1,76543210,2023,12345678,12,400000)" })
                 Assert.True(new ClassBaseDatos().Graba(Orden), Orden + ": " + ClassParametros.Mensaje);
+            Dbf.Escribe(System.IO.Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,4")).ToArray());
             using (var Ventana = new FormPrincipal())
             {
                 Func<string, ReportClass> Informe = Texto =>
