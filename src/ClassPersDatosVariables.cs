@@ -501,7 +501,7 @@ namespace SistemaHonorarios
             switch (Cual)
             {
                 case "PerVariable":
-                    string[,] Str = new string[19, 3]
+                    string[,] Str = new string[22, 3]
                     {
                     { "PerCliente", PerCliente.ToString(), Sub.CampoTipo(PerCliente.GetType().ToString()) },
                     { "PerEmpresa", PerEmpresa.ToString(), Sub.CampoTipo(PerEmpresa.GetType().ToString()) },
@@ -521,7 +521,10 @@ namespace SistemaHonorarios
                     { "Anticipos", Anticipos.ToString(), Sub.CampoTipo(Anticipos.GetType().ToString()) },
                     { "Indemn", Indemn.ToString(), Sub.CampoTipo(Indemn.GetType().ToString()) },
                     { "Vacaciones",Vacaciones.ToString(), Sub.CampoTipo(Vacaciones.GetType().ToString()) },
-                    { "Desahucio", Desahucio.ToString(), Sub.CampoTipo(Desahucio.GetType().ToString()) }
+                    { "Desahucio", Desahucio.ToString(), Sub.CampoTipo(Desahucio.GetType().ToString()) },
+                    { "OtrosI", OtrosI.ToString(), Sub.CampoTipo(OtrosI.GetType().ToString()) },
+                    { "Prestamos", Prestamos.ToString(), Sub.CampoTipo(Prestamos.GetType().ToString()) },
+                    { "Mercaderia", Mercaderia.ToString(), Sub.CampoTipo(Mercaderia.GetType().ToString()) }
                     };
                     Sql = Str;
                     break;
@@ -595,8 +598,8 @@ namespace SistemaHonorarios
 
         /// <summary>
         /// Loads the variable data of the current Rut into the fields and fills Nombre from the
-        /// staff list. When no row exists, the entry fields are reset to 0, though OtrosI and the
-        /// Sunday and SC fields keep their earlier values.
+        /// staff list. When no row exists, the entry fields are reset to 0, though OtrosI,
+        /// Prestamos, Mercaderia and the Sunday and SC fields keep their earlier values.
         /// </summary>
         public void RecuperaDatosVar()
         {
@@ -651,6 +654,8 @@ namespace SistemaHonorarios
                     int.TryParse(Dt.Rows[Reg]["Bonos"].ToString(), out Bonos);
                     int.TryParse(Dt.Rows[Reg]["FamRet"].ToString(), out FamRet);
                     int.TryParse(Dt.Rows[Reg]["OtrosI"].ToString(), out OtrosI);
+                    int.TryParse(Dt.Rows[Reg]["Prestamos"].ToString(), out Prestamos);
+                    int.TryParse(Dt.Rows[Reg]["Mercaderia"].ToString(), out Mercaderia);
                     double.TryParse(Dt.Rows[Reg]["HorasDgo"].ToString(), out HorasDgo);
                     double.TryParse(Dt.Rows[Reg]["HorasExDgo"].ToString(), out HorasExDgo);
                     double.TryParse(Dt.Rows[Reg]["DiasScHab"].ToString(), out DiasScHab);
@@ -1376,6 +1381,8 @@ namespace SistemaHonorarios
                 HorasAtr = Convert.ToDouble(Dt.Rows[i]["DAHRSEX2"].ToString());
                 Bonos = Convert.ToInt32(Dt.Rows[i]["DABONOT"].ToString());
                 int.TryParse(Dt.Rows[i]["DAOTROT"].ToString(), out OtrosI);
+                int.TryParse(Dt.Rows[i]["DAPREST"].ToString(), out Prestamos);
+                int.TryParse(Dt.Rows[i]["DAMERCT"].ToString(), out Mercaderia);
 
                 FamRet = Convert.ToInt32(Dt.Rows[i]["DFAMRET"].ToString());
 
@@ -1669,8 +1676,6 @@ namespace SistemaHonorarios
                 {
                     CargaDatos(Dts, i, TipoCarga.todos.ToString());
                     Rut = Convert.ToInt32(Dts.Rows[i]["Rut"].ToString());
-                    int.TryParse(Dts.Rows[i]["Prestamos"].ToString(), out Prestamos);
-                    int.TryParse(Dts.Rows[i]["Mercaderia"].ToString(), out Mercaderia);
                     Grabo = Calculo() && Grabo;
 
                 }

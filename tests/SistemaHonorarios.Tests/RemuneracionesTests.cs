@@ -63,7 +63,7 @@ namespace SistemaHonorarios.Tests
         {
             string[] Cd = Campos("PerVariable", "DANOMB,C,40"), Cp = Campos("Personal", "COSNOMB,C,30"), Ch = Campos("HaberesyDescVar"), Cc = Campos("HaberesyDesc");
             Func<string, string> Cli = n => Path.Combine(Entorno.CarpetaCliente, n + ".DBF");
-            Dbf.Escribe(Cli("D1010324"), Cd, Fila(Cd, "DARUT", A, "DANOMB", "ALVAREZ ANA", "DADSTRAT", 30, "DABONOT", 1000, "DOTNOIM", 480000),
+            Dbf.Escribe(Cli("D1010324"), Cd, Fila(Cd, "DARUT", A, "DANOMB", "ALVAREZ ANA", "DADSTRAT", 30, "DABONOT", 1000, "DAOTROT", 10000, "DAPREST", 15000, "DOTNOIM", 480000),
                 Fila(Cd, "DARUT", B, "DANOMB", "BRAVO BETO", "DOTNOIM", 1), Fila(Cd, "DARUT", C, "DANOMB", "CASTRO CARLA", "DADSTRAT", 20.5, "DOTNOIM", 300000));
             Dbf.Escribe(Cli("P1010324"), Cp, Fila(Cp, "MRUT", A, "MAPPAT", "ALVAREZ", "MCENCO", 2, "COSNOMB", "BODEGA"),
                 Fila(Cp, "MRUT", B, "MAPPAT", "BRAVO", "MCENCO", 2, "COSNOMB", "BODEGA"), Fila(Cp, "MRUT", C, "MAPPAT", "CASTRO", "MCENCO", 1, "COSNOMB", "VENTAS"));
@@ -83,12 +83,12 @@ namespace SistemaHonorarios.Tests
         {
             var D = Marzo();
             Assert.True(D.Vacio());
-            D.Rut_ = A; D.DiasTrab_ = 20.5; D.Bonos_ = 1000;
+            D.Rut_ = A; D.DiasTrab_ = 20.5; D.Bonos_ = 1000; D.OtrosI_ = 10000; D.Prestamos_ = 15000; D.Mercaderia_ = 5000;
             Assert.True(D.GrabaParam());
             var L = new ClassPersDatosVariables { PerMes_ = 3, PerAño_ = 2024, Rut_ = A };
             L.RecuperaDatosVar();
             Assert.Equal(20.5, L.DiasTrab_);
-            Assert.Equal(1000, L.Bonos_);
+            Assert.Equal(new[] { 1000, 10000, 15000, 5000 }, new[] { L.Bonos_, L.OtrosI_, L.Prestamos_, L.Mercaderia_ });
             Assert.Equal("Ana Alvarez Ñuñez", L.Nombre_);
             L.DiasTrab_ = 15; L.Bonos_ = 0;
             Assert.True(L.GrabaMasivo("DiasTrab"));
@@ -204,7 +204,7 @@ namespace SistemaHonorarios.Tests
             D.TraspasaDesdeAlvevik(true, "PerVariable");
             DataTable Mes = D.RecuperaSisco().Tables["PerVariable"];
             Assert.Equal(3, Mes.Rows.Count);
-            Assert.Equal(1000d, Convert.ToDouble(Mes.Select("Rut=" + A)[0]["Bonos"]));
+            Assert.Equal(new[] { 1000d, 10000d, 15000d }, new[] { "Bonos", "OtrosI", "Prestamos" }.Select(c => Convert.ToDouble(Mes.Select("Rut=" + A)[0][c])));
             Assert.Equal(500000d, Convert.ToDouble(Mes.Select("Rut=" + A)[0]["Apago"]));
         }
     }
