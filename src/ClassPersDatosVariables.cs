@@ -1474,8 +1474,7 @@ namespace SistemaHonorarios
                     ValoresMes[4] = (Int64)Dias;
 
                     TotImponible[0] = TotImponible[0] + ValoresMes[0];
-                    // HE100 is added twice, as shown; HEnormal and HrsExDgo are added once.
-                    TotImponible[1] = TotImponible[1] + ValoresMes[1] + ValoresMes[2]+ ValoresMes[2] + ValoresMes[3] ;
+                    TotImponible[1] = TotImponible[1] + ValoresMes[1] + ValoresMes[2] + ValoresMes[3] ;
                     TotImponible[2] = TotImponible[2] + ValoresMes[4];
                 }
                 Desde = Sub.MesSiguiente(Desde[0].ToString(), Desde[1].ToString());
@@ -2316,7 +2315,7 @@ namespace SistemaHonorarios
             // contains no path-invalid characters.
             string Archivo = Sbb.Ruta(true) + "\\PagoSueldos rut " + ClassParametros.RutCliente.ToString() + " " + FechaPago + ".TXT";
             FileStream Fl = new FileStream(Archivo, FileMode.Create, FileAccess.Write);
-            StreamWriter Sw = new StreamWriter(Fl);
+            StreamWriter Sw = new StreamWriter(Fl, Encoding.GetEncoding(1252));
             StringBuilder Sb = new StringBuilder();
             string[] St = new string[1] { "" };
             DataTable Dts = Ds.Tables[Tablas.PerVariable.ToString()];

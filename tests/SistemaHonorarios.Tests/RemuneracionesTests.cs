@@ -143,6 +143,7 @@ namespace SistemaHonorarios.Tests
             Liquido(A, 3, 2024, 500000);
             Liquido(B, 3, 2024, -20000);
             Liquido(C, 3, 2024, 300000);
+            Entorno.Sql("UPDATE Personal SET ApPat='Pérez' WHERE Rut=" + A);
             using (var Ventana = new FormPrincipal())
             {
                 Ventana.Propiedades.SelectedObject = new ClassPersDatosVariables { PerMes_ = 3, PerAño_ = 2024 };
@@ -154,10 +155,10 @@ namespace SistemaHonorarios.Tests
                 Ventana.Pregunta = (t, v) => t.StartsWith("Fecha") ? "2024-03-05" : "";
                 Ventana.MenuRem.DropDownItems.OfType<ToolStripItem>().First(i => i.Text == "&Archivo de pago (Banco 16)").PerformClick();
                 Assert.StartsWith("Archivo ", Ventana.Estado.Text);
-                string[] Lineas = File.ReadAllLines(Ventana.Estado.Text.Substring(8));
+                string[] Lineas = File.ReadAllLines(Ventana.Estado.Text.Substring(8), System.Text.Encoding.GetEncoding(1252));
                 string Linea = Assert.Single(Lineas); // Bravo owes, Castro is paid in cash
-                Assert.Equal(302, Linea.Length);
-                Assert.Equal(string.Concat("111111111", "Alvarez".PadRight(15), "Nunez".PadRight(15), "Ana".PadRight(15), "CCT16 ",
+                Assert.Equal(302, Linea.Length); // a byte a letter
+                Assert.Equal(string.Concat("111111111", "Pérez".PadRight(15), "Nunez".PadRight(15), "Ana".PadRight(15), "CCT16 ",
                     "123456".PadRight(20), "000", "500000".PadRight(11), "05032024", "Pago de remuneraciones de 3-2024"), Linea.TrimEnd());
             }
         }
@@ -170,7 +171,7 @@ namespace SistemaHonorarios.Tests
             Liquido(A, 2, 2024, 0, "TotImpon", 500000, "DiasTrab", 30);
             D.Rut_ = A;
             Int64[] T = D.UltimosTresMeses(new[] { 12, 2023 }, new[] { 2, 2024 });
-            Assert.Equal(new Int64[] { 900000, 1430, 50 }, T); // 20.5 days count as 20
+            Assert.Equal(new Int64[] { 900000, 1230, 50 }, T); // 20.5 days count as 20
             Assert.Equal(3, D.PerMes_);
         }
 
