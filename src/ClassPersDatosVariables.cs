@@ -548,12 +548,13 @@ namespace SistemaHonorarios
         {
             string[,] Sql = new string[1, 0];
             Subruti Sub = new Subruti();
-            string[,] Str = new string[41, 3]
+            string[,] Str = new string[42, 3]
                     {
                     { "PerMes", PerMes.ToString(), Sub.CampoTipo(PerMes.GetType().ToString()) },
                     { "PerAño", PerAño.ToString(), Sub.CampoTipo(PerAño.GetType().ToString()) },
                     { "Rut", Rut.ToString(), Sub.CampoTipo(Rut.GetType().ToString())},
                     { "Sueldo", Sueldo.ToString(), Sub.CampoTipo(Sueldo.GetType().ToString()) },
+                    { "Bonos", Bonos.ToString(), Sub.CampoTipo(Bonos.GetType().ToString()) },
                     { "HEnormal", HEnormal.ToString(), Sub.CampoTipo(HEnormal.GetType().ToString()) },
                     { "HE100", HE100.ToString(), Sub.CampoTipo(HE100.GetType().ToString()) },
                     { "HrsDgo", HrsDgo.ToString(), Sub.CampoTipo(HrsDgo.GetType().ToString()) },
@@ -1573,6 +1574,7 @@ namespace SistemaHonorarios
             Per.Recupera(false);
             if (Per.PerDts_.Rows.Count == 0)
             {
+                ClassParametros.Mensaje = "El trabajador " + Rut.ToString() + " no está en el personal del mes";
                 return false;
             }
             Func<double, double, int> Topa = (Valor, Tope) => (int)Math.Round(Tope > 0 && Valor > Tope ? Tope : Valor);

@@ -90,6 +90,9 @@ namespace SistemaHonorarios.Tests
                 "Movilizacion", 30000, "Colacion", 20000, "TotalGan", 1206025, "Afp", 131798, "Sinvalidez", 17166, "Isapre", 80646,
                 "AdicIsapre", 0, "ScApTrab", 6912, "ScApEmpl", 27650, "TotTribu", 932727, "ImptoUnico", 2209, "OtDescHd", 37000,
                 "TotDesc", 258565, "Apago", 847460);
+            Fila("PerVariable", "PerEmpresa", ClassParametros.RutCliente, "PerMes", 1, "PerAño", 2024, "Rut", 33333333);
+            Assert.False(Variables().Calculo(true)); // not on the month's staff
+            Assert.Contains("33333333", ClassParametros.Mensaje);
         }
 
         [Fact]
@@ -112,6 +115,12 @@ namespace SistemaHonorarios.Tests
             Assert.Equal("Vera Paz Luis", Cc2.Rows[0]["Nombre"]);
             Assert.Equal(3490315L, Convert.ToInt64(Cc2.Rows[0]["Apago"]));
             Assert.Single(Pv.VerLiqTodas(false, false, 0, false).Tables["PerVariable"].Rows);
+            Entorno.Sql("UPDATE PerVariable SET Bonos=100000 WHERE Rut=" + A);
+            Assert.True(Pv.Calculo(true));
+            Pv.Rut_ = A;
+            Liq = Pv.VerLiq(true, false).Tables["Liquidacion"];
+            Func<string, long> M = c => (long)Liq.Select("Concepto='" + c + "'")[0]["Monto"];
+            Assert.Equal(M("TotImpon"), new[] { "Sueldo", "Bonos", "HEnormal", "Gratif" }.Sum(M)); // 900000 + 100000 + 70000 + 182083
         }
 
         /// <summary>The legacy fields of Tabla (CamposEquiv): names text, M/MOV dates, the rest numbers.</summary>
