@@ -1563,75 +1563,10 @@ namespace SistemaHonorarios
                 }
                 else
                 {
-                    CargadatosDbf(Rut.ToString());
+                    RecuperaDbf(false, Rut);
+                    CargaNombres();
                 }
             }
-        }
-        //Carga datos desde el maestro del cliente.
-        public void CargadatosDbf(string Rut)
-        {
-            Subruti Reng = new Subruti();
-            long RutNum = 0;
-            long.TryParse(Rut, out RutNum);
-            DataTable Temp = Reng.Tabla(Reng.NombreLibro(Libros.Personal.ToString(), PerMes.ToString(), PerAño.ToString()),
-                " where MRUT=" + RutNum.ToString(), ClassParametros.ConexionCliente);
-            int i = 0;
-            ClassBaseDatos Dat = new ClassBaseDatos();
-            Dictionary<string, string> El = Dat.CamposEquiv(true, Tablas.Personal.ToString());
-            // These dates default to 1900-01-01. A failed TryParse writes DateTime.MinValue into
-            // the out slot, not this default, so an unparseable date ends as MinValue.
-            DateTime[] Feccha = new DateTime[2] { new DateTime(1900, 1, 1), new DateTime(1900, 1, 1) };
-            if (Temp.Rows.Count > 0)
-            {
-                ApPat = Temp.Rows[i][Dat.DevDic(El, "ApPat", false)].ToString();
-                ApMat = Temp.Rows[i][Dat.DevDic(El, "ApMat", false)].ToString();
-                Nombres = Temp.Rows[i][Dat.DevDic(El, "Nombres", false)].ToString();
-                AfpCod = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "AfpCod", false)].ToString());
-                IsaCodigo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "IsaCodigo", false)].ToString());
-                DateTime.TryParse(Temp.Rows[i][Dat.DevDic(El, "FInicio", false)].ToString(), out Feccha[0]);
-                DateTime.TryParse(Temp.Rows[i][Dat.DevDic(El, "FNacim", false)].ToString(), out Feccha[1]);
-                FInicio = Feccha[0];
-                FNacim = Feccha[1];
-                   
-                CargoCodigo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "CargoCodigo", false)].ToString());
-                CcCodigo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "CcCodigo", false)].ToString());
-                CfNormal = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "CfNormal", false)].ToString());
-                CfInvalida = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "CfInvalida", false)].ToString());
-                CfMaternal = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "CfMaternal", false)].ToString());
-                CfSueldo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "CfSueldo", false)].ToString());
-                TipoSueldo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "TipoSueldo", false)].ToString());
-                Sueldo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "Sueldo", false)].ToString());
-                EstadoCivilCodigo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "EstadoCivilCodigo", false)].ToString());
-                PactadoCodigo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "PactadoCodigo", false)].ToString());
-                PactadoVAlor = Convert.ToDouble(Temp.Rows[i][Dat.DevDic(El, "PactadoVAlor", false)].ToString());
-                Direcion = Temp.Rows[i][Dat.DevDic(El, "Direcion", false)].ToString();
-                Fono = Temp.Rows[i][Dat.DevDic(El, "Fono", false)].ToString();
-                SegCesantia = Dat.DevBooleano(Temp.Rows[i], Dat.DevDic(El, "SegCesantia", false));
-                // FTermino is parsed straight into the field. A bad value therefore leaves
-                // DateTime.MinValue rather than the 1900 default.
-                DateTime.TryParse(Temp.Rows[i][Dat.DevDic(El, "FTermino", false)].ToString(), out FTermino);
-                Nacionalidad = Dat.DevBooleano(Temp.Rows[i], Dat.DevDic(El, "Nacionalidad", false));
-                GratiTipo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "GratiTipo", false)].ToString());
-                GratiValor = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "GratiValor", false)].ToString());
-                Movilizacion = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "Movilizacion", false)].ToString());
-                Colacion = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "Colacion", false)].ToString());
-                FomaPago = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "FomaPago", false)].ToString());
-                Jubilado = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "Jubilado", false)].ToString());
-                Sexo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "Sexo", false)].ToString());
-                PactadoCodigo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "PactadoCodigo", false)].ToString());
-                DepConvenido = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "DepConvenido", false)].ToString());
-                GratZona = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "GratZona", false)].ToString());
-                ApvTipo = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "ApvTipo", false)].ToString());
-                ApvInstituc = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "ApvInstituc", false)].ToString());
-                ApvValor = Convert.ToDouble(Temp.Rows[i][Dat.DevDic(El, "ApvValor", false)].ToString());
-                AfpAhorro = Convert.ToInt32(Temp.Rows[i][Dat.DevDic(El, "AfpAhorro", false)].ToString());
-                // Older files may lack the MSUEEMP column. It is only read when present; otherwise
-                // SueEmpre keeps the false value set by Recupera.
-                if (Temp.Columns.Contains("MSUEEMP"))
-                    SueEmpre = Dat.DevBooleano(Temp.Rows[i], Dat.DevDic(El, "SueEmpre", false));
-                SegCes11Años = Dat.DevBooleano(Temp.Rows[i], Dat.DevDic(El, "SegCes11Años", false));
-            }
-           
         }
         /// <summary>
         /// Copies row Reg of Dt into the fields. Reg must be a valid row index. Numeric and date
@@ -1711,8 +1646,8 @@ namespace SistemaHonorarios
             // just read.
             CargaNombres();
         }
-        /// recupera los datos de personal antiguo
-        public void RecuperaDbf(Boolean graba)
+        /// recupera los datos de personal antiguo; con SoloRut, solo los de ese trabajador
+        public void RecuperaDbf(Boolean graba, int SoloRut = 0)
         {
             Subruti Reng = new Subruti();
             // PerAño.ToString().Substring(2, 2) needs a four-digit year. A year below 1000 makes
@@ -1744,6 +1679,8 @@ namespace SistemaHonorarios
                 Reng.LlenaEspacioNulo(Campos2, true, 0, ref Temp, "f");
                 for (int i = 0; i < Temp.Rows.Count; i++)
                 {
+                    if (SoloRut > 0 && Convert.ToInt32(Temp.Rows[i]["MRUT"].ToString()) != SoloRut)
+                        continue;
                     /// llamo a las variables que pasare a los datos del personal
                     Rut = Convert.ToInt32(Temp.Rows[i]["MRUT"].ToString());
                     Dv = Temp.Rows[i]["MDIG"].ToString();

@@ -113,6 +113,14 @@ namespace SistemaHonorarios.Tests
             C.P_Rut = RutB;
             C.Recupera(true);
             Assert.Equal(new object[] { "MUÑOZ", "PEDRO", 450000, new DateTime(1985, 1, 2) }, new object[] { C.P_ApPaterno, C.P_Nombres, C.P_Sueldo, C.P_FNacimi });
+            // saved, it is the worker the month's import stored; the names follow the codes
+            Func<object[]> Guardada = () => new ClassBaseDatos().TablaConFiltro("Personal", "SELECT * FROM Personal WHERE Rut=" + RutA).Rows[0].ItemArray;
+            object[] DelMes = Guardada();
+            C.P_Rut = RutA;
+            C.Recupera(true);
+            Assert.Equal(new[] { "Plazo fijo", A.P_EstCivilNombre, A.P_PactadoNombre }, new[] { C.P_ContratoNombre, C.P_EstCivilNombre, C.P_PactadoNombre });
+            Assert.True(C.Graba());
+            Assert.Equal(DelMes, Guardada());
         }
 
         static void Finiquitos()
