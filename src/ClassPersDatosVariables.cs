@@ -1352,11 +1352,20 @@ namespace SistemaHonorarios
             DataSet DsSisco = new DataSet();
             foreach (string Tbl in Tbls)
             {
-                DataTable DtS = BD.TablaConFiltro(Tbl, "SELECT * FROM " + Tbl + (Tbl == Tablas.HaberesyDesc.ToString() ? "" : were(false, false)));
+                DataTable DtS = Tbl == Tablas.HaberesyDesc.ToString() ? BD.TablaConFiltro(Tbl, "SELECT * FROM " + Tbl) : DelMes(Tbl);
                 DtS.TableName = Tbl;
                 DsSisco.Tables.Add(DtS);
             }
             return DsSisco;
+        }
+
+        /// <summary>
+        /// The rows of Tbl for the company and month, the values as parameters.
+        /// </summary>
+        DataTable DelMes(string Tbl)
+        {
+            return new Subruti().Consulta(new DataTable(), "SELECT * FROM " + Tbl + " WHERE PerEmpresa=? AND PerMes=? AND PerAño=?",
+                ClassParametros.ConexionSisconta, PerEmpresa, PerMes, PerAño);
         }
 
 
@@ -2102,8 +2111,8 @@ namespace SistemaHonorarios
             }
             else
             {
-                DtMovPer = BD.TablaTodaWere(Tablas.MovPersonal.ToString(), were(false, false));
-                DtOtHd = BD.TablaTodaWere(Tablas.HaberesyDescVar.ToString(), Were);
+                DtMovPer = DelMes(Tablas.MovPersonal.ToString());
+                DtOtHd = DelMes(Tablas.HaberesyDescVar.ToString());
                 DtHabDesc = BD.TablaTodaWere(Tablas.HaberesyDesc.ToString(), "");
                 BD.LlenaCeroNuloTodo(ref DtOtHd);
                 BD.LlenaCeroNuloTodo(ref DtHabDesc);

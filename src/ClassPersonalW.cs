@@ -2138,9 +2138,10 @@ namespace SistemaHonorarios
         public bool TraspasoHdMesAnt(bool Todos, string Rut)
         {
             bool Exito = true;
-            ClassBaseDatos Dat = new ClassBaseDatos();
+            Subruti Dat = new Subruti();
             DateTime Ant = new DateTime(PerAño, PerMes, 1).AddMonths(-1);
-            DataTable DtVar = Dat.TablaConFiltro(Tabla[1], "SELECT * FROM " + Tabla[1] + were(false, true));
+            DataTable DtVar = Dat.Consulta(new DataTable(), "SELECT * FROM " + Tabla[1] + " WHERE PerEmpresa=? AND PerMes=? AND PerAño=?",
+                ClassParametros.ConexionSisconta, PerEmpresa, PerMes, PerAño);
             DataTable DtAnt = new Subruti().Consulta(new DataTable(), "SELECT Rut FROM " + Tabla[1] + " WHERE PerEmpresa=? AND PerMes=? AND PerAño=?",
                 ClassParametros.ConexionSisconta, PerEmpresa, Ant.Month, Ant.Year);
             RecuperaToda(false, 0);
