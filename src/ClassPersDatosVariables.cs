@@ -501,7 +501,7 @@ namespace SistemaHonorarios
             switch (Cual)
             {
                 case "PerVariable":
-                    string[,] Str = new string[19, 3]
+                    string[,] Str = new string[22, 3]
                     {
                     { "PerCliente", PerCliente.ToString(), Sub.CampoTipo(PerCliente.GetType().ToString()) },
                     { "PerEmpresa", PerEmpresa.ToString(), Sub.CampoTipo(PerEmpresa.GetType().ToString()) },
@@ -521,7 +521,10 @@ namespace SistemaHonorarios
                     { "Anticipos", Anticipos.ToString(), Sub.CampoTipo(Anticipos.GetType().ToString()) },
                     { "Indemn", Indemn.ToString(), Sub.CampoTipo(Indemn.GetType().ToString()) },
                     { "Vacaciones",Vacaciones.ToString(), Sub.CampoTipo(Vacaciones.GetType().ToString()) },
-                    { "Desahucio", Desahucio.ToString(), Sub.CampoTipo(Desahucio.GetType().ToString()) }
+                    { "Desahucio", Desahucio.ToString(), Sub.CampoTipo(Desahucio.GetType().ToString()) },
+                    { "OtrosI", OtrosI.ToString(), Sub.CampoTipo(OtrosI.GetType().ToString()) },
+                    { "Prestamos", Prestamos.ToString(), Sub.CampoTipo(Prestamos.GetType().ToString()) },
+                    { "Mercaderia", Mercaderia.ToString(), Sub.CampoTipo(Mercaderia.GetType().ToString()) }
                     };
                     Sql = Str;
                     break;
@@ -545,12 +548,13 @@ namespace SistemaHonorarios
         {
             string[,] Sql = new string[1, 0];
             Subruti Sub = new Subruti();
-            string[,] Str = new string[41, 3]
+            string[,] Str = new string[42, 3]
                     {
                     { "PerMes", PerMes.ToString(), Sub.CampoTipo(PerMes.GetType().ToString()) },
                     { "PerAño", PerAño.ToString(), Sub.CampoTipo(PerAño.GetType().ToString()) },
                     { "Rut", Rut.ToString(), Sub.CampoTipo(Rut.GetType().ToString())},
                     { "Sueldo", Sueldo.ToString(), Sub.CampoTipo(Sueldo.GetType().ToString()) },
+                    { "Bonos", Bonos.ToString(), Sub.CampoTipo(Bonos.GetType().ToString()) },
                     { "HEnormal", HEnormal.ToString(), Sub.CampoTipo(HEnormal.GetType().ToString()) },
                     { "HE100", HE100.ToString(), Sub.CampoTipo(HE100.GetType().ToString()) },
                     { "HrsDgo", HrsDgo.ToString(), Sub.CampoTipo(HrsDgo.GetType().ToString()) },
@@ -595,8 +599,8 @@ namespace SistemaHonorarios
 
         /// <summary>
         /// Loads the variable data of the current Rut into the fields and fills Nombre from the
-        /// staff list. When no row exists, the entry fields are reset to 0, though OtrosI and the
-        /// Sunday and SC fields keep their earlier values.
+        /// staff list. When no row exists, the entry fields are reset to 0, though OtrosI,
+        /// Prestamos, Mercaderia and the Sunday and SC fields keep their earlier values.
         /// </summary>
         public void RecuperaDatosVar()
         {
@@ -651,6 +655,8 @@ namespace SistemaHonorarios
                     int.TryParse(Dt.Rows[Reg]["Bonos"].ToString(), out Bonos);
                     int.TryParse(Dt.Rows[Reg]["FamRet"].ToString(), out FamRet);
                     int.TryParse(Dt.Rows[Reg]["OtrosI"].ToString(), out OtrosI);
+                    int.TryParse(Dt.Rows[Reg]["Prestamos"].ToString(), out Prestamos);
+                    int.TryParse(Dt.Rows[Reg]["Mercaderia"].ToString(), out Mercaderia);
                     double.TryParse(Dt.Rows[Reg]["HorasDgo"].ToString(), out HorasDgo);
                     double.TryParse(Dt.Rows[Reg]["HorasExDgo"].ToString(), out HorasExDgo);
                     double.TryParse(Dt.Rows[Reg]["DiasScHab"].ToString(), out DiasScHab);
@@ -1346,11 +1352,20 @@ namespace SistemaHonorarios
             DataSet DsSisco = new DataSet();
             foreach (string Tbl in Tbls)
             {
-                DataTable DtS = BD.TablaConFiltro(Tbl, "SELECT * FROM " + Tbl + (Tbl == Tablas.HaberesyDesc.ToString() ? "" : were(false, false)));
+                DataTable DtS = Tbl == Tablas.HaberesyDesc.ToString() ? BD.TablaConFiltro(Tbl, "SELECT * FROM " + Tbl) : DelMes(Tbl);
                 DtS.TableName = Tbl;
                 DsSisco.Tables.Add(DtS);
             }
             return DsSisco;
+        }
+
+        /// <summary>
+        /// The rows of Tbl for the company and month, the values as parameters.
+        /// </summary>
+        DataTable DelMes(string Tbl)
+        {
+            return new Subruti().Consulta(new DataTable(), "SELECT * FROM " + Tbl + " WHERE PerEmpresa=? AND PerMes=? AND PerAño=?",
+                ClassParametros.ConexionSisconta, PerEmpresa, PerMes, PerAño);
         }
 
 
@@ -1376,6 +1391,8 @@ namespace SistemaHonorarios
                 HorasAtr = Convert.ToDouble(Dt.Rows[i]["DAHRSEX2"].ToString());
                 Bonos = Convert.ToInt32(Dt.Rows[i]["DABONOT"].ToString());
                 int.TryParse(Dt.Rows[i]["DAOTROT"].ToString(), out OtrosI);
+                int.TryParse(Dt.Rows[i]["DAPREST"].ToString(), out Prestamos);
+                int.TryParse(Dt.Rows[i]["DAMERCT"].ToString(), out Mercaderia);
 
                 FamRet = Convert.ToInt32(Dt.Rows[i]["DFAMRET"].ToString());
 
@@ -1467,8 +1484,7 @@ namespace SistemaHonorarios
                     ValoresMes[4] = (Int64)Dias;
 
                     TotImponible[0] = TotImponible[0] + ValoresMes[0];
-                    // HE100 is added twice, as shown; HEnormal and HrsExDgo are added once.
-                    TotImponible[1] = TotImponible[1] + ValoresMes[1] + ValoresMes[2]+ ValoresMes[2] + ValoresMes[3] ;
+                    TotImponible[1] = TotImponible[1] + ValoresMes[1] + ValoresMes[2] + ValoresMes[3] ;
                     TotImponible[2] = TotImponible[2] + ValoresMes[4];
                 }
                 Desde = Sub.MesSiguiente(Desde[0].ToString(), Desde[1].ToString());
@@ -1567,6 +1583,7 @@ namespace SistemaHonorarios
             Per.Recupera(false);
             if (Per.PerDts_.Rows.Count == 0)
             {
+                ClassParametros.Mensaje = "El trabajador " + Rut.ToString() + " no está en el personal del mes";
                 return false;
             }
             Func<double, double, int> Topa = (Valor, Tope) => (int)Math.Round(Tope > 0 && Valor > Tope ? Tope : Valor);
@@ -1669,8 +1686,6 @@ namespace SistemaHonorarios
                 {
                     CargaDatos(Dts, i, TipoCarga.todos.ToString());
                     Rut = Convert.ToInt32(Dts.Rows[i]["Rut"].ToString());
-                    int.TryParse(Dts.Rows[i]["Prestamos"].ToString(), out Prestamos);
-                    int.TryParse(Dts.Rows[i]["Mercaderia"].ToString(), out Mercaderia);
                     Grabo = Calculo() && Grabo;
 
                 }
@@ -2096,8 +2111,8 @@ namespace SistemaHonorarios
             }
             else
             {
-                DtMovPer = BD.TablaTodaWere(Tablas.MovPersonal.ToString(), were(false, false));
-                DtOtHd = BD.TablaTodaWere(Tablas.HaberesyDescVar.ToString(), Were);
+                DtMovPer = DelMes(Tablas.MovPersonal.ToString());
+                DtOtHd = DelMes(Tablas.HaberesyDescVar.ToString());
                 DtHabDesc = BD.TablaTodaWere(Tablas.HaberesyDesc.ToString(), "");
                 BD.LlenaCeroNuloTodo(ref DtOtHd);
                 BD.LlenaCeroNuloTodo(ref DtHabDesc);
@@ -2311,7 +2326,7 @@ namespace SistemaHonorarios
             // contains no path-invalid characters.
             string Archivo = Sbb.Ruta(true) + "\\PagoSueldos rut " + ClassParametros.RutCliente.ToString() + " " + FechaPago + ".TXT";
             FileStream Fl = new FileStream(Archivo, FileMode.Create, FileAccess.Write);
-            StreamWriter Sw = new StreamWriter(Fl);
+            StreamWriter Sw = new StreamWriter(Fl, Encoding.GetEncoding(1252));
             StringBuilder Sb = new StringBuilder();
             string[] St = new string[1] { "" };
             DataTable Dts = Ds.Tables[Tablas.PerVariable.ToString()];
