@@ -12,7 +12,7 @@ namespace SistemaHonorarios
         /// </summary>
         partial void MenuCertificados()
         {
-            ToolStripMenuItem Cer = AgregaMenu("&Certificados");
+            ToolStripMenuItem Cer = AgregaMenu("Cer&tificados");
             Func<ClassCertiHon> Cert = () => EnUso(() => new ClassCertiHon { CerHEmpresa_ = ClassParametros.RutCliente, CerHAño_ = ClassParametros.AnoTrabajo });
             AgregaItem(Cer, "&Calcular certificados", () =>
             {

@@ -107,6 +107,8 @@ namespace SistemaHonorarios
 
         internal void MuestraTabla(DataTable Dt)
         {
+            if (Grilla.RowCount > 0)
+                Grilla.CurrentCell = Grilla[0, 0];
             Grilla.DataSource = Dt;
         }
 
@@ -117,13 +119,17 @@ namespace SistemaHonorarios
 
         private string PideTexto(string Titulo, string Valor)
         {
-            using (Form Dialogo = new Form { Text = Titulo, Size = new Size(420, 120), StartPosition = FormStartPosition.CenterParent })
+            using (Form Dialogo = new Form { Text = Titulo, Size = new Size(420, 150), StartPosition = FormStartPosition.CenterParent })
             {
                 TextBox Caja = new TextBox { Text = Valor, Dock = DockStyle.Top };
                 Button Aceptar = new Button { Text = "&Aceptar", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+                Button Cancelar = new Button { Text = "&Cancelar", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
                 Dialogo.Controls.Add(Caja);
+                Dialogo.Controls.Add(new Label { Text = Titulo, Dock = DockStyle.Top });
                 Dialogo.Controls.Add(Aceptar);
+                Dialogo.Controls.Add(Cancelar);
                 Dialogo.AcceptButton = Aceptar;
+                Dialogo.CancelButton = Cancelar;
                 return Dialogo.ShowDialog(this) == DialogResult.OK ? Caja.Text : null;
             }
         }

@@ -44,7 +44,7 @@ namespace SistemaHonorarios.Tests
             Libro(2024);
             using (var Ventana = new FormPrincipal())
             {
-                Ventana.Menu.Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&Certificados").DropDownItems.OfType<ToolStripItem>()
+                Ventana.Menu.Items.OfType<ToolStripMenuItem>().First(m => m.Text == "Cer&tificados").DropDownItems.OfType<ToolStripItem>()
                     .First(i => i.Text == "&Calcular certificados").PerformClick();
                 Assert.Equal("", Ventana.Estado.Text);
                 Assert.Equal("5", Ventana.Etiqueta.Text);

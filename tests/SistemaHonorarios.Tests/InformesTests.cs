@@ -65,7 +65,7 @@ namespace SistemaHonorarios.Tests
             {
                 Func<string, ReportClass> Informe = Texto =>
                 {
-                    Ventana.Menu.Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&Informes")
+                    Ventana.Menu.Items.OfType<ToolStripMenuItem>().First(m => m.Text == "I&nformes")
                         .DropDownItems.OfType<ToolStripItem>().First(i => i.Text == Texto).PerformClick();
                     Assert.Equal("", Ventana.Estado.Text);
                     return Ventana.Reporte;
