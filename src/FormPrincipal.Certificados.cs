@@ -16,7 +16,7 @@ namespace SistemaHonorarios
             Func<ClassCertiHon> Cert = () => EnUso(() => new ClassCertiHon { CerHEmpresa_ = ClassParametros.RutCliente, CerHAño_ = ClassParametros.AnoTrabajo });
             AgregaItem(Cer, "&Calcular certificados", () =>
             {
-                Cert().CalculoCert(Barra, Etiqueta);
+                new ClassCertiHon { CerHEmpresa_ = Cert().CerHEmpresa_, CerHAño_ = Cert().CerHAño_ }.CalculoCert(Barra, Etiqueta);
                 Propiedades.Refresh();
                 MuestraTabla(Cert().RecuperaTodo());
             });

@@ -49,6 +49,9 @@ namespace SistemaHonorarios.Tests
                 Assert.Equal("", Ventana.Estado.Text);
                 Assert.Equal("5", Ventana.Etiqueta.Text);
                 Assert.Equal(5, Ventana.Barra.Value);
+                // The calculation leaves the inputs shown as they were: CerHRut 0 is still every provider.
+                var Cer = (ClassCertiHon)Ventana.Propiedades.SelectedObject;
+                Assert.Equal(new[] { 0, 0 }, new[] { Cer.CerHRut_, Cer.CerHMes_ });
                 var Dt = (DataTable)Ventana.Grilla.DataSource;
                 // One row per provider and month, ordered by provider: A January (two ledger rows), A March, B March, C February.
                 Assert.Equal(new[] { "11111111 1 1", "11111111 3 1", "22222222 3 2", "33333333 2 3" },
