@@ -58,9 +58,15 @@ namespace SistemaHonorarios.Tests
                 "INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio,REBRUTO,RERETEN,REAPAGO) VALUES (2024,2,12345678,2,50000,6875,43125)",
                 "INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio,REBRUTO,RERETEN,REAPAGO) VALUES (2024,1,7654321,3,20000,2750,17250)",
                 "INSERT INTO CertificadoHonorarios (CerHEmpresa,CerHAño,CerHMes,CerHRut,CerHDv,CerHTasa10,CerHTasa10ret,CerHFactor,CerHNroCert) VALUES (76543210,2024,1,12345678,'5',100000,13750,1.05,1)",
-                "INSERT INTO Certisue (CerCliente,CerEmpresa,CerAño,CerRut,CerMes,CerBruto) VALUES (1,76543210,2024,12345678,12,500000)",
-                "INSERT INTO Certisue (CerCliente,CerEmpresa,CerAño,CerRut,CerMes,CerBruto) VALUES (1,76543210,2023,12345678,12,400000)" })
+                "INSERT INTO Clientes (CRut,CNombreRs,CApPaterno) VALUES (11111111,'Rosa','Vera')",
+                "INSERT INTO Certisue (CerCliente,CerEmpresa,CerAño,CerRut,CerMes,CerBruto,CerNroCert) VALUES (1,76543210,2024,12345678,12,500000,3)",
+                "INSERT INTO Certisue (CerCliente,CerEmpresa,CerAño,CerRut,CerMes,CerBruto) VALUES (1,76543210,2024,7654321,12,300000)",
+                "INSERT INTO Certisue (CerCliente,CerEmpresa,CerAño,CerRut,CerMes,CerBruto) VALUES (1,76543210,2023,12345678,12,400000)",
+                "INSERT INTO PROVEED (MAEPRUT,MAEPDIR,MAEPCOM) VALUES (12345678,'Los Olmos 5','Maipu')" })
                 Assert.True(new ClassBaseDatos().Graba(Orden), Orden + ": " + ClassParametros.Mensaje);
+            Assert.True(new ClassPersonalW(76543210, "12", "2024") { P_Rut = 12345678, P_Nombres = "Juan", P_ApPaterno = "Perez", P_ApMaterno = "Soto" }.Graba());
+            Dbf.Escribe(System.IO.Path.Combine(Entorno.CarpetaDbf, "MAEP_10.DBF"), new[] { "MAEPRUT,N,9", "MAEPDIR,C,40", "MAEPNUM,C,10", "MAEPCOM,C,20" },
+                new object[] { 76543210, "AV. MATTA", "100", "SANTIAGO" });
             using (var Ventana = new FormPrincipal())
             {
                 Func<string, ReportClass> Informe = Texto =>
@@ -82,20 +88,24 @@ namespace SistemaHonorarios.Tests
                 var Hono = (CrystalCertifHono)Informe("Certificados de honorarios (&formato 2)");
                 Assert.Equal(2024, Hono.Parameter_Año.CurrentValue);
 
+                Ventana.Pregunta = (Titulo, Valor) => "12345678";
                 var Sueldos = (CrystalCertSueldos)Informe("Certificados de &sueldos");
                 var Certisue = ((DataSetHonorarios)Sueldos.DataSource).Certisue;
                 Assert.Single(Certisue.Rows);
                 Assert.Equal(500000m, Certisue[0]["CerBruto"]);
                 Assert.Equal(2024, Sueldos.Parameter_Ano.CurrentValue);
+                Assert.Equal(new object[] { "AV. MATTA 100", "SANTIAGO", 3m, "Juan Perez Soto", 12345678.ToString("n0") + "-5", "Rosa Vera", 11111111.ToString("n0") + "-1" },
+                    new[] { Sueldos.Parameter_Dire, Sueldos.Parameter_Comuna, Sueldos.Parameter_NroCerti, Sueldos.Parameter_Nombre, Sueldos.Parameter_RutEmpl,
+                        Sueldos.Parameter_RepLegal, Sueldos.Parameter_RutRepLegal }.Select(p => p.CurrentValue));
 
                 var Libro = (Crystallh)Informe("&Libro de honorarios");
                 Assert.Equal(3, ((DataTable)Libro.DataSource).Rows.Count);
 
-                Ventana.Pregunta = (Titulo, Valor) => "12345678";
                 var Boletas = (CrystalBoletasPorCliente)Informe("&Boletas por cliente");
                 Assert.Equal(new[] { "100000", "50000" }, Grilla().Rows.Cast<DataRow>().Select(r => r["REBRUTO"].ToString()).ToArray());
                 Assert.Equal("Juan Perez Soto", Boletas.Parameter_Rs.CurrentValue);
                 Assert.EndsWith("-5", (string)Boletas.Parameter_Rut.CurrentValue);
+                Assert.Equal(new object[] { "Los Olmos 5", "Maipu" }, new[] { Boletas.Parameter_Dire.CurrentValue, Boletas.Parameter_Comuna.CurrentValue });
             }
         }
     }
