@@ -49,7 +49,10 @@ namespace SistemaHonorarios
                 ClassPersonalW W = P();
                 W.Recupera(false);
                 DataSet Ds = W.Finiquito1(W.P_Rut.ToString(), W.PerEmpresa_.ToString(), W.PerMes_.ToString(), W.PerAño_.ToString());
-                MuestraTabla(Ds.Tables["Textos"]);
+                DataTable Dt = Ds.Tables["Dcodmmaa"].Copy();
+                Dt.Merge(Ds.Tables["Finiquit"]);
+                Dt.Merge(Ds.Tables["Textos"]);
+                MuestraTabla(Dt);
                 Propiedades.Refresh();
             });
             AgregaItem(Per, "Listado de fi&niquitos", () =>
@@ -82,7 +85,8 @@ namespace SistemaHonorarios
                 if (Formato == null) return;
                 Directory.CreateDirectory(Path.Combine(ClassParametros.CarpetaSistema, "999"));
                 P().ArchivoIngCcaf(Caja, Formato, P().PerAño_.ToString(), ref Grilla, Si("¿Solo con cargas?"));
-                MuestraArchivo(Path.Combine(ClassParametros.CarpetaSistema, "999", ClassParametros.RutCliente.ToString() + (Formato == ".XLS" ? ".XLS" : ".csv")));
+                string Extension = Formato == ".XLS" ? ".XLS" : Formato == ".CSV (virtual)" || Formato == ".CSV (Correo Elect)" ? ".csv" : null;
+                MuestraArchivo(Extension == null ? "" : Path.Combine(ClassParametros.CarpetaSistema, "999", ClassParametros.RutCliente.ToString() + Extension));
             });
             AgregaItem(Per, "Tras&paso del mes anterior", () =>
             {

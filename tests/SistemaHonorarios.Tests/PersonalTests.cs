@@ -165,6 +165,12 @@ namespace SistemaHonorarios.Tests
                 Item(Ventana, "&Finiquito").PerformClick();
                 Assert.StartsWith("Error: ", Ventana.Estado.Text);
                 Assert.Null(Ventana.Grilla.DataSource);
+                // A, settled in March: the grid holds the amounts and the settlement record too.
+                Graba(RutA, "PEREZ", 1);
+                Ventana.Propiedades.SelectedObject = new ClassPersonalW(ClassParametros.RutCliente, "3", "2024") { P_Rut = RutA };
+                Item(Ventana, "&Finiquito").PerformClick();
+                DataTable Dt = (DataTable)Ventana.Grilla.DataSource;
+                Assert.Equal(new object[] { 120000.0, "ART. 159 N°2" }, new object[] { Convert.ToDouble(Dt.Rows[0]["DAVACAC"]), Dt.Rows[1]["FINLEG"].ToString().Trim() });
             }
         }
 
@@ -255,6 +261,10 @@ namespace SistemaHonorarios.Tests
                 SinMensaje(() => Item(Ventana, "CCAF &archivo").PerformClick());
                 string Xls = Path.Combine(ClassParametros.CarpetaSistema, "999", ClassParametros.RutCliente + ".XLS");
                 Assert.Equal(Xls, Ventana.Estado.Text);
+                Respuestas = new[] { "La Araucana", ".TXT", "S" };
+                n = 0;
+                SinMensaje(() => Item(Ventana, "CCAF &archivo").PerformClick());
+                Assert.Equal("", Ventana.Estado.Text); // a format no file is written for
                 using (var Fs = File.OpenRead(Xls))
                 {
                     var Hoja = new NPOI.HSSF.UserModel.HSSFWorkbook(Fs).GetSheetAt(0);
