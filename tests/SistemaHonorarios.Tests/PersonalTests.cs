@@ -154,7 +154,7 @@ namespace SistemaHonorarios.Tests
         }
 
         [Fact]
-        public void UnFiniquitoSinSuFilaDaErrorEnLaVentana()
+        public void UnFiniquitoSinSuFilaDaErrorEnLaVentanaYConEllaMuestraSusMontos()
         {
             Entorno.Nuevo();
             Finiquitos();
