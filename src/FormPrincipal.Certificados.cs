@@ -12,11 +12,11 @@ namespace SistemaHonorarios
         /// </summary>
         partial void MenuCertificados()
         {
-            ToolStripMenuItem Cer = AgregaMenu("&Certificados");
+            ToolStripMenuItem Cer = AgregaMenu("Cer&tificados");
             Func<ClassCertiHon> Cert = () => EnUso(() => new ClassCertiHon { CerHEmpresa_ = ClassParametros.RutCliente, CerHAño_ = ClassParametros.AnoTrabajo });
             AgregaItem(Cer, "&Calcular certificados", () =>
             {
-                Cert().CalculoCert(Barra, Etiqueta);
+                new ClassCertiHon { CerHEmpresa_ = Cert().CerHEmpresa_, CerHAño_ = Cert().CerHAño_ }.CalculoCert(Barra, Etiqueta);
                 Propiedades.Refresh();
                 MuestraTabla(Cert().RecuperaTodo());
             });
