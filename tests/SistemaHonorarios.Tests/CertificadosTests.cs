@@ -22,8 +22,7 @@ namespace SistemaHonorarios.Tests
                 foreach (string Fila in new[] { "3,22222222,50000,5000,0", "1,11111111,100009,10001,1500", "3,11111111,200000,20000,3000",
                     "1,11111111,15000,1500,0", "2,33333333,80000,0,0" })
                     Entorno.Sql("INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,REBRUTO,RERETEN,REPRESTAMO) VALUES (" + Año + "," + Fila + ")");
-            Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,4")).ToArray(),
-                Años.Select(a => new object[] { a, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)F(m))).ToArray()).ToArray());
+            Dbf.Cormonet(Años.Select(a => new object[] { a, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)F(m))).ToArray()).ToArray());
             Entorno.Sql("INSERT INTO Clientes (CRut,CNombreRs,CApPaterno) VALUES (11111111,'Ana','Pérez')", "INSERT INTO Clientes (CRut,CNombreRs) VALUES (22222222,'Servicios SpA')");
         }
 

@@ -130,8 +130,7 @@ namespace SistemaHonorarios.Tests
         public void ConDbfLeeCormonetYLlenaClaseDbfTomaSusFactores()
         {
             Entorno.Nuevo();
-            Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,4")).ToArray(),
-                new object[] { 2024, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)(m == 3 ? 1.05 : m == 13 ? 1.2 : 0))).ToArray());
+            Dbf.Cormonet(new object[] { 2024, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)(m == 3 ? 1.05 : m == 13 ? 1.2 : 0))).ToArray());
             var Cm = new ClassCorMon(true) { Ano_ = 2024 };
             Cm.Recupera();
             Assert.Equal(1.05, Cm.Factores_[12, 3], 9);

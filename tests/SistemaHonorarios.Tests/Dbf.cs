@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace SistemaHonorarios.Tests
@@ -16,6 +17,12 @@ namespace SistemaHonorarios.Tests
     /// </summary>
     static class Dbf
     {
+        /// <summary>CORMONET.DBF of the dBase folder: CORANO, CORMES and the factors COMES1..COMES13.</summary>
+        public static void Cormonet(params object[][] filas)
+        {
+            Escribe(Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,4")).ToArray(), filas);
+        }
+
         public static void Escribe(string archivo, string[] campos, params object[][] filas)
         {
             var Cp = Encoding.GetEncoding(1252);

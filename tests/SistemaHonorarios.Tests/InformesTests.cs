@@ -64,7 +64,7 @@ namespace SistemaHonorarios.Tests
                 "INSERT INTO Certisue (CerCliente,CerEmpresa,CerAño,CerRut,CerMes,CerBruto) VALUES (1,76543210,2023,12345678,12,400000)",
                 "INSERT INTO PROVEED (MAEPRUT,MAEPDIR,MAEPCOM) VALUES (12345678,'Los Olmos 5','Maipu')" })
                 Assert.True(new ClassBaseDatos().Graba(Orden), Orden + ": " + ClassParametros.Mensaje);
-            Dbf.Escribe(System.IO.Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,4")).ToArray());
+            Dbf.Cormonet();
             Assert.True(new ClassPersonalW(76543210, "12", "2024") { P_Rut = 12345678, P_Nombres = "Juan", P_ApPaterno = "Perez", P_ApMaterno = "Soto" }.Graba());
             Dbf.Escribe(System.IO.Path.Combine(Entorno.CarpetaDbf, "MAEP_10.DBF"), new[] { "MAEPRUT,N,9", "MAEPDIR,C,40", "MAEPNUM,C,10", "MAEPCOM,C,20" },
                 new object[] { 76543210, "AV. MATTA", "100", "SANTIAGO" });

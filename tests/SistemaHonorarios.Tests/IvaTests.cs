@@ -30,8 +30,7 @@ namespace SistemaHonorarios.Tests
         {
             Entorno.Sql("INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio,REFECHA,REBRUTO,RERETEN,REPRESTAMO,REAPAGO) VALUES (2024,3,11111111,1,#2024-03-10#,600000,60000,15000,525000)",
                 "INSERT INTO LibroHonorarios (REANO,REMES,RERUTPRO,FacFolio,REFECHA,REBRUTO,RERETEN,REPRESTAMO,REAPAGO) VALUES (2024,3,22222222,2,#2024-03-20#,400000,40000,5000,355000)");
-            Dbf.Escribe(Path.Combine(Entorno.CarpetaDbf, "CORMONET.DBF"), new[] { "CORANO,N,4", "CORMES,N,2" }.Concat(Enumerable.Range(1, 13).Select(m => "COMES" + m + ",N,8,4")).ToArray(),
-                new object[] { 2024, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)(m == 3 ? 1.05 : 1))).ToArray());
+            Dbf.Cormonet(new object[] { 2024, 12 }.Concat(Enumerable.Range(1, 13).Select(m => (object)(m == 3 ? 1.05 : 1))).ToArray());
         }
 
         [Fact]
