@@ -39,6 +39,12 @@ namespace SistemaHonorarios
             set { MAEPDIV = value; }
         }
 
+        public string MAEPAPE_
+        {
+            get { return MAEPAPE; }
+            set { MAEPAPE = value; }
+        }
+
         public string MAEPAPM_
         {
             get { return MAEPAPM; }
@@ -175,7 +181,7 @@ namespace SistemaHonorarios
         /// <summary>
         /// Copies the first row of DtProve into the fields. On an empty result the fields keep
         /// whatever they held before, so a lookup that misses does not clear a record loaded
-        /// earlier. MAEPRUT and MAEPDIV are not read back here. Needs DtProve to be set, which
+        /// earlier. MAEPRUT is not read back here, as it is the key. Needs DtProve to be set, which
         /// RecuperaDatos does.
         /// </summary>
         public void LlenaClase()
@@ -183,6 +189,7 @@ namespace SistemaHonorarios
 
             if (DtProve.Rows.Count > 0)
             {
+                MAEPDIV = DtProve.Rows[0]["MAEPDIV"].ToString();
                 MAEPAPE = DtProve.Rows[0]["MAEPAPE"].ToString();
                 MAEPAPM = DtProve.Rows[0]["MAEPAPM"].ToString();
                 MAEPRAS = DtProve.Rows[0]["MAEPRAS"].ToString();

@@ -118,7 +118,7 @@ namespace SistemaHonorarios.Tests
         }
 
         [Fact]
-        public void LosProveedoresSeGrabanYRecuperan()
+        public void LosProveedoresSeGrabanYRecuperanConDigitoYApellido()
         {
             Entorno.Nuevo();
             var Prov = new ClassProveed { MAEPRUT_ = 22222222, MAEPDIV_ = "2", MAEPRAS_ = "Beta", MAEPCIU_ = "Talca" };
@@ -130,8 +130,11 @@ namespace SistemaHonorarios.Tests
             Leido.RecuperaDatos();
             Assert.Equal("Beta Ltda", Leido.MAEPRAS_);
             Assert.Equal("Talca", Leido.MAEPCIU_);
+            Leido.MAEPAPE_ = "Pérez";
+            Assert.True(Leido.Graba()); // Recuperar then Grabar keeps the check digit
             DataTable Todos = Leido.RecuperaTodos();
             Assert.Equal(new[] { "Alfa", "Beta Ltda" }, Todos.Rows.Cast<DataRow>().Select(r => r["MAEPRAS"].ToString()));
+            Assert.Equal(new object[] { "2", "Pérez" }, new[] { "MAEPDIV", "MAEPAPE" }.Select(c => Todos.Rows[1][c]));
         }
     }
 }
