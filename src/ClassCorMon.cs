@@ -269,8 +269,7 @@ namespace SistemaHonorarios {
                 }
             }
             // All twelve month rows are written, including months left at zero, and each is
-            // inserted or updated on its own. Only the result of the last write is returned, so an
-            // earlier failure is not reported.
+            // inserted or updated on its own. A failure of any of them is returned as false.
             for (int colu = 1; colu <= 12; colu++) {
                 Mes = colu;
                 Mes01 = TodosComes[colu, 1];
@@ -289,7 +288,7 @@ namespace SistemaHonorarios {
                 // Must run after Mes is set, because the WHERE clause and the choice between
                 // INSERT and UPDATE depend on Ano and the current Mes.
                 this.ExisteRegistro();
-                Grabado = ClassBaseDatos.Graba
+                Grabado &= ClassBaseDatos.Graba
                     (Subruti.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were, true));
             }
 
