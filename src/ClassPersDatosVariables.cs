@@ -599,8 +599,7 @@ namespace SistemaHonorarios
 
         /// <summary>
         /// Loads the variable data of the current Rut into the fields and fills Nombre from the
-        /// staff list. When no row exists, the entry fields are reset to 0, though OtrosI,
-        /// Prestamos, Mercaderia and the Sunday and SC fields keep their earlier values.
+        /// staff list. When no row exists, the entry fields are reset to 0.
         /// </summary>
         public void RecuperaDatosVar()
         {
@@ -632,6 +631,8 @@ namespace SistemaHonorarios
                     Anticipos = 0;
                     Indemn = 0; Vacaciones = 0;
                     Desahucio = 0;
+                    HorasDgo = 0; HorasExDgo = 0; DiasScHab = 0; DiasScDgo = 0;
+                    OtrosI = 0; Prestamos = 0; Mercaderia = 0;
                 }
             }
         }

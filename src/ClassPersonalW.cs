@@ -1259,8 +1259,8 @@ namespace SistemaHonorarios
             if (Formato == ".CSV (virtual)")
             {
                 Archivo = ClassParametros.RutCliente.ToString() + ".csv";
-                File = new System.IO.StreamWriter(ClassParametros.CarpetaSistema + "\\999\\" + Archivo);
                 DataTable Dtt = CcafIngresos(Año, SoloCargas);
+                File = new System.IO.StreamWriter(ClassParametros.CarpetaSistema + "\\999\\" + Archivo);
                 for (int i = 0; i < Dtt.Rows.Count; i++)
                 {
                     Texto.Remove(0, Texto.Length);
@@ -1272,21 +1272,21 @@ namespace SistemaHonorarios
                     // part keeps only its first 24. Parts past the third are dropped, and a double
                     // space gives an empty part.
                     if (MyNombre.Length > 0)
-                        if (MyNombre[0].Length <= 25)
+                        if (MyNombre[0].Length <= 24)
                             Texto.Append(MyNombre[0] + ";");
                         else
                             Texto.Append(MyNombre[0].Substring(0, 24) + ";");
                     else
                         Texto.Append(";");
                     if (MyNombre.Length > 1)
-                        if (MyNombre[1].Length <= 25)
+                        if (MyNombre[1].Length <= 24)
                             Texto.Append(MyNombre[1] + ";");
                         else
                             Texto.Append(MyNombre[1].Substring(0, 24) + ";");
                     else
                         Texto.Append(";");
                     if (MyNombre.Length > 2)
-                        if (MyNombre[2].Length <= 25)
+                        if (MyNombre[2].Length <= 24)
                             Texto.Append(MyNombre[2] + ";");
                         else
                             Texto.Append(MyNombre[2].Substring(0, 24) + ";");
@@ -1329,8 +1329,8 @@ namespace SistemaHonorarios
                 if (Formato == ".CSV (Correo Elect)")
                 {
                     Archivo = ClassParametros.RutCliente.ToString() + ".csv";
-                    File = new System.IO.StreamWriter(ClassParametros.CarpetaSistema + "\\999\\" + Archivo);
                     DataTable Dtt = CcafIngresos(Año, SoloCargas);
+                    File = new System.IO.StreamWriter(ClassParametros.CarpetaSistema + "\\999\\" + Archivo);
                     for (int i = 0; i < Dtt.Rows.Count; i++)
                     {
                         Texto.Remove(0, Texto.Length);

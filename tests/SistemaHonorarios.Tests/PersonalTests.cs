@@ -244,10 +244,10 @@ namespace SistemaHonorarios.Tests
             string Hoy = DateTime.Now.ToString("yyyyMMdd"), Dv = S.validarut(ClassParametros.RutCliente);
             SinMensaje(() => Per(6).ArchivoIngCcaf("18 Septiembre", ".CSV (virtual)", "2024", ref Dtg, false));
             string[] Lineas = File.ReadAllLines(Csv);
-            // a 30-character part keeps its first 24; 25 characters stay whole
+            // a part of more than 24 characters keeps its first 24
             Assert.Equal(RutA + ";" + S.validarut(RutA) + ";" + Largo.Substring(0, 24) + ";SOTO;JUAN;600000;0;0;0;0;600000;6;100000;1;"
                 + ClassParametros.RutCliente + ";" + Dv + ";0;9876543;3;" + Hoy + ";2024", Lineas[0]);
-            Assert.StartsWith(RutB + ";" + S.validarut(RutB) + ";" + new string('Y', 25) + ";LARA;ANA;", Lineas[1]);
+            Assert.StartsWith(RutB + ";" + S.validarut(RutB) + ";" + new string('Y', 24) + ";LARA;ANA;", Lineas[1]);
             SinMensaje(() => Per(6).ArchivoIngCcaf("Los Andes", ".CSV (virtual)", "2024", ref Dtg, false));
             Assert.EndsWith(";600000;0;0;0;0;600000;1;6;100000;1", File.ReadAllLines(Csv)[0]);
             SinMensaje(() => Per(6).ArchivoIngCcaf("", ".CSV (Correo Elect)", "2024", ref Dtg, true));

@@ -83,7 +83,7 @@ namespace SistemaHonorarios.Tests
         {
             var D = Marzo();
             Assert.True(D.Vacio());
-            D.Rut_ = A; D.DiasTrab_ = 20.5; D.Bonos_ = 1000; D.OtrosI_ = 10000; D.Prestamos_ = 15000; D.Mercaderia_ = 5000;
+            D.Rut_ = A; D.DiasTrab_ = 20.5; D.Bonos_ = 1000; D.OtrosI_ = 10000; D.Prestamos_ = 15000; D.Mercaderia_ = 5000; D.DiasScHab_ = 2;
             Assert.True(D.GrabaParam());
             var L = new ClassPersDatosVariables { PerMes_ = 3, PerAño_ = 2024, Rut_ = A };
             L.RecuperaDatosVar();
@@ -97,6 +97,10 @@ namespace SistemaHonorarios.Tests
             Assert.Equal(15d, Convert.ToDouble(Dv.Rows[0]["DiasTrab"]));
             Assert.Equal(1000d, Convert.ToDouble(D.RecuperaRut().Rows[0]["Bonos"]));
             Assert.False(D.Vacio());
+            // a worker with no row of the month keeps nothing of the one loaded before
+            L.Rut_ = B;
+            L.RecuperaDatosVar();
+            Assert.Equal(new double[4], new double[] { L.DiasScHab_, L.OtrosI_, L.Prestamos_, L.Mercaderia_ });
             Assert.True(D.Elimina());
             Assert.True(D.Vacio());
         }
