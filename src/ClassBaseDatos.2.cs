@@ -88,6 +88,8 @@ namespace SistemaHonorarios
                         Filtro.Append("'" + ConvfechaAno(Convert.ToDateTime(Busca)) + "'");
                     }
                     break;
+                case "System.Byte":
+                case "System.Int16":
                 case "System.Int32":
                 case "System.Int64":
                     long Entero;
@@ -100,7 +102,9 @@ namespace SistemaHonorarios
                         Filtro.Append("NULL");
                     }
                     break;
+                case "System.Single":
                 case "System.Double":
+                case "System.Decimal":
                     double Real;
                     if (double.TryParse(Busca.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out Real)
                         && !double.IsNaN(Real) && !double.IsInfinity(Real))
@@ -147,7 +151,7 @@ namespace SistemaHonorarios
             var  Num = 0;
             if (ClassParametros.BaseDatosDefecto == TipoBd.SqlServer.ToString())
             {
-                var Sqlcn = new SqlConnection(ClassParametros.ConexionDefecto);
+                var Sqlcn = new SqlConnection(ClassParametros.ConexionSqlServer);
                 var miSqlCommand = new SqlCommand(Sql, Sqlcn);
                 Sqlcn.Open();
                 try
@@ -169,8 +173,9 @@ namespace SistemaHonorarios
                 {
                     Num = Convert.ToInt32(miSqlCommand.ExecuteScalar());
                 }
-                catch 
+                catch (Exception Err)
                 {
+                    ClassParametros.Mensaje = Err.Message;
                 }
                 Sqlcn.Close();
             }
@@ -526,7 +531,7 @@ namespace SistemaHonorarios
             Sql.Append(" FROM " + Tabla + " " + WereF);
             if (ClassParametros.BaseDatosDefecto == TipoBd.SqlServer.ToString())
             {
-                var Sqlcn = new SqlConnection(ClassParametros.ConexionDefecto);
+                var Sqlcn = new SqlConnection(ClassParametros.ConexionSqlServer);
                 var miSqlCommand = new SqlCommand(Sql.ToString(), Sqlcn);
                 Sqlcn.Open();
                 try
@@ -548,8 +553,9 @@ namespace SistemaHonorarios
                 {
                     retorna = Convert.ToInt32(miSqlCommand.ExecuteScalar());
                 }
-                catch
+                catch (Exception Err)
                 {
+                    ClassParametros.Mensaje = Err.Message;
                 }
                 Sqlcn.Close();
             }

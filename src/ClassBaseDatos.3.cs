@@ -411,16 +411,28 @@ namespace SistemaHonorarios
                 SqlConnection Conexion = new SqlConnection(ClassParametros.ConexionSqlServer);
                 SqlCommand TempCMD = new SqlCommand(Sb.ToString(), Conexion);
                 Conexion.Open();
-                Retorno = TempCMD.ExecuteScalar().ToString();
-                Conexion.Close();
+                try
+                {
+                    Retorno = TempCMD.ExecuteScalar().ToString();
+                }
+                finally
+                {
+                    Conexion.Close();
+                }
             }
             else if (ClassParametros.BaseDatosDefecto == TipoBd.Access.ToString())
             {
                 OleDbConnection Conexion = new OleDbConnection(ClassParametros.ConexionDefecto);
                 OleDbCommand TempCMD1 = new OleDbCommand(Sb.ToString(), Conexion);
                 Conexion.Open();
-                Retorno = TempCMD1.ExecuteScalar().ToString();
-                Conexion.Close();
+                try
+                {
+                    Retorno = TempCMD1.ExecuteScalar().ToString();
+                }
+                finally
+                {
+                    Conexion.Close();
+                }
             }
             double.TryParse(Retorno, out Valor);
             return Valor;
@@ -438,16 +450,28 @@ namespace SistemaHonorarios
                 SqlConnection Conexion = new SqlConnection(ClassParametros.ConexionSqlServer);
                 SqlCommand TempCMD = new SqlCommand(Sb.ToString(), Conexion);
                 Conexion.Open();
-                Retorno = TempCMD.ExecuteScalar().ToString();
-                Conexion.Close();
+                try
+                {
+                    Retorno = TempCMD.ExecuteScalar().ToString();
+                }
+                finally
+                {
+                    Conexion.Close();
+                }
             }
             else if (ClassParametros.BaseDatosDefecto == TipoBd.Access.ToString())
             {
                 OleDbConnection Conexion = new OleDbConnection(ClassParametros.ConexionDefecto);
                 OleDbCommand TempCMD1 = new OleDbCommand(Sb.ToString(), Conexion);
                 Conexion.Open();
-                Retorno = TempCMD1.ExecuteScalar().ToString();
-                Conexion.Close();
+                try
+                {
+                    Retorno = TempCMD1.ExecuteScalar().ToString();
+                }
+                finally
+                {
+                    Conexion.Close();
+                }
             }
             long.TryParse(Retorno, out Valor);
             return Valor;
@@ -520,6 +544,7 @@ namespace SistemaHonorarios
              // The file is reopened so the data pass starts again at the line the names came from
              // (the second for Paperless). In header mode that line is consumed as the column names
              // (NombCol) and is not added as a row.
+             oEscritor.Close();
              oEscritor = new StreamReader(archivo);
             if (Emp == OrigXml.Paperless.ToString())
             {
@@ -564,6 +589,7 @@ namespace SistemaHonorarios
                 dtr++;
             }
           
+            oEscritor.Close();
             return dt;
         }
         /// <summary>

@@ -345,7 +345,7 @@ namespace SistemaHonorarios
         case "FOTO":
           if (SqlServer)
           {
-            Cadena.Append("VARBINARY ");
+            Cadena.Append("VARBINARY(MAX) ");
             if (Campos[Registro, 3] == "NO")
             {
               Cadena.Append(" NOT NULL");
@@ -431,6 +431,7 @@ namespace SistemaHonorarios
           // keeps only user tables.
           Dt = Cnn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables,
               new object[] { null, null, null, "TABLE" });
+          Cnn.Close();
           break;
       }
       return Dt;
@@ -469,20 +470,32 @@ namespace SistemaHonorarios
       switch (ClassParametros.BaseDatosDefecto)
       {
         case "SqlServer":
-          SqlConnection SqlCnn = new SqlConnection(ClassParametros.ConexionDefecto);
+          SqlConnection SqlCnn = new SqlConnection(ClassParametros.ConexionSqlServer);
           SqlCommand SqlCmd = new SqlCommand(Aw.ToString(), SqlCnn);
           SqlCnn.Open();
           // ExecuteScalar returns the first column of the first row, and Convert turns it into an
           // int.
-          Cuantos = Convert.ToInt32(SqlCmd.ExecuteScalar());
-          SqlCnn.Close();
+          try
+          {
+            Cuantos = Convert.ToInt32(SqlCmd.ExecuteScalar());
+          }
+          finally
+          {
+            SqlCnn.Close();
+          }
           break;
         case "Access":
           OleDbConnection Cnn = new OleDbConnection(ClassParametros.ConexionDefecto);
           OleDbCommand Cmd = new OleDbCommand(Aw.ToString(), Cnn);
           Cnn.Open();
-          Cuantos = Convert.ToInt32(Cmd.ExecuteScalar());
-          Cnn.Close();
+          try
+          {
+            Cuantos = Convert.ToInt32(Cmd.ExecuteScalar());
+          }
+          finally
+          {
+            Cnn.Close();
+          }
           break;
       }
       return Cuantos;

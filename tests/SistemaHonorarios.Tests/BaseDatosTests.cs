@@ -69,6 +69,9 @@ namespace SistemaHonorarios.Tests
             Assert.Single(Afp.Rows);
             Assert.Equal("Modelo", Afp.Rows[0]["DES"]);
             Assert.Throws<FormatException>(() => Ba.LlenaCombo(ref Cbo, "Afp", "x", "2024"));
+            // a code column of a decimal type
+            Entorno.Sql("DROP TABLE CentroCosto", "CREATE TABLE CentroCosto (CcCodigo DECIMAL(5,0), CcNombre CHAR(40))", "INSERT INTO CentroCosto VALUES (1,'Ventas')");
+            Assert.Equal("Ventas", Ba.NombresCbo("CentroCosto", "1"));
         }
 
         [Fact]
@@ -100,6 +103,7 @@ namespace SistemaHonorarios.Tests
             Assert.Equal(new[] { "Rut", "Folio", "Monto" }, Con.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray());
             Assert.Equal(2, Con.Rows.Count);
             Assert.Equal("2000", Con.Rows[1]["Monto"]);
+            File.WriteAllText(Archivo, File.ReadAllText(Archivo)); // the file is not left open
             DataTable Sin = Ba.Leertxt(Archivo, ';', false, "");
             Assert.Equal(3, Sin.Rows.Count);
             Assert.Equal("Folio", Sin.Rows[0]["C1"]);
