@@ -2142,7 +2142,7 @@ namespace SistemaHonorarios
             DateTime Ant = new DateTime(PerAño, PerMes, 1).AddMonths(-1);
             DataTable DtVar = Dat.Consulta(new DataTable(), "SELECT * FROM " + Tabla[1] + " WHERE PerEmpresa=? AND PerMes=? AND PerAño=?",
                 ClassParametros.ConexionSisconta, PerEmpresa, PerMes, PerAño);
-            DataTable DtAnt = new Subruti().Consulta(new DataTable(), "SELECT Rut FROM " + Tabla[1] + " WHERE PerEmpresa=? AND PerMes=? AND PerAño=?",
+            DataTable DtAnt = Dat.Consulta(new DataTable(), "SELECT Rut FROM " + Tabla[1] + " WHERE PerEmpresa=? AND PerMes=? AND PerAño=?",
                 ClassParametros.ConexionSisconta, PerEmpresa, Ant.Month, Ant.Year);
             RecuperaToda(false, 0);
             for (int i = 0; i < DtToda.Rows.Count; i++)
