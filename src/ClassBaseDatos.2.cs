@@ -17,8 +17,7 @@ namespace SistemaHonorarios
             TC.Columns.Add("COD", typeof(string));
             TC.Columns.Add("DES", typeof(string));
             var Campos = new string[] { };
-            var list = (string[])Enum.GetNames(typeof(TbVir));
-            if (list.Contains(Tabla))
+            if (Enum.GetNames(typeof(TbVir)).Contains(Tabla))
             {
                 Campos = RegCombo(Tabla);
                 for (int i = 0; i < Campos.Length; i++)
@@ -67,8 +66,7 @@ namespace SistemaHonorarios
                 DataColumnCollection Co = S.Columns;
                 if (Co.Contains(Campos[0]))
                 {
-                    Type T = Co[Co.IndexOf(Campos[0])].DataType;
-                    Tp = T;
+                    Tp = Co[Co.IndexOf(Campos[0])].DataType;
                 }
             }
 
@@ -122,7 +120,7 @@ namespace SistemaHonorarios
             DataRow[] Sr = Tm.Select("COD='"+Busca.Replace("'", "''")+"'");
             if (Sr.Length > 0)
             {
-                Nom = Sr[0]["DES"].ToString().Trim();;
+                Nom = Sr[0]["DES"].ToString().Trim();
             }
 
             return Nom;
@@ -131,23 +129,22 @@ namespace SistemaHonorarios
 
         public string Nombres(string Tabla, string Busqueda)
         {
-            var SbNom = "";
-            var    Sql = new StringBuilder("SELECT ");
+            var Nom = "";
             switch (Tabla)
             {
                 case "Clientes":
                     var Cli = new ClassClientes {C_CRut = Convert.ToInt32(Busqueda)};
                     Cli.RecuperaDatos();
-                    SbNom=Cli.Rs_;
+                    Nom=Cli.Rs_;
                     break;
             }
 
-            return SbNom;
+            return Nom;
         }
 
         public bool ExisteRegistro(string Sql)
         {
-            bool exite = true;
+            bool Existe = true;
             var  Num = 0;
             if (ClassParametros.BaseDatosDefecto == TipoBd.SqlServer.ToString())
             {
@@ -182,11 +179,11 @@ namespace SistemaHonorarios
 
             if (Num == 0)
             {
-                exite = false;
+                Existe = false;
             }
             ClassParametros.InformeFinanzas = new string[] {Num.ToString(), ""};
 
-            return exite;
+            return Existe;
         }
 
         public void LlenaCeroNulo(string[] Campos, int Fila, ref DataTable Tabla, bool Todos)
@@ -332,11 +329,9 @@ namespace SistemaHonorarios
 
         public string SqlGraba(string Tabla, string[,] Datos, string Tipo, string Were, bool SqlServer)
         {
-            string   Cmmlinea = "";
             var           Fin = new StringBuilder();
             var           Tex = new StringBuilder();
-            var           Cul = new CultureInfo("es-CL", false);
-            var           Txf = Cul.TextInfo; // 0.Fieldname, 1.Value,2.Tipo
+            // Datos: 0.Fieldname, 1.Value,2.Tipo
             var          Fecha = new DateTime();
             int i = 0;
             switch (Tipo)
@@ -360,7 +355,6 @@ namespace SistemaHonorarios
                                 Tex.Append(Convert.ToInt32(Convert.ToBoolean(Datos[i, 1])).ToString());
                                 break;
                             case "Fecha":
-                                Fecha = new DateTime(1900,1,1);
                                 if (DateTime.TryParse(Datos[i, 1], out Fecha))
                                 {
                                     if (ClassParametros.BaseDatosDefecto == TipoBd.Access.ToString())
@@ -427,10 +421,7 @@ namespace SistemaHonorarios
                                 break;
                         }
 
-                        if (i + 1 == Datos.GetLength(0))
-                        {
-                        }
-                        else
+                        if (i + 1 != Datos.GetLength(0))
                         {
                             Fin.Append(",");
                         }
@@ -451,19 +442,16 @@ namespace SistemaHonorarios
                     break;
                 #endregion
             }
-            Cmmlinea = Fin.ToString() + Tex.ToString();
-            return Cmmlinea;
+            return Fin.ToString() + Tex.ToString();
         }
 
         public void LlenaCeroNuloTodo(ref DataTable Dt)
         {
             DataColumnCollection Colu = Dt.Columns;
-            string Inf = "";
             for (int j = 0; j < Dt.Rows.Count; j++)
             {
                 for (int i = 0; i < Colu.Count; i++)
                 {
-                    Inf = Colu[i].DataType.ToString();
                     switch (Colu[i].DataType.ToString())
                     {
                         case "System.Decimal":
@@ -495,14 +483,12 @@ namespace SistemaHonorarios
             string    Dias = "";
             string                Meses;
             string                Ano;
-            string                Conf;
 
             string Mv = "";
-            Dias = Fecha.Day.ToString().PadLeft(2, Convert.ToChar("0"));
-            Meses = Fecha.Month.ToString().PadLeft(2, Convert.ToChar("0"));
+            Dias = Fecha.Day.ToString().PadLeft(2, '0');
+            Meses = Fecha.Month.ToString().PadLeft(2, '0');
             Ano = Fecha.Year.ToString();
 
-            string Hor = Fecha.ToLongTimeString();
             if (ClassParametros.BaseDatosDefecto == TipoBd.SqlServer.ToString())
             {
                 Mv = Ano + Meses + Dias;
@@ -638,7 +624,7 @@ namespace SistemaHonorarios
 
         public string TipoCampo(string Nombre, string[,] Cmp)
         {
-            string Geta = "c";
+            string Tipo = "c";
             for (int i = 0; i < Cmp.GetLength(0); i++)
             {
                 if (Cmp[i, 0] == Nombre)
@@ -646,33 +632,33 @@ namespace SistemaHonorarios
                     switch (Cmp[i, 1])
                     {
                         case "CARACTER":
-                            Geta = "c";
+                            Tipo = "c";
                             break;
                         case "ENTEROLARGO":
                         case "NUMEROLARGO":
                         case "ENTERO":
-                            Geta = "n";
+                            Tipo = "n";
                             break;
                         case "DECIMAL":
-                            Geta = "3";
+                            Tipo = "3";
                             break;
                         case "FECHA":
-                            Geta = "f";
+                            Tipo = "f";
                             break;
                             case "BOOL":
-                            Geta = "bool";
+                            Tipo = "bool";
                             break;
 
                     }
                     break;
                 }
             }
-            return Geta;
+            return Tipo;
         }
 
         public string TipoCampo(string DtType)
         {
-            string Geta = "t";
+            string Tipo = "t";
             string Tip = DtType.ToUpper();
             string[,] Tipos = {{"SYSTEM.INT32", "n"}, {"SYSTEM.INT64", "n"}, {"SYSTEM.STRING", "t"}, {"SYSTEM.DATETIME", "f"}, {"SYSTEM.DOUBLE", "3"},{"SYSTEM.SINGLE", "n"} };
 
@@ -680,11 +666,11 @@ namespace SistemaHonorarios
             {
                 if (Tipos[i, 0] == Tip)
                 {
-                    Geta = Tipos[i, 1];
+                    Tipo = Tipos[i, 1];
                     break;
                 }
             }
-            return Geta;
+            return Tipo;
         }
 
         public void FormateaColumDatagrid(string[,] Datos, ref DataGridView Datag)
@@ -806,7 +792,7 @@ namespace SistemaHonorarios
             var Campos = CamposAyuda(TablaL,false).Split(',');
             var MiSqlCom =new StringBuilder("SELECT "+CamposAyuda(TablaL,false)+ " FROM " + TablaL);
             var Wer = new StringBuilder();
-            string Valor = ClassParametros.BaseDatosDefecto;
+            string Motor = ClassParametros.BaseDatosDefecto;
             Filtro = Filtro.Replace("'", "''");
             if (Filtro.Trim().Length > 0)
             {
@@ -821,7 +807,7 @@ namespace SistemaHonorarios
                         if (Filtro.Trim().Length > 0)
                         {
                             Wer.Append("PCTCODI>0 AND ");
-                            Wer.Append(DevStr("Subst", Valor, "PCTCODI") + ")),5,3)<>'000' AND ");
+                            Wer.Append(DevStr("Subst", Motor, "PCTCODI") + ")),5,3)<>'000' AND ");
 
                             if (ClassParametros.BaseDatosDefecto == TipoBd.SqlServer.ToString())
                             {
@@ -848,9 +834,9 @@ namespace SistemaHonorarios
                     case "Clientes":
                         if (Filtro.Trim().Length > 0)
                         {
-                            Wer.Append(DevStr("Uper", Valor, Campos[2]));
-                            Wer.Append("+' '+ " + DevStr("Case", Valor, "CApPaterno"));
-                            Wer.Append("+' '+" + DevStr("Case", Valor, "CApMaterno"));
+                            Wer.Append(DevStr("Uper", Motor, Campos[2]));
+                            Wer.Append("+' '+ " + DevStr("Case", Motor, "CApPaterno"));
+                            Wer.Append("+' '+" + DevStr("Case", Motor, "CApMaterno"));
                             Wer.Append(") LIKE '%" + Filtro + "%'");
                         }
                         Wer.Append(" ORDER BY CNombreRs,CApPaterno,CApMaterno");
@@ -858,9 +844,9 @@ namespace SistemaHonorarios
                     case "Empresas":
                         if (Filtro.Trim().Length > 0)
                         {
-                            Wer.Append(DevStr("Uper", Valor, Campos[2]));
-                            Wer.Append("+' '+ " + DevStr("Case", Valor, "EmApPaterno"));
-                            Wer.Append("+' '+" + DevStr("Case", Valor, "EmpMaterno"));
+                            Wer.Append(DevStr("Uper", Motor, Campos[2]));
+                            Wer.Append("+' '+ " + DevStr("Case", Motor, "EmApPaterno"));
+                            Wer.Append("+' '+" + DevStr("Case", Motor, "EmpMaterno"));
                             Wer.Append(") LIKE '%" + Filtro + "%'");
                         }
                         Wer.Append(" ORDER BY EmNombreRs,EmApPaterno,EmpMaterno");
@@ -869,8 +855,8 @@ namespace SistemaHonorarios
                         if (Filtro.Trim().Length > 0)
                         {
                             Wer.Append("PCTCODI>0 AND ");
-                            Wer.Append(DevStr("Subst", Valor, "PCTCODI") + ")),5,3)<>'000' AND ");
-                            Wer.Append(DevStr("Uper", Valor, Campos[1]));
+                            Wer.Append(DevStr("Subst", Motor, "PCTCODI") + ")),5,3)<>'000' AND ");
+                            Wer.Append(DevStr("Uper", Motor, Campos[1]));
                             Wer.Append(") LIKE '%" + Filtro + "%'");
                         }
                         Wer.Append(" ORDER BY PCTNOMB");

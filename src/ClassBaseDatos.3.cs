@@ -316,21 +316,21 @@ namespace SistemaHonorarios
             TablaInstit.Add("BANCOS", Tablas.Bancos.ToString());
             TablaInstit.Add("ISAPRE", Tablas.Isapre.ToString());
             TablaInstit.Add("CORMONET", Tablas.Cm.ToString());
-            foreach (KeyValuePair<string, string> colTipoDoc in TablaInstit)
+            foreach (KeyValuePair<string, string> Par in TablaInstit)
             {
                 if (Dbf)
                 {
-                    if (colTipoDoc.Key == Tabla)
+                    if (Par.Key == Tabla)
                     {
-                        TablaMat = colTipoDoc.Value;
+                        TablaMat = Par.Value;
                         break;
                     }
                 }
                 else
                 {
-                    if (colTipoDoc.Value == Tabla)
+                    if (Par.Value == Tabla)
                     {
-                        TablaMat = colTipoDoc.Key;
+                        TablaMat = Par.Key;
                         break;
                     }
                 }
@@ -346,22 +346,22 @@ namespace SistemaHonorarios
         public string DevDic(Dictionary<string, string> Dic, string Busca, bool BuscaKey)
         {
             string Valor = "";
-            foreach (KeyValuePair<string, string> colParam in Dic)
+            foreach (KeyValuePair<string, string> Par in Dic)
             {
                 if (BuscaKey)
                 {
-                    if (colParam.Key == Busca)
+                    if (Par.Key == Busca)
                     {
-                        Valor = colParam.Value;
+                        Valor = Par.Value;
                         break;
 
                     }
                 }
                 else
                 {
-                    if (colParam.Value == Busca)
+                    if (Par.Value == Busca)
                     {
-                        Valor = colParam.Key;
+                        Valor = Par.Key;
                         break;
                     }
                 }
@@ -515,15 +515,13 @@ namespace SistemaHonorarios
         {
 
             var dt = new DataTable();
-            System.IO.FileInfo LO_Archivo = new System.IO.FileInfo(archivo);
-            Subruti Subruti = new Subruti();
-            StreamReader oEscritor =new StreamReader(archivo);
-            string cad = oEscritor.ReadLine();
+            StreamReader Lector =new StreamReader(archivo);
+            string cad = Lector.ReadLine();
             // For Paperless files the column layout is taken from the second line instead of the
             // first.
             if(Emp ==OrigXml.Paperless.ToString())
             {
-                cad = oEscritor.ReadLine();
+                cad = Lector.ReadLine();
             }
           
             int spliter = cad.Split(Separador).Length;           
@@ -533,29 +531,29 @@ namespace SistemaHonorarios
                 Word = cad.Split(Separador);
                 if (ConEncab)
                 {
-                    dt.Columns.Add(Word[i].ToString().Trim(), typeof(string));
+                    dt.Columns.Add(Word[i].Trim(), typeof(string));
                 }
                 else
                 {
-                    dt.Columns.Add("C" + i.ToString().Trim(), typeof(string));
+                    dt.Columns.Add("C" + i.ToString(), typeof(string));
                 }
 
             }
              // The file is reopened so the data pass starts again at the line the names came from
              // (the second for Paperless). In header mode that line is consumed as the column names
              // (NombCol) and is not added as a row.
-             oEscritor.Close();
-             oEscritor = new StreamReader(archivo);
+             Lector.Close();
+             Lector = new StreamReader(archivo);
             if (Emp == OrigXml.Paperless.ToString())
             {
-                oEscritor.ReadLine();
+                Lector.ReadLine();
             }
             int dtr=0;
             string[] NombCol = new string[] { };
 
-            while (!oEscritor.EndOfStream)
+            while (!Lector.EndOfStream)
             {
-                cad = oEscritor.ReadLine();
+                cad = Lector.ReadLine();
                 if (dtr > 0 || !ConEncab)
                 {
                     Word = cad.Split(Separador);
@@ -571,12 +569,12 @@ namespace SistemaHonorarios
                                 // into.
                                 if(i<NombCol.Length)
                                 {
-                                    dr[NombCol[i].ToString().Trim()] = Word[i];
+                                    dr[NombCol[i].Trim()] = Word[i];
                                 }
                             }
                             else
                             {
-                                dr["C" + i.ToString().Trim()] = Word[i];
+                                dr["C" + i.ToString()] = Word[i];
                             }
                         }
 
@@ -589,7 +587,7 @@ namespace SistemaHonorarios
                 dtr++;
             }
           
-            oEscritor.Close();
+            Lector.Close();
             return dt;
         }
         /// <summary>
@@ -633,7 +631,6 @@ namespace SistemaHonorarios
             }
             DataTable DtR = TablaConFiltro(new StringBuilder("Select * from " + Tabla), "");
             DataRow[] Result;
-            StringBuilder Sb = new StringBuilder();
             for (int i = 0; i < Dt.Rows.Count; i++)
             {
                 if (Cta)
@@ -852,7 +849,6 @@ namespace SistemaHonorarios
             int Ano = Fecha.Year;
             DataTable DtIndex = Subru.Tabla("CORMONET", " WHERE CORANO<=" + Ano.ToString(), ClassParametros.ConexionDbf);
             double[] Temp = { 0, 0, 0 };
-            string Retorno = "";
             DataRow[] ResIndex;
             for (int i = Fecha.Year; i <= Ano; i++)
             {
@@ -862,7 +858,6 @@ namespace SistemaHonorarios
                 {
                     if (Fecha.Year == i)
                     {
-                        Retorno = ResIndex[0]["COMES" + Fecha.Month.ToString()].ToString();
                         Temp[0] = Convert.ToDouble(Capital);
                         Temp[1] = Convert.ToDouble(ResIndex[0]["COMES" + Fecha.Month.ToString()].ToString());
                         // Example: a capital of 1000 and a factor of 1.05 give 1050.
@@ -993,7 +988,6 @@ namespace SistemaHonorarios
                 // The Access branch reads the schema through ConexionSisconta, not through
                 // ConexionDefecto as the other methods do.
                 OleDbConnection Conexion = new OleDbConnection(ClassParametros.ConexionSisconta);
-                OleDbCommand cmd = new OleDbCommand("", Conexion);
                 Conexion.Open();
 
                 schema = Conexion.GetOleDbSchemaTable(
@@ -1004,7 +998,6 @@ namespace SistemaHonorarios
             }
             bool habcamp = true;
             StringBuilder SqlNuevos = new StringBuilder();
-            habcamp = true;
             if (SiBd)
             {
 

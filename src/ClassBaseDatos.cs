@@ -440,19 +440,19 @@ namespace SistemaHonorarios
     public DataTable TablaTodaWere(string Tablap, string Werep)
     {
       DataTable Dt = new DataTable();
-      StringBuilder Aw = new StringBuilder("SELECT * FROM " + Tablap);
+      StringBuilder Sql = new StringBuilder("SELECT * FROM " + Tablap);
       if (Werep.Trim().Length > 0)
       {
-        Aw.Append(Werep);
+        Sql.Append(Werep);
       }
       switch (ClassParametros.BaseDatosDefecto)
       {
         case "SqlServer":
-          SqlDataAdapter SqlDa = new SqlDataAdapter(Aw.ToString(), ClassParametros.ConexionSqlServer);
+          SqlDataAdapter SqlDa = new SqlDataAdapter(Sql.ToString(), ClassParametros.ConexionSqlServer);
           SqlDa.Fill(Dt);
           break;
         case "Access":
-          OleDbDataAdapter OleDa = new OleDbDataAdapter(Aw.ToString(), ClassParametros.ConexionDefecto);
+          OleDbDataAdapter OleDa = new OleDbDataAdapter(Sql.ToString(), ClassParametros.ConexionDefecto);
           OleDa.Fill(Dt);
           break;
       }
@@ -462,16 +462,16 @@ namespace SistemaHonorarios
     public int TablaRegistros(string Tablap, string Werep, string Campo)
     {
       int Cuantos = 0;
-      StringBuilder Aw = new StringBuilder("SELECT COUNT(" + Campo + ") FROM " + Tablap);
+      StringBuilder Sql = new StringBuilder("SELECT COUNT(" + Campo + ") FROM " + Tablap);
       if (Werep.Trim().Length > 0)
       {
-        Aw.Append(Werep);
+        Sql.Append(Werep);
       }
       switch (ClassParametros.BaseDatosDefecto)
       {
         case "SqlServer":
           SqlConnection SqlCnn = new SqlConnection(ClassParametros.ConexionSqlServer);
-          SqlCommand SqlCmd = new SqlCommand(Aw.ToString(), SqlCnn);
+          SqlCommand SqlCmd = new SqlCommand(Sql.ToString(), SqlCnn);
           SqlCnn.Open();
           // ExecuteScalar returns the first column of the first row, and Convert turns it into an
           // int.
@@ -486,7 +486,7 @@ namespace SistemaHonorarios
           break;
         case "Access":
           OleDbConnection Cnn = new OleDbConnection(ClassParametros.ConexionDefecto);
-          OleDbCommand Cmd = new OleDbCommand(Aw.ToString(), Cnn);
+          OleDbCommand Cmd = new OleDbCommand(Sql.ToString(), Cnn);
           Cnn.Open();
           try
           {
@@ -527,7 +527,7 @@ namespace SistemaHonorarios
           SqlDa.Fill(Dt);
           break;
         case "Access":
-          OleDbDataAdapter OleDa = new OleDbDataAdapter(Sql.ToString(), ClassParametros.ConexionSisconta);
+          OleDbDataAdapter OleDa = new OleDbDataAdapter(Sql, ClassParametros.ConexionSisconta);
           OleDa.Fill(Dt);
           break;
       }
@@ -548,7 +548,7 @@ namespace SistemaHonorarios
           SqlDa.Fill(Dt);
           break;
         case "Access":
-          OleDbDataAdapter OleDa = new OleDbDataAdapter(Sql.ToString(), ClassParametros.ConexionSisconta);
+          OleDbDataAdapter OleDa = new OleDbDataAdapter(Sql, ClassParametros.ConexionSisconta);
           OleDa.Fill(Dt);
           break;
       }
@@ -597,8 +597,6 @@ namespace SistemaHonorarios
       }
 
       DataTable Dt = TablaCombo(Tabla, filtro);
-      
-      string[] Datos = DatosCbo(Tabla);
       // The bound table must expose columns named DES and COD, or the member settings fail to
       // bind.
       Cbo.DataSource = Dt;
@@ -627,7 +625,7 @@ namespace SistemaHonorarios
     /// <returns></returns>
     public string[] DatosCbo(string Tabla)
     {
-      string[] NombreTabla = { "", ""};
+      string[] CamposCombo = { "", ""};
       //tablas virtuales
       var TbVirCods = Enum.GetNames(typeof(TbVir));
  
@@ -653,8 +651,7 @@ namespace SistemaHonorarios
         { Tablas.AfijoParam.ToString(),"AfTipo","AfDescrip"},
       };
       
-      // TbVir names come first and all map to COD/DES, followed by the 17 real tables. With 3
-      // TbVir names there are 20 rows, and Afp sits at row 4.
+      // TbVir names come first and all map to COD/DES, followed by the 17 real tables.
       string[,] Combos2 = new string[Combos.GetLength(0) + TbVirCods.Length, 3];
       for (int i = 0; i < TbVirCods.Length; i++)
       {
@@ -684,10 +681,10 @@ namespace SistemaHonorarios
       }
       if (Ok)
       {
-        NombreTabla[0] = Combos2[Registro, 1];
-        NombreTabla[1] = Combos2[Registro, 2];
+        CamposCombo[0] = Combos2[Registro, 1];
+        CamposCombo[1] = Combos2[Registro, 2];
       }
-      return NombreTabla;
+      return CamposCombo;
     }
     /// <summary>
     /// Asigna a un array los registros que componen el combo en cuestión
