@@ -181,8 +181,8 @@ namespace SistemaHonorarios {
             double[] Comes = new double[13 + 1];
             if (DtDbf.Rows.Count > 0) {
                 Comes = new double[13 + 1 + 1];
-                for (int num = 1; num <= 13; num++) {
-                    double.TryParse(DtDbf.Rows[0]["Mes" + Subruti.mesp(num)].ToString(), out Comes[num]);
+                for (int Mes = 1; Mes <= 13; Mes++) {
+                    double.TryParse(DtDbf.Rows[0]["Mes" + Subruti.mesp(Mes)].ToString(), out Comes[Mes]);
                 }
                 Mes01 = Comes[1];
                 Mes02 = Comes[2];
@@ -204,9 +204,8 @@ namespace SistemaHonorarios {
         /// the current culture sets the decimal separator.
         /// </summary>
         private string[,] ISqlStr(string Cual) {
-            string[,] cCampos = new string[1, 0];
             Subruti Subruti = new Subruti();
-            string[,] cCampos2 = {{"Ano",Ano.ToString(),Subruti.CampoTipo(Ano.GetType().ToString())},
+            string[,] cCampos = {{"Ano",Ano.ToString(),Subruti.CampoTipo(Ano.GetType().ToString())},
 				{"Mes",Mes.ToString(),Subruti.CampoTipo(Mes.GetType().ToString())},
 				{"Mes01",Mes01.ToString(),Subruti.CampoTipo(Mes01.GetType().ToString())},
 				{"Mes02",Mes02.ToString(),Subruti.CampoTipo(Mes02.GetType().ToString())},
@@ -221,7 +220,6 @@ namespace SistemaHonorarios {
 				{"Mes11",Mes11.ToString(),Subruti.CampoTipo(Mes11.GetType().ToString())},
 				{"Mes12",Mes12.ToString(),Subruti.CampoTipo(Mes12.GetType().ToString())},
 				{"Mes13",Mes13.ToString(),Subruti.CampoTipo(Mes13.GetType().ToString())}};
-            cCampos = cCampos2;
             return cCampos;
         }
         /// <summary>
@@ -229,14 +227,11 @@ namespace SistemaHonorarios {
         /// UPDATE first.
         /// </summary>
         public bool GrabaLinea() {
-            bool Grabado = true;
             this.ExisteRegistro();
             Subruti Subruti = new Subruti();
             ClassBaseDatos ClassBaseDatos = new ClassBaseDatos();
-            Grabado = ClassBaseDatos.Graba
+            return ClassBaseDatos.Graba
                 (Subruti.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were, true));
-
-            return Grabado;
         }
         public bool Graba() {
             bool Grabado = true;
@@ -312,13 +307,10 @@ namespace SistemaHonorarios {
         /// Deletes only the row for the current Ano and Mes.
         /// </summary>
         public bool Elimina() {
-            bool Eliminado = true;
-            Subruti Subruti = new Subruti();
             InsUpd = TipoGrabacion.DELETE.ToString();
             this.were(false, true);
             ClassBaseDatos ClassBaseDatos = new ClassBaseDatos();
-            Eliminado = ClassBaseDatos.EliminaRegistro(Tabla, Were);
-            return Eliminado;
+            return ClassBaseDatos.EliminaRegistro(Tabla, Were);
         }
         public DataTable Recupera() {
             DataTable Dt = new DataTable();
@@ -367,7 +359,6 @@ namespace SistemaHonorarios {
         public System.Data.DataTable RecupDbf() {
             Subruti Subruti=new Subruti();
             DataRow Dr;
-            ClassBaseDatos ClassBaseDatos = new ClassBaseDatos();
             DataTable Dt = Subruti.Tabla("CORMONET", " WHERE CORANO=" + Ano);
             // Null CORMES and COMES values are set to zero first, so the conversions into the int
             // and double columns do not fail on empty legacy fields.
@@ -389,16 +380,16 @@ namespace SistemaHonorarios {
             NuvBrw.Columns.Add("Mes12", typeof(double));
             NuvBrw.Columns.Add("Mes13", typeof(double));
             string[] Campos = new string[13];
-            for (int num = 1; num <= 13; num++) {
-                Campos[num-1]="COMES"+num.ToString();
+            for (int Mes = 1; Mes <= 13; Mes++) {
+                Campos[Mes-1]="COMES"+Mes.ToString();
             }
             Subruti.LlenaCeroNulo(Campos, 0, ref Dt, true);
             for (int Fila = 0; Fila < Dt.Rows.Count; Fila++) {
                 Dr=NuvBrw.NewRow();
                 Dr["Ano"]=Dt.Rows[Fila]["CORANO"].ToString();
                 Dr["Mes"]=Dt.Rows[Fila]["CORMES"].ToString();
-                for (int num = 1; num <= 13; num++) {
-                    Dr["Mes"+Subruti.mesp(num)]=Dt.Rows[Fila]["COMES"+num.ToString()].ToString();
+                for (int Mes = 1; Mes <= 13; Mes++) {
+                    Dr["Mes"+Subruti.mesp(Mes)]=Dt.Rows[Fila]["COMES"+Mes.ToString()].ToString();
                 }
                 NuvBrw.Rows.Add(Dr);
             }
@@ -425,8 +416,8 @@ namespace SistemaHonorarios {
                 Dr = DtCmAño.Select("Ano=" + Año + " and Mes=" + MesB);
             }
             if (Dr.Length > 0) {
-                for (int num = 1; num <= 13; num++) {
-                    double.TryParse(Dr[0]["Mes" + Subruti.mesp(num)].ToString(), out Factor[num]);
+                for (int Mes = 1; Mes <= 13; Mes++) {
+                    double.TryParse(Dr[0]["Mes" + Subruti.mesp(Mes)].ToString(), out Factor[Mes]);
                 }
             }
             return Factor;
@@ -505,23 +496,23 @@ namespace SistemaHonorarios {
                 if (Index == 0) { ro["Nom"] = "Kp"; }
                 else { ro["Nom"] = Subruti.mespal(Index); }
                 ro["Cod"] = Index;
-                for (int num = 1; num <= 12; num++) {
-                    ro["Mes" + Subruti.mesp(num)] = 0;
+                for (int Mes = 1; Mes <= 12; Mes++) {
+                    ro["Mes" + Subruti.mesp(Mes)] = 0;
                 }
                 Dtg.Rows.Add(ro);
             }
             for (int ro2 = 0; ro2 < DtCmAño.Rows.Count; ro2++) {
                 val = new double[13];
                 Fila = System.Convert.ToInt32(DtCmAño.Rows[ro2]["Mes"].ToString());
-                for (int num = 1; num < (13 + 1); num++) {
-                    if (num == 13) { Ro = Dtg.Select("Cod=0"); }
-                    else { Ro = Dtg.Select("Cod=" + Subruti.mesp(num)); }
+                for (int Mes = 1; Mes <= 13; Mes++) {
+                    if (Mes == 13) { Ro = Dtg.Select("Cod=0"); }
+                    else { Ro = Dtg.Select("Cod=" + Subruti.mesp(Mes)); }
                     // Mes13 goes to the grid row with Cod 0, labelled Kp, and Mes01..Mes12 go to
                     // rows 1..12, so the stored table is shown transposed: a stored row becomes a
                     // grid column.
                     if (Ro.Length > 0) {
                         val[0] = 0;
-                        double.TryParse(DtCmAño.Rows[ro2]["Mes" + Subruti.mesp(num)].ToString()
+                        double.TryParse(DtCmAño.Rows[ro2]["Mes" + Subruti.mesp(Mes)].ToString()
                             , out val[0]);
                         Ro[0]["Mes" + Subruti.mesp(Fila)] = val[0];
                     }

@@ -201,25 +201,20 @@ namespace SistemaHonorarios
         /// </summary>
         public bool Elimina()
         {
-            bool Retorno = true;
-            Subruti Sub = new Subruti();
             InsUpd = TipoGrabacion.DELETE.ToString();
             were(false,false);
             ClassBaseDatos Sql1 = new ClassBaseDatos();
-            Retorno = Sql1.EliminaRegistro(Tabla, Were);
-            return Retorno;
+            return Sql1.EliminaRegistro(Tabla, Were);
         }
         /// <summary>
         /// ExisteRegistro must run before the SQL is built because it sets InsUpd and Were.
         /// </summary>
         public bool Graba()
         {
-            bool Retorno = true;
             ExisteRegistro();
             Subruti Sub = new Subruti();
             ClassBaseDatos Sql1 = new ClassBaseDatos();
-            Retorno = Sql1.Graba(Sub.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were, true));
-            return Retorno;
+            return Sql1.Graba(Sub.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were, true));
         }
 
         /// <summary>
@@ -273,7 +268,6 @@ namespace SistemaHonorarios
 
         private void were(bool Limpio,bool TodoAño)
         {
-            ClassBaseDatos Rutinas = new ClassBaseDatos();
             System.Text.StringBuilder Wer1 = new System.Text.StringBuilder();
             if (Limpio == true)
             {
@@ -381,8 +375,7 @@ namespace SistemaHonorarios
         {
             were(false,false);
             ClassBaseDatos Sql = new ClassBaseDatos();
-            DataTable Dt1 = Sql.TablaConFiltro(Tabla, "SELECT * FROM " + Tabla + Were);
-            DtIva = Dt1;
+            DtIva = Sql.TablaConFiltro(Tabla, "SELECT * FROM " + Tabla + Were);
             LlenaClase(false);
         }
 
@@ -394,8 +387,7 @@ namespace SistemaHonorarios
         {
             were(false,true);
             ClassBaseDatos Sql = new ClassBaseDatos();
-            DataTable Dt1 = Sql.TablaConFiltro(Tabla, "SELECT * FROM " + Tabla + Were);
-            DtIvas = Dt1;
+            DtIvas = Sql.TablaConFiltro(Tabla, "SELECT * FROM " + Tabla + Were);
         }
 
 
@@ -427,27 +419,27 @@ namespace SistemaHonorarios
             DataRow[] FilaR;
             long[,] Totales;
             long[] ValorIva=new long[8];
-            double[] Coore;
+            double[] Correccion;
             double[] ValActu=new double[4];
 
 
 
             ClassLibroHonorarios Lih = new ClassLibroHonorarios();
             Lih.REANO_ = IVAAÑO;
-            // Totales and Coore are indexed by month number 1 to 12, so both need at least 13
+            // Totales and Correccion are indexed by month number 1 to 12, so both need at least 13
             // slots in that dimension.
             Totales = Lih.TotalesPoMes();
 
 
-            Coore=Subs.CoreccionMonetaria(IVAAÑO.ToString());
+            Correccion=Subs.CoreccionMonetaria(IVAAÑO.ToString());
 
-            for (int a = 1; a <= 12; a++)
+            for (int Mes = 1; Mes <= 12; Mes++)
             {
        
-                FilaR= DtIvas.Select("IVAMES=" + a);
+                FilaR= DtIvas.Select("IVAMES=" + Mes);
                 DrRw = DtR.NewRow();
 
-                DrRw["DMES"] = a;
+                DrRw["DMES"] = Mes;
 
                 // Only slots 0 and 1 are reset each month; they feed the differences, so a month
                 // with no declared row compares 0 with the ledger. For example, ledger 50000 and
@@ -473,14 +465,14 @@ namespace SistemaHonorarios
                     DrRw["D048"] = 0;
                  
                 }
-                    DrRw["D151"] = Totales[1, a];
-                    DrRw["D151D"] = ValorIva[0] - Totales[1, a];
+                    DrRw["D151"] = Totales[1, Mes];
+                    DrRw["D151D"] = ValorIva[0] - Totales[1, Mes];
                     // Truncated, not rounded: 100000 × 1.0234 = 102340.0 is stored as 102340, and
                     // any fraction is dropped.
-                    ValActu[0]=Totales[1, a]*Coore[a];
+                    ValActu[0]=Totales[1, Mes]*Correccion[Mes];
                     DrRw["D151A"] = (long)ValActu[0];
-                    DrRw["D155"] =Totales[2, a];
-                    DrRw["D155D"] = ValorIva[1] - Totales[2, a];
+                    DrRw["D155"] =Totales[2, Mes];
+                    DrRw["D155D"] = ValorIva[1] - Totales[2, Mes];
                   
 
                     DtR.Rows.Add(DrRw);
@@ -535,12 +527,7 @@ namespace SistemaHonorarios
         /// </summary>
         public DataTable ResumenAcutalizado(DataTable DtR, bool dbf)
         {
-            DataTable Por = new DataTable();
-
-            Por=DtR.Copy();
-
-
-            return Por;
+            return DtR.Copy();
         }
 
         /// <summary>
@@ -563,12 +550,12 @@ namespace SistemaHonorarios
             DataTable Dtc = new Subruti().Consulta(new DataTable(), "SELECT * FROM Ivas WHERE IvaEmpresa=? AND IvaAño=?", ClassParametros.ConexionSisconta, IVARUT, IVAAÑO);
             DataRow DrRw;
             long[] Valor;
-            for (int a = 1; a <= 12; a++)
+            for (int Mes = 1; Mes <= 12; Mes++)
             {
-                DataRow[] FilaR = DtIvas.Select("IVAMES=" + a);
-                DataRow[] FilaL = Dtc.Select("IvaMes=" + a);
+                DataRow[] FilaR = DtIvas.Select("IVAMES=" + Mes);
+                DataRow[] FilaL = Dtc.Select("IvaMes=" + Mes);
                 DrRw = DtV.NewRow();
-                DrRw["DMES"] = a;
+                DrRw["DMES"] = Mes;
                 foreach (string Cod in Codigos)
                 {
                     Valor = new long[2];
