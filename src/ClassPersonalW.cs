@@ -699,25 +699,25 @@ namespace SistemaHonorarios
             DataSet DsContrato = new DataSet();
             Subruti Reng = new Subruti();
             DatosEmpresa();
-            StringBuilder SqlStr = new StringBuilder("        En " + CiudadFiniquito + ", a " + FInicio.Day.ToString() + " de " + Reng.mespal(FInicio.Month) +
+            StringBuilder Texto = new StringBuilder("        En " + CiudadFiniquito + ", a " + FInicio.Day.ToString() + " de " + Reng.mespal(FInicio.Month) +
                 " de " + FInicio.Year.ToString() + ", entre " + ClassParametros.RazonSocialCliente.Trim() + ", rut " + ClassParametros.RutCliente.ToString("n0") +
                 "-" + Reng.validarut(ClassParametros.RutCliente));
-            SqlStr.Append(",representada por " + RepLegalNombre + ", rut " + RepLegalRut + ", ambos ");
-            SqlStr.Append("con domicilio en " + DirecEmpresa + ", y don(ña) " + Nombres + " " + ApPat + " " + ApMat);
-            SqlStr.Append(", rut " + Rut.ToString("n0") + "-" + Dv + ", nacido(a) el " + FNacim.ToShortDateString() + ", domiciliado(a) en " + Direcion.Trim());
-            SqlStr.Append(", se ha convenido el siguiente contrato de trabajo: ");
-            ContrEn = SqlStr.ToString();
+            Texto.Append(",representada por " + RepLegalNombre + ", rut " + RepLegalRut + ", ambos ");
+            Texto.Append("con domicilio en " + DirecEmpresa + ", y don(ña) " + Nombres + " " + ApPat + " " + ApMat);
+            Texto.Append(", rut " + Rut.ToString("n0") + "-" + Dv + ", nacido(a) el " + FNacim.ToShortDateString() + ", domiciliado(a) en " + Direcion.Trim());
+            Texto.Append(", se ha convenido el siguiente contrato de trabajo: ");
+            ContrEn = Texto.ToString();
             Contr01 = "        PRIMERO : Don(ña) " + Nombres + " " + ApPat + " " + ApMat + " se compromete a prestar servicios a " +
                 ClassParametros.RazonSocialCliente.Trim() + " en calidad de " + CargoNombre.Trim() + ", en " + Direc + ".";
             Contr02 = "        SEGUNDO : La jornada de trabajo será la siguiente: " + string.Join(", ", Horario) + ".";
             Contr03 = "        TERCERO : El empleador pagará una remuneración de $ " + Sueldo.ToString("n0") + " " + TipoSueldoNom.ToLower() +
                 ", más $ " + Movilizacion.ToString("n0") + " de movilización y $ " + Colacion.ToString("n0") + " de colación.";
-            SqlStr = new StringBuilder("        CUARTO : El presente contrato es " + ContratoNombre.ToLower() + ", desde el " + FInicio.Day.ToString() +
+            Texto = new StringBuilder("        CUARTO : El presente contrato es " + ContratoNombre.ToLower() + ", desde el " + FInicio.Day.ToString() +
                 " de " + Reng.mespal(FInicio.Month) + " de " + FInicio.Year.ToString());
             if (FTermino.Year > 1900)
-                SqlStr.Append(" hasta el " + FTermino.Day.ToString() + " de " + Reng.mespal(FTermino.Month) + " de " + FTermino.Year.ToString());
-            SqlStr.Append(". Para constancia firman las partes el presente contrato en dos ejemplares, quedando uno de ellos en poder de cada parte.");
-            Contr04 = SqlStr.ToString();
+                Texto.Append(" hasta el " + FTermino.Day.ToString() + " de " + Reng.mespal(FTermino.Month) + " de " + FTermino.Year.ToString());
+            Texto.Append(". Para constancia firman las partes el presente contrato en dos ejemplares, quedando uno de ellos en poder de cada parte.");
+            Contr04 = Texto.ToString();
             DataTable Dt = Maep_10.Copy();
             Dt.TableName = "Maep_10";
             DsContrato.Tables.Add(Dt);
@@ -751,8 +751,6 @@ namespace SistemaHonorarios
         public DataSet Finiquito1(string RutEmpl, string Empresa, string Mes, string Año)
         {
             Subruti Reng = new Subruti();
-            string[] Campo = { "DAOTRO1", "DAMERC4" };
-            int[] CampoInt = new int[10];
             // The detail ledger name is "D" + client code + two-digit month + last two characters
             // of the year. For example, client 12, month 3, "2015" gives "D120315" when mesp pads.
             string Libro = "D" + ClassParametros.CodigoCliente.ToString() + Reng.mesp(Convert.ToInt32(Mes)) + Año.Substring(2);
@@ -781,16 +779,16 @@ namespace SistemaHonorarios
             SqlStr.Append(" AND FINTRA=" + Rut.ToString());
             /// varie la fecha del finiquito
             SqlStr.Append(" AND FINMES=" + AñoNum.ToString() + Reng.mesp(Convert.ToInt32(Mes)));
-            DataTable Tempp = Reng.Tabla("FINIQUIT", SqlStr.ToString(),
+            DataTable DtFiniquito = Reng.Tabla("FINIQUIT", SqlStr.ToString(),
                 ClassParametros.ConexionDbf);
 
-            Finiquit = Tempp;
+            Finiquit = DtFiniquito;
             // The settlement and termination dates come from the stored settlement row. FTermino
             // is replaced here, before the clauses below use it.
-            FechaFiniq = Convert.ToDateTime(Tempp.Rows[0]["FINFEF"].ToString());
-            CausaLegal = Tempp.Rows[0]["FINLEG"].ToString().Trim();
-            causaDescrip = Tempp.Rows[0]["FINLES"].ToString().Trim();
-            FTermino = Convert.ToDateTime(Tempp.Rows[0]["FINFET"].ToString());
+            FechaFiniq = Convert.ToDateTime(DtFiniquito.Rows[0]["FINFEF"].ToString());
+            CausaLegal = DtFiniquito.Rows[0]["FINLEG"].ToString().Trim();
+            causaDescrip = DtFiniquito.Rows[0]["FINLES"].ToString().Trim();
+            FTermino = Convert.ToDateTime(DtFiniquito.Rows[0]["FINFET"].ToString());
             
             //Este string es para el finiquito.
 
@@ -891,9 +889,8 @@ namespace SistemaHonorarios
                 SqlStr.Append(" AND " + AñoNum.ToString() + Reng.mesp(Convert.ToInt32(Mes)) + "=FINMES");
             }
             SqlStr.Append(" ORDER BY FINFET DESC");
-            DataTable Temp = Reng.Tabla("FINIQUIT", SqlStr.ToString(),
+            return Reng.Tabla("FINIQUIT", SqlStr.ToString(),
                 ClassParametros.ConexionDbf);
-            return Temp;
         }
         /// <summary>
         /// Maps a numeric code to its fixed label for one of four lists. Codigo must parse as an
@@ -902,31 +899,24 @@ namespace SistemaHonorarios
         /// </summary>
         public string Descripcion(string Cual, string Codigo)
         {
-            string Desc = "";
-            string[] EstadoCivil = new string[0];
+            string[] Lista = new string[0];
             switch (Cual)
             {
                 case "ECIVIL":
-                    string[] Descrip = { "NO DEFINIDO", "SOLTERO", "CASADO", "VIDO",
+                    Lista = new[] { "NO DEFINIDO", "SOLTERO", "CASADO", "VIDO",
                                        "SEPARADO" };
-                    EstadoCivil = Descrip;
                     break;
                 case "PACTADO":
-                    string[] Descrip1 = { "NO DEFINIDO", "PESOS", "UF", "7% +PESOS", "7% + UF" };
-                    EstadoCivil = Descrip1;
+                    Lista = new[] { "NO DEFINIDO", "PESOS", "UF", "7% +PESOS", "7% + UF" };
                     break;
                 case "CONTRATO":
-                    string[] Descrip2 = { "NO DEFINIDO", "INDEFINIDO", "PLAZO FIJO", "OBRA" };
-                    EstadoCivil = Descrip2;
+                    Lista = new[] { "NO DEFINIDO", "INDEFINIDO", "PLAZO FIJO", "OBRA" };
                     break;
                 case "CESANTIA":
-                    string[] Descrip3 = { "NO DEFINIDO", "NO", "SI" };
-                    EstadoCivil = Descrip3;
+                    Lista = new[] { "NO DEFINIDO", "NO", "SI" };
                     break;
             }
-            Desc = EstadoCivil[Convert.ToInt32(Codigo)];
-
-            return Desc;
+            return Lista[Convert.ToInt32(Codigo)];
         }
                
         /// <summary>
@@ -968,7 +958,7 @@ namespace SistemaHonorarios
             for (int i = 6; i <= 6; i++)
             {
                 Libro = "P" + ClassParametros.CodigoCliente.ToString() +
-                Reng.mesp(i) + año.ToString().Substring(2, 2);
+                Reng.mesp(i) + año.Substring(2, 2);
                 SqlStr = new StringBuilder("SELECT * FROM " + Libro);
                 // SoloCargas limits the list to workers with at least one dependent of any kind.
                 if (SoloCargas)
@@ -1027,7 +1017,7 @@ namespace SistemaHonorarios
             for (int i = 1; i <= 6; i++)
             {
                 Libro = "D" + ClassParametros.CodigoCliente.ToString() +
-                Reng.mesp(i) + año.ToString().Substring(2, 2);
+                Reng.mesp(i) + año.Substring(2, 2);
                 // Each January to June file adds its base pay and one month to workers already
                 // listed. Rows for Ruts not in the June file are skipped.
                 cnaP.SelectCommand.CommandText = "SELECT DARUT,DTOTBAS FROM " + Libro;
@@ -1124,7 +1114,7 @@ namespace SistemaHonorarios
             for (int i = 6; i <= 6; i++)
             {
                 Libro = "P" + ClassParametros.CodigoCliente.ToString() +
-                Reng.mesp(i) + año.ToString().Substring(2, 2);
+                Reng.mesp(i) + año.Substring(2, 2);
                 if (SoloCargas)
                     cnaP.SelectCommand.CommandText = "SELECT * FROM " + Libro + " WHERE MCARGA>0 OR MCARGA1>0 OR MCARGA2>0";
                 else
@@ -1156,14 +1146,14 @@ namespace SistemaHonorarios
                         DrTemp["Nomb"] = (Dt.Rows[j]["MNOMBR"].ToString().Trim() + " " +
                         Dt.Rows[j]["MAPPAT"].ToString().Trim() + " " + Dt.Rows[j]["MAPMAT"].ToString().Trim()).ToUpper();
 
-                        for (int Anno = 1; Anno <= 12; Anno++)
+                        for (int Mes = 1; Mes <= 12; Mes++)
                         {
-                            DrTemp["RemE" + Reng.mesp(Anno)] = 0;
-                            DrTemp["RemO" + Reng.mesp(Anno)] = 0;
-                            DrTemp["RemI" + Reng.mesp(Anno)] = 0;
-                            DrTemp["RemS" + Reng.mesp(Anno)] = 0;
-                            DrTemp["RemP" + Reng.mesp(Anno)] = 0;
-                            DrTemp["RemT" + Reng.mesp(Anno)] = 0;
+                            DrTemp["RemE" + Reng.mesp(Mes)] = 0;
+                            DrTemp["RemO" + Reng.mesp(Mes)] = 0;
+                            DrTemp["RemI" + Reng.mesp(Mes)] = 0;
+                            DrTemp["RemS" + Reng.mesp(Mes)] = 0;
+                            DrTemp["RemP" + Reng.mesp(Mes)] = 0;
+                            DrTemp["RemT" + Reng.mesp(Mes)] = 0;
                         }
                         if (Dt.Rows[j]["MTICON"].ToString() == "1")
                             DrTemp["Tcon"] = 1;
@@ -1180,7 +1170,7 @@ namespace SistemaHonorarios
             for (int i = 1; i <= 6; i++)
             {
                 Libro = "D" + ClassParametros.CodigoCliente.ToString() +
-                Reng.mesp(i) + año.ToString().Substring(2, 2);
+                Reng.mesp(i) + año.Substring(2, 2);
                 cnaP.SelectCommand.CommandText = "SELECT DARUT,DTOTBAS FROM " + Libro;
                 Dt = new DataTable();
                 cnaP.Fill(Dt);
@@ -1433,8 +1423,7 @@ namespace SistemaHonorarios
         /// </summary>
         string[] Nomb(string Texto)
         {
-            string[] Temp = Texto.Split(' ');
-            return Temp;
+            return Texto.Split(' ');
         }
 
         //Parte WEB
@@ -1506,7 +1495,7 @@ namespace SistemaHonorarios
                 ContratoCodigo = 0;
                 SegCesantiaCod = 0;
                 SegCesantiaPorc = 0;
-                FTermino = System.Convert.ToDateTime("01/01/1900".ToString());
+                FTermino = System.Convert.ToDateTime("01/01/1900");
                 Nacionalidad = true;
                 GratiTipo = 0;
                 GratiValor = 0;
@@ -1619,7 +1608,6 @@ namespace SistemaHonorarios
 
             Sexo = Convert.ToInt32(Dt.Rows[Reg]["Sexo"].ToString());
 
-            PactadoCodigo = Convert.ToInt32(Dt.Rows[Reg]["PactadoCodigo"].ToString());
             DepConvenido = Convert.ToInt32(Dt.Rows[Reg]["DepConvenido"].ToString());
             GratZona = Convert.ToInt32(Dt.Rows[Reg]["GratZona"].ToString());
 
@@ -1734,7 +1722,6 @@ namespace SistemaHonorarios
                     Sexo = Convert.ToInt32(Temp.Rows[i]["MSEXO"].ToString());
                     DepConvenido = Convert.ToInt32(Temp.Rows[i]["MDEPCOM"].ToString());
                     GratZona = Convert.ToInt32(Temp.Rows[i]["MGRZON"].ToString());
-                    CfSueldo = Convert.ToInt32(Temp.Rows[i]["MSUFAM"].ToString());
                     ApvTipo = 0;
                     int.TryParse(Temp.Rows[i]["MAHOTIP"].ToString(), out ApvTipo);
                     // The legacy APV type is one higher than the code used here. For example
@@ -1770,7 +1757,6 @@ namespace SistemaHonorarios
         public bool Graba()
         {
             bool Si = true;
-            Subruti Reng = new Subruti();
             ExisteRegistro();
             ClassBaseDatos Dat = new ClassBaseDatos();
             Si = Dat.Graba(Dat.SqlGraba(Tabla[0], ISqlStr(Tabla[0]), InsUpd, Were, true));
@@ -1864,7 +1850,6 @@ namespace SistemaHonorarios
         /// </summary>
         private string[,] ISqlStr(string Cual)
         {
-            string[,] Campo = new string[0, 0];
             Subruti Reng = new Subruti();
             string[,] Campos = {
             {"PerCliente", PerCliente.ToString(),Reng.CampoTipo(PerCliente.GetType().ToString())},
@@ -1924,8 +1909,7 @@ namespace SistemaHonorarios
             {"SueEmpre",SueEmpre.ToString(),Reng.CampoTipo(SueEmpre.GetType().ToString())}
 
             };
-            Campo = Campos;
-            return Campo;
+            return Campos;
         }
 
         /// <summary>
