@@ -453,13 +453,11 @@ namespace SistemaHonorarios
 
         public bool GrabaParam()
         {
-            bool Grabado = true;
             Subruti Sub = new Subruti();
             ExisteRegistro();
 
             ClassBaseDatos BD = new ClassBaseDatos();
-            Grabado= BD.Graba(Sub.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were,true));
-            return Grabado;
+            return BD.Graba(Sub.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were,true));
         }
 
         /// <summary>
@@ -468,13 +466,11 @@ namespace SistemaHonorarios
         /// </summary>
         public bool GrabaMasivo(string Campo)
         {
-            bool Grabado = true;
             Subruti Sub = new Subruti();
             ExisteRegistro();
 
             ClassBaseDatos BD = new ClassBaseDatos();
-            Grabado = BD.Graba(Sub.SqlGraba(Tabla, ISqlStr("DiasMasivo"), InsUpd, Were,true));
-            return Grabado;
+            return BD.Graba(Sub.SqlGraba(Tabla, ISqlStr("DiasMasivo"), InsUpd, Were,true));
 
         }
 
@@ -484,13 +480,11 @@ namespace SistemaHonorarios
         /// </summary>
         public bool GrabaCálculo()
         {
-            bool Grabado = true;
             Subruti Sub = new Subruti();
             ExisteRegistro();
 
             ClassBaseDatos BD = new ClassBaseDatos();
-            Grabado = BD.Graba(Sub.SqlGraba(Tabla, ISqlStrCalculo(Tabla), InsUpd, Were,true));
-            return Grabado;
+            return BD.Graba(Sub.SqlGraba(Tabla, ISqlStrCalculo(Tabla), InsUpd, Were,true));
 
         }
 
@@ -546,7 +540,6 @@ namespace SistemaHonorarios
 
         private string[,] ISqlStrCalculo(string Cual)
         {
-            string[,] Sql = new string[1, 0];
             Subruti Sub = new Subruti();
             string[,] Str = new string[42, 3]
                     {
@@ -593,8 +586,7 @@ namespace SistemaHonorarios
                     { "ScApEmpl", ScApEmpl.ToString(), Sub.CampoTipo(ScApEmpl.GetType().ToString()) },
                     { "Sinvalidez", Sinvalidez.ToString(), Sub.CampoTipo(Sinvalidez.GetType().ToString()) }
                     };
-            Sql = Str;
-            return Sql;
+            return Str;
         }
 
         /// <summary>
@@ -629,7 +621,7 @@ namespace SistemaHonorarios
 
                     Vacaciones = 0;
                     Anticipos = 0;
-                    Indemn = 0; Vacaciones = 0;
+                    Indemn = 0;
                     Desahucio = 0;
                     HorasDgo = 0; HorasExDgo = 0; DiasScHab = 0; DiasScDgo = 0;
                     OtrosI = 0; Prestamos = 0; Mercaderia = 0;
@@ -949,7 +941,6 @@ namespace SistemaHonorarios
             Int64 Dif = 0;
             for (int i = 0; i < DtSql.Rows.Count; i++)
             {
-                Dif = 0;
                 Dif = Convert.ToInt64(DtSql.Rows[i]["Apago"].ToString()) - Convert.ToInt64(DtSql.Rows[i]["Alvevik"].ToString());
                 DtSql.Rows[i]["Dif"] = Dif;
             }
@@ -1035,23 +1026,19 @@ namespace SistemaHonorarios
                 Per.RecuperaToda(SoloUnCc, Convert.ToInt32(Cual));
 
                 Int64 ValorN = 0;
-                int Nada = 0;
-                double ValorD = 0;
+                int TipoCta = 0;
                 string Tipo = "";
                 Dictionary<string, string> Dic = BD.CamposEquiv(false, Tablas.Personal.ToString());
 
                 DataRow Dr1;
                 for (int i = 0; i < Per.DtToda_.Rows.Count; i++)
                 {
-                    Nada = 0;
-                    int.TryParse(Per.DtToda_.Rows[i]["TipoCtaBancaria"].ToString(),out Nada);
+                    int.TryParse(Per.DtToda_.Rows[i]["TipoCtaBancaria"].ToString(),out TipoCta);
                     Dr1 = Dtt.NewRow();
-                    Dr1["TIPOCTA"] =Nada;
+                    Dr1["TIPOCTA"] =TipoCta;
                     foreach (KeyValuePair<string, string> kv in Dic)
                     {
                         ValorN = 0;
-                        Nada = 0;
-                        ValorD = 0;
                         // Boolean-looking text goes straight in as bool; every other value is
                         // typed by the target column, and numbers that fail to parse become 0.
                         if(Per.DtToda_.Rows[i][kv.Value].ToString()=="True"|| Per.DtToda_.Rows[i][kv.Value].ToString() == "False")
@@ -1295,15 +1282,15 @@ namespace SistemaHonorarios
         public DataSet RecuperaDbf()
         {
             Subruti Sub = new Subruti();
-            string[] NumComprimidos = new string[4] { "", "", "", "" };
+            string[] Archivos = new string[4] { "", "", "", "" };
 
 
-            NumComprimidos[1] = Sub.NombreLibro(Libros.Sueldos.ToString(), PerMes.ToString(), PerAño.ToString());
+            Archivos[1] = Sub.NombreLibro(Libros.Sueldos.ToString(), PerMes.ToString(), PerAño.ToString());
             // The other three file names reuse characters 1–7 of the D book name under a different
             // first letter, so NombreLibro must return at least 8 characters.
-            NumComprimidos[0] = "P" + NumComprimidos[1].Substring(1, 7);
-            NumComprimidos[2] = "H" + NumComprimidos[1].Substring(1, 7);
-            NumComprimidos[3] = "M" + NumComprimidos[1].Substring(1, 7);
+            Archivos[0] = "P" + Archivos[1].Substring(1, 7);
+            Archivos[2] = "H" + Archivos[1].Substring(1, 7);
+            Archivos[3] = "M" + Archivos[1].Substring(1, 7);
 
 
             DataTable Dt = Sub.Tabla("PCODMMAA", " WHERE MRUT=5 order by MCENCO ", ClassParametros.ConexionDbf);
@@ -1312,13 +1299,13 @@ namespace SistemaHonorarios
             DataTable Dt3 = Sub.Tabla("HDCODAA", "", ClassParametros.ConexionDbf);
             DataTable Dt4 = Sub.Tabla("MOVPERS", "", ClassParametros.ConexionDbf);
     
-            if (Sub.ExisteArchivo(false, NumComprimidos[0]))
+            if (Sub.ExisteArchivo(false, Archivos[0]))
             {
-                Dt = Sub.Tabla(NumComprimidos[0], " order by MCENCO ", ClassParametros.ConexionCliente);
-                Dt1 = Sub.Tabla(NumComprimidos[1], "", ClassParametros.ConexionCliente);
-                Dt2 = Sub.Tabla(NumComprimidos[2], "", ClassParametros.ConexionCliente);
+                Dt = Sub.Tabla(Archivos[0], " order by MCENCO ", ClassParametros.ConexionCliente);
+                Dt1 = Sub.Tabla(Archivos[1], "", ClassParametros.ConexionCliente);
+                Dt2 = Sub.Tabla(Archivos[2], "", ClassParametros.ConexionCliente);
                 Dt3 = Sub.Tabla("HABDESC", "", ClassParametros.ConexionDbf);
-                Dt4 = Sub.Tabla(NumComprimidos[3], "", ClassParametros.ConexionCliente);
+                Dt4 = Sub.Tabla(Archivos[3], "", ClassParametros.ConexionCliente);
             }
 
             Dt.TableName = Tablas.Personal.ToString();
@@ -1453,8 +1440,8 @@ namespace SistemaHonorarios
         /// </summary>
         public Int64[] UltimosTresMeses(int[] Desde, int[] Hasta)
         {
-            int Guarda1 = PerMes;
-            int Guarda2 = PerAño;
+            int MesGuardado = PerMes;
+            int AñoGuardado = PerAño;
 
             Int64[] TotImponible = new Int64[3];
             Int64[] ValoresMes = new Int64[5];
@@ -1491,8 +1478,8 @@ namespace SistemaHonorarios
                 Desde = Sub.MesSiguiente(Desde[0].ToString(), Desde[1].ToString());
                 Inicio = Convert.ToInt32(Desde[1].ToString() + Sub.mesp(Desde[0]));
             }
-            PerMes = Guarda1;
-            PerAño = Guarda2;
+            PerMes = MesGuardado;
+            PerAño = AñoGuardado;
 
             return TotImponible;
 
@@ -1804,7 +1791,7 @@ namespace SistemaHonorarios
 
 
             int TipoPactado = Convert.ToInt32(Pers["PactadoCodigo"].ToString());
-            double PActadoValor = Convert.ToDouble(Pers["PactadoVAlor"].ToString());
+            double PactadoValor = Convert.ToDouble(Pers["PactadoVAlor"].ToString());
             // Full-month amounts apply only when Dias equals UltimoDia; any shorter count (or a
             // negative one) is prorated or gives 0.
             if (Dias < UltimoDia || Dias < 0)
@@ -1816,20 +1803,20 @@ namespace SistemaHonorarios
                     // 100000 over 30 days and 15 covered: 100000 / 30 × 15 = 50000, truncated.
                     if (TipoPactado <= 1)
                     {
-                        Pactado = (int)(PActadoValor / UltimoDia * Dias);
+                        Pactado = (int)(PactadoValor / UltimoDia * Dias);
                     }
                     else if (TipoPactado == 2)
                     {
-                        Pactado = (int)Math.Round((PActadoValor * Uf / UltimoDia * Dias), 0);
+                        Pactado = (int)Math.Round((PactadoValor * Uf / UltimoDia * Dias), 0);
                     }
                     else if (TipoPactado == 3)
                     {
                         // Only the fixed part is prorated; the 7% of Impon is added in full.
-                        Pactado = (int)Math.Round((Impon * 0.07 + PActadoValor / UltimoDia * Dias), 0);
+                        Pactado = (int)Math.Round((Impon * 0.07 + PactadoValor / UltimoDia * Dias), 0);
                     }
                     else if (TipoPactado == 4)
                     {
-                        Pactado = (int)Math.Round(Impon * 0.07 + PActadoValor * Uf / UltimoDia * Dias, 0);
+                        Pactado = (int)Math.Round(Impon * 0.07 + PactadoValor * Uf / UltimoDia * Dias, 0);
                     }
                 }
                 else
@@ -1841,19 +1828,19 @@ namespace SistemaHonorarios
             {
                 if (TipoPactado <= 1)
                 {
-                    Pactado = (int)PActadoValor;
+                    Pactado = (int)PactadoValor;
                 }
                 else if (TipoPactado == 2)
                 {
-                    Pactado = (int)(PActadoValor * Uf);
+                    Pactado = (int)(PactadoValor * Uf);
                 }
                 else if (TipoPactado == 3)
                 {
-                    Pactado = (int)(Impon * 0.07 + PActadoValor);
+                    Pactado = (int)(Impon * 0.07 + PactadoValor);
                 }
                 else if (TipoPactado == 4)
                 {
-                    Pactado = (int)(Impon * 0.07 + PActadoValor * Uf);
+                    Pactado = (int)(Impon * 0.07 + PactadoValor * Uf);
                 }
 
             }
@@ -1977,8 +1964,7 @@ namespace SistemaHonorarios
             Int64 Lic = 0;
             if (Dias)
             {
-                TimeSpan TimeS = TimeSpan.Zero;
-                TimeS = Ftermino - FInicio;
+                TimeSpan TimeS = Ftermino - FInicio;
                 Lic = (int)TimeS.TotalDays + 1;
 
             }
@@ -2317,15 +2303,15 @@ namespace SistemaHonorarios
         public string GeneraArchPago(DataSet Ds, int Banco, string FechaPago)
         {
 
-            string Nombre = "";
-            Subruti Sbb = new Subruti();
-            DateTime DtD = new DateTime(1900, 1, 1);
-            // If FechaPago does not parse, TryParse sets DtD to DateTime.MinValue, not 1900-01-01,
+            string Resultado = "";
+            Subruti Sub = new Subruti();
+            DateTime Fecha = new DateTime(1900, 1, 1);
+            // If FechaPago does not parse, TryParse sets Fecha to DateTime.MinValue, not 1900-01-01,
             // so the date field becomes day 01, month 01, year 1.
-            DateTime.TryParse(FechaPago, out DtD);
+            DateTime.TryParse(FechaPago, out Fecha);
             // FechaPago goes into the file name as given, so the caller must pass text that
             // contains no path-invalid characters.
-            string Archivo = Sbb.Ruta(true) + "\\PagoSueldos rut " + ClassParametros.RutCliente.ToString() + " " + FechaPago + ".TXT";
+            string Archivo = Sub.Ruta(true) + "\\PagoSueldos rut " + ClassParametros.RutCliente.ToString() + " " + FechaPago + ".TXT";
             FileStream Fl = new FileStream(Archivo, FileMode.Create, FileAccess.Write);
             StreamWriter Sw = new StreamWriter(Fl, Encoding.GetEncoding(1252));
             StringBuilder Sb = new StringBuilder();
@@ -2369,9 +2355,9 @@ namespace SistemaHonorarios
                         St[4] = Sb.ToString().Trim();
                         if (Dr.Length > 0)
                         {
-                            St[0] = Sbb.ReempalzaÑ(Dr[0]["MAPPAT"].ToString().Trim());
-                            St[1] = Sbb.ReempalzaÑ(Dr[0]["MAPMAT"].ToString().Trim());
-                            St[2] = Sbb.ReempalzaÑ(Dr[0]["MNOMBR"].ToString().Trim());
+                            St[0] = Sub.ReempalzaÑ(Dr[0]["MAPPAT"].ToString().Trim());
+                            St[1] = Sub.ReempalzaÑ(Dr[0]["MAPMAT"].ToString().Trim());
+                            St[2] = Sub.ReempalzaÑ(Dr[0]["MNOMBR"].ToString().Trim());
                         }
                         // Only payment forms 3 and up with a positive net amount are written; zero
                         // or negative nets and forms 1–2 are skipped.
@@ -2419,27 +2405,27 @@ namespace SistemaHonorarios
                             // 8, text 200. RtLargo is expected to fit each value to its width, so
                             // changing a width shifts every later field.
                             Sb = new StringBuilder();
-                            Sb.Append(Sbb.RtLargo(Dts.Rows[i]["DARUT"].ToString().Trim(), 8));
-                            Sb.Append(Sbb.RtLargo(Sbb.validarut(Numero[3]), 1));
-                            Sb.Append(Sbb.RtLargo(St[0], 15));
-                            Sb.Append(Sbb.RtLargo(St[1], 15));
-                            Sb.Append(Sbb.RtLargo(St[2], 15));
-                            Sb.Append(Sbb.RtLargo(St[3], 3));
-                            Sb.Append(Sbb.RtLargo(Numero[1].ToString(), 3));
-                            Sb.Append(Sbb.RtLargo(St[4], 20));
-                            Sb.Append(Sbb.RtLargo("000", 3));
-                            Sb.Append(Sbb.RtLargo(Monto.ToString(), 11));
+                            Sb.Append(Sub.RtLargo(Dts.Rows[i]["DARUT"].ToString().Trim(), 8));
+                            Sb.Append(Sub.RtLargo(Sub.validarut(Numero[3]), 1));
+                            Sb.Append(Sub.RtLargo(St[0], 15));
+                            Sb.Append(Sub.RtLargo(St[1], 15));
+                            Sb.Append(Sub.RtLargo(St[2], 15));
+                            Sb.Append(Sub.RtLargo(St[3], 3));
+                            Sb.Append(Sub.RtLargo(Numero[1].ToString(), 3));
+                            Sb.Append(Sub.RtLargo(St[4], 20));
+                            Sb.Append(Sub.RtLargo("000", 3));
+                            Sb.Append(Sub.RtLargo(Monto.ToString(), 11));
                             // The date is written as DD MM then the year through mesp; e.g. 5
                             // March gives "0503" followed by the year.
-                            Sb.Append(Sbb.RtLargo(Sbb.mesp(DtD.Day) + Sbb.mesp(DtD.Month) + Sbb.mesp(DtD.Year), 8));
-                            Sb.Append(Sbb.RtLargo("Pago de remuneraciones de " + PerMes.ToString() + "-" + PerAño.ToString(), 200));
+                            Sb.Append(Sub.RtLargo(Sub.mesp(Fecha.Day) + Sub.mesp(Fecha.Month) + Sub.mesp(Fecha.Year), 8));
+                            Sb.Append(Sub.RtLargo("Pago de remuneraciones de " + PerMes.ToString() + "-" + PerAño.ToString(), 200));
                             Sw.WriteLine(Sb.ToString());
                         }
                     }
                     // The writer is closed only on the normal path; an exception inside the loop
                     // leaves the file handle open.
                     Sw.Close();
-                    Nombre = "Archivo " + Archivo;
+                    Resultado = "Archivo " + Archivo;
 
                     break;
 
@@ -2450,7 +2436,7 @@ namespace SistemaHonorarios
 
 
 
-            return Nombre;
+            return Resultado;
         }
 
     }

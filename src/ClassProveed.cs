@@ -148,12 +148,10 @@ namespace SistemaHonorarios
         /// </summary>
         public bool Graba()
         {
-            bool Retorno = true;
             Subruti Sub = new Subruti();
             ExisteRegistro();
             ClassBaseDatos Sql1 = new ClassBaseDatos();
-            Retorno = Sql1.Graba(Sub.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were, true));
-            return Retorno;
+            return Sql1.Graba(Sub.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were, true));
         }
 
         /// <summary>
@@ -209,10 +207,8 @@ namespace SistemaHonorarios
         /// </summary>
         public void RecuperaDatos()
         {
-            Subruti Subs = new Subruti();
             ClassBaseDatos Sql = new ClassBaseDatos();
-            DataTable Dt1 = Sql.TablaConFiltro(Tabla, "SELECT * FROM " + Tabla + " WHERE MAEPRUT=" + MAEPRUT.ToString());
-            DtProve = Dt1;
+            DtProve = Sql.TablaConFiltro(Tabla, "SELECT * FROM " + Tabla + " WHERE MAEPRUT=" + MAEPRUT.ToString());
             LlenaClase();
         }
         /// <summary>
@@ -220,10 +216,8 @@ namespace SistemaHonorarios
         /// </summary>
         public DataTable RecuperaTodos()
         {
-            Subruti Subs = new Subruti();
             ClassBaseDatos Sql = new ClassBaseDatos();
-            DataTable Dt1 = Sql.TablaConFiltro(Tabla, "SELECT * FROM " + Tabla + " order by  MAEPRUT");
-            return Dt1;
+            return Sql.TablaConFiltro(Tabla, "SELECT * FROM " + Tabla + " order by  MAEPRUT");
         }
 
     }
