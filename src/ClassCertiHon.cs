@@ -321,7 +321,6 @@ namespace SistemaHonorarios
         }
         string[,] ISqlStr(string Cual)
         {
-            string[,] Dat = new string[1, 0]; ;
             Subruti P = new Subruti();
             string[,] Str ={
             {"CerHEmpresa",CerHEmpresa.ToString(),P.CampoTipo( CerHEmpresa.GetType().ToString())},
@@ -368,8 +367,7 @@ namespace SistemaHonorarios
             {"CerPresSolidarioAc",CerPresSolidarioAc.ToString(),P.CampoTipo( CerPresSolidarioAc.GetType().ToString())},
 
             };
-            Dat = Str;
-            return Dat;
+            return Str;
         }
         void EliminaCalculo()
         {
@@ -412,9 +410,9 @@ namespace SistemaHonorarios
         public DataTable RecuperaCert(bool Todos)
         {
             ClassBaseDatos Ba = new ClassBaseDatos();
-            System.Text.StringBuilder tempbut1 = new System.Text.StringBuilder("Select * from " + Tabla + DevuelveWere(Todos, false));
-            tempbut1.Append(" order by CerHRut, CerHMes");
-            DataTable Dat = Ba.TablaConFiltro(tempbut1, "");
+            System.Text.StringBuilder Sql = new System.Text.StringBuilder("Select * from " + Tabla + DevuelveWere(Todos, false));
+            Sql.Append(" order by CerHRut, CerHMes");
+            DataTable Dat = Ba.TablaConFiltro(Sql, "");
             Dat.Columns.Add("CERNOMB", System.Type.GetType("System.String"));
             Subruti Sub = new Subruti();
             Sub.LlenaRs(ref Dat, "CerHRut", "CERNOMB");
@@ -437,17 +435,15 @@ namespace SistemaHonorarios
             Issu = RecuperaCert(Todos);
             Dss = Issu.Clone();
             Dr = Dss.NewRow();
-            string Tip = "";
 
             // Starts at column 1, so the first column is never summed. Non-numeric columns stay
             // empty in the summary row.
             for (int i = 1; i < Issu.Columns.Count; i++)
             {
-                Tip = Issu.Columns[i].DataType.Name.ToString();
-                if (Issu.Columns[i].DataType.Name.ToString() == TypeCode.Int32.ToString() ||
-                    Issu.Columns[i].DataType.Name.ToString() == TypeCode.Double.ToString() ||
-                    Issu.Columns[i].DataType.Name.ToString() == TypeCode.Int64.ToString() ||
-                    Issu.Columns[i].DataType.Name.ToString() == TypeCode.Decimal.ToString())
+                if (Issu.Columns[i].DataType.Name == TypeCode.Int32.ToString() ||
+                    Issu.Columns[i].DataType.Name == TypeCode.Double.ToString() ||
+                    Issu.Columns[i].DataType.Name == TypeCode.Int64.ToString() ||
+                    Issu.Columns[i].DataType.Name == TypeCode.Decimal.ToString())
                 {
                     Dr[Issu.Columns[i].ColumnName] = Issu.Compute("SUM(" + Issu.Columns[i].ColumnName + ")", "");
                 }
@@ -481,8 +477,7 @@ namespace SistemaHonorarios
             Subruti Sub = new Subruti();
             int Rut = 0;
             long[] Datcer;
-            DataTable Dts = new DataTable();
-            Dts = RecuperaTodo();
+            DataTable Dts = RecuperaTodo();
             // The first provider is added before the loop so that the loop skips it, since its RUT
             // already matches.
             if (Dts.Rows.Count > 0)
@@ -505,7 +500,7 @@ namespace SistemaHonorarios
                     Rut = Convert.ToInt32(Dts.Rows[i]["CerHRut"].ToString());
                     Dr = Visu.NewRow();
                     Dr["RUT"] = Rut;
-                    Dr["Cert"] = Dts.Rows[i]["CerHNroCert"].ToString(); ;
+                    Dr["Cert"] = Dts.Rows[i]["CerHNroCert"].ToString();
                     Dr["Retencion"] = 0;
                     Dr["RetencionAc"] = 0;
                     Dr["PresSol"] = 0;
@@ -558,47 +553,46 @@ namespace SistemaHonorarios
             ClassLibroHonorarios Hono = new ClassLibroHonorarios();
             System.Data.DataTable MonetTbl = Sub.Tabla("CORMONET", " WHERE CORANO=" + CerHAño.ToString());
             double[] Factor = Sub.CoreccionMonetaria(CerHAño.ToString());
-            DataTable Param = new DataTable();
             DataSet Dat = new DataSet();
             // Deletion must happen before any Graba call, because Graba always inserts and never
             // checks whether a row already exists.
             EliminaCalculo();
             string[] Pj = { "", "", "" };
-            int Mm = 0;
+            int Mes = 0;
             long[] Lg = { 0 };
             long[] Salida = { 0 };
             long[] ApagoLun = { 0 };
-            Param = this.Hono.RecuperAño();
+            DataTable Libro = this.Hono.RecuperAño();
             DateTime Fecha = new DateTime(1900, 1, 1);
             // Starts the first group with empty month marks and totals.
             LimpiaVar();
             // The first row seeds the current group key. With no rows, the loop never runs and
             // only the certificate numbering step executes.
-            if (Param.Rows.Count > 0)
+            if (Libro.Rows.Count > 0)
             {
-                int.TryParse(Param.Rows[0]["REMES"].ToString(), out Mm);
-                int.TryParse(Param.Rows[0]["RERUTPRO"].ToString(), out CerHRut);
+                int.TryParse(Libro.Rows[0]["REMES"].ToString(), out Mes);
+                int.TryParse(Libro.Rows[0]["RERUTPRO"].ToString(), out CerHRut);
             }
             // Running totals for the current group: [0] gross fees, [1] withholding, [2]
             // solidarity loan. Slots 3 and 4 are unused here.
             Lg = new long[5] { 0, 0, 0, 0, 0 };
-            PrgBar.Maximum = Param.Rows.Count;
+            PrgBar.Maximum = Libro.Rows.Count;
             PrgBar.Step = 1;
-            Lbl.Text = Param.Rows.Count.ToString();
-            for (int i = 0; i < Param.Rows.Count; i++)
+            Lbl.Text = Libro.Rows.Count.ToString();
+            for (int i = 0; i < Libro.Rows.Count; i++)
             {
                 PrgBar.PerformStep();
                 // Per-row values. Fields that fail to parse stay at 0 and add nothing to the
                 // totals.
                 ApagoLun = new long[4] { 0, 0, 0, 0 };
                 Fecha = new DateTime(1900, 1, 1);
-                DateTime.TryParse(Param.Rows[i]["REFECHA"].ToString(), out Fecha);
-                long.TryParse(Param.Rows[i]["REBRUTO"].ToString(), out ApagoLun[0]);
-                long.TryParse(Param.Rows[i]["Ret"].ToString(), out ApagoLun[1]);
-                long.TryParse(Param.Rows[i]["Pres"].ToString(), out ApagoLun[2]);
-                long.TryParse(Param.Rows[i]["REAPAGO"].ToString(), out ApagoLun[3]);
+                DateTime.TryParse(Libro.Rows[i]["REFECHA"].ToString(), out Fecha);
+                long.TryParse(Libro.Rows[i]["REBRUTO"].ToString(), out ApagoLun[0]);
+                long.TryParse(Libro.Rows[i]["Ret"].ToString(), out ApagoLun[1]);
+                long.TryParse(Libro.Rows[i]["Pres"].ToString(), out ApagoLun[2]);
+                long.TryParse(Libro.Rows[i]["REAPAGO"].ToString(), out ApagoLun[3]);
                 // The row belongs to the open group, so its amounts are only accumulated.
-                if ((Mm == Convert.ToInt32(Param.Rows[i]["REMES"].ToString()) && CerHRut == System.Convert.ToInt32(Param.Rows[i]["RERUTPRO"].ToString())))
+                if ((Mes == Convert.ToInt32(Libro.Rows[i]["REMES"].ToString()) && CerHRut == System.Convert.ToInt32(Libro.Rows[i]["RERUTPRO"].ToString())))
                 {
                     Lg[0] = Lg[0] + ApagoLun[0];
                     Lg[1] = Lg[1] + ApagoLun[1];
@@ -606,7 +600,7 @@ namespace SistemaHonorarios
                 }
                 else
                 {
-                    CerHMes = Mm;
+                    CerHMes = Mes;
                     CerHDv = Sub.validarut(CerHRut);
                     CerHTasa10 = Lg[0];
                     CerHTasa10ret = Lg[1];
@@ -626,14 +620,14 @@ namespace SistemaHonorarios
                     Lg[0] = ApagoLun[0];
                     Lg[1] = ApagoLun[1];
                     Lg[2] = ApagoLun[2];
-                    int.TryParse(Param.Rows[i]["REMES"].ToString(), out Mm);
-                    int.TryParse(Param.Rows[i]["RERUTPRO"].ToString(), out CerHRut);
+                    int.TryParse(Libro.Rows[i]["REMES"].ToString(), out Mes);
+                    int.TryParse(Libro.Rows[i]["RERUTPRO"].ToString(), out CerHRut);
                 }
                 // After the last row, the still-open group is flushed. This runs whether the last
                 // row started a new group or extended the current one.
-                if ((i + 1) == Param.Rows.Count)
+                if ((i + 1) == Libro.Rows.Count)
                 {
-                    CerHMes = Mm;
+                    CerHMes = Mes;
                     CerHDv = Sub.validarut(CerHRut);
                     CerHTasa10 = Lg[0];
                     CerHTasa10ret = Lg[1];
@@ -730,8 +724,7 @@ namespace SistemaHonorarios
         public void AsignaNroCert()
         {
             int NroCert = 1; int RutOld = 0;
-            DataTable Dt = new DataTable();
-            Dt = RecuperaTodo();
+            DataTable Dt = RecuperaTodo();
             // CerHRut is overwritten here and left holding the last provider numbered.
             CerHRut = 0;
             for (int i = 0; i < Dt.Rows.Count; i++)
@@ -767,12 +760,10 @@ namespace SistemaHonorarios
         /// </summary>
         public bool Graba()
         {
-            bool Si = true;
             Subruti P = new Subruti();
             ClassBaseDatos Ba = new ClassBaseDatos();
             InsUpd = TipoGrabacion.INSERT.ToString();
-            Si = Ba.Graba(P.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were, true));
-            return Si;
+            return Ba.Graba(P.SqlGraba(Tabla, ISqlStr(Tabla), InsUpd, Were, true));
         }
         /// <summary>
         /// Chooses UPDATE with a year/provider/month filter when a matching row exists, and INSERT
@@ -795,14 +786,12 @@ namespace SistemaHonorarios
         }
         string[,] ISqlStrCert()
         {
-            string[,] Dat = new string[1, 0]; ;
             Subruti P = new Subruti();
             string[,] Str ={
             {"CerHNroCert",CerHNroCert.ToString(),P.CampoTipo( CerHNroCert.GetType().ToString())},
 
             };
-            Dat = Str;
-            return Dat;
+            return Str;
         }
         string DevuelveWere(bool Todo, bool Mes)
         {
@@ -855,7 +844,7 @@ namespace SistemaHonorarios
             DataSet Ds = Certificado(Todos, CerHRut);
             DataTable Iss = Ds.Tables["Detalle"].Copy();
             long RutAnt = 0;
-            DataRow[] Drr; string Rt;
+            DataRow[] Drr; string Dv;
             for (int i = 0; i < Iss.Rows.Count; i++)
             {
                 Datcer = new long[5] { 0, 0, 0, 0, 0 };
@@ -864,7 +853,7 @@ namespace SistemaHonorarios
                 long.TryParse(Iss.Rows[i]["CerHTasa10ret"].ToString(), out Datcer[1]);
                 long.TryParse(Iss.Rows[i]["CerHTasa10Ac"].ToString(), out Datcer[2]);
                 long.TryParse(Iss.Rows[i]["CerHTasa10retAc"].ToString(), out Datcer[3]);
-                Rt = Sub.validarut((int)Datcer[4]);
+                Dv = Sub.validarut((int)Datcer[4]);
                 // The first row of a new provider creates all twelve month rows. This relies on
                 // each provider's rows being contiguous, which RecuperaCert's ordering by RUT and
                 // month gives.
@@ -874,7 +863,7 @@ namespace SistemaHonorarios
                     {
                         Dr = Dts.NewRow();
                         Dr["CODEANA"] = Datcer[4];
-                        Dr["CODEGLGR"] = Rt;
+                        Dr["CODEGLGR"] = Dv;
                         Dr["CODENUM"] = Iss.Rows[i]["CerHNroCert"].ToString();
                         Dr["CODEGLO"] = Sub.mespal(x);
                         Dr["CODEDEB"] = 0;
@@ -890,7 +879,7 @@ namespace SistemaHonorarios
                     if (Drr.Length > 0) {
                         Drr[0]["CODEDEB"] = Datcer[0];
                         Drr[0]["CODEHAB"] = Datcer[1];
-                        Drr[0]["CODEDUF"] = Iss.Rows[i]["CerHFactor"].ToString(); ;
+                        Drr[0]["CODEDUF"] = Iss.Rows[i]["CerHFactor"].ToString();
                         Drr[0]["SALDO"] = Datcer[2];
                         Drr[0]["SALDOAC"] = Datcer[3];
                     }
@@ -923,12 +912,11 @@ namespace SistemaHonorarios
         {
             Subruti Sub = new Subruti();
             System.Text.StringBuilder SbBuf = new System.Text.StringBuilder();
-            string Arch = ClassParametros.CarpetaSistema + "\\Dj1879_" + CerHAño.ToString() + "_" + ClassParametros.RutCliente.ToString() + ".CSV"; ;
+            string Arch = ClassParametros.CarpetaSistema + "\\Dj1879_" + CerHAño.ToString() + "_" + ClassParametros.RutCliente.ToString() + ".CSV";
 
             System.IO.FileStream Sal = new System.IO.FileStream(Arch, System.IO.FileMode.Create, System.IO.FileAccess.Write);
             System.IO.StreamWriter MyWriter = new System.IO.StreamWriter(Sal);
-            String LineaSal = "";
-            string[] TiTu = { "" };
+            string[] Campos = { "" };
             long[] Datcer = new long[3] { 0, 0, 0 };
             long[] Registros;
             int RutAnt;
@@ -941,11 +929,11 @@ namespace SistemaHonorarios
                 // Twenty fields per line: 0 is the RUT, 1 the check digit, 2 the adjusted
                 // withholding total, 5 to 16 the month marks, 18 the adjusted solidarity loan, and
                 // 19 the certificate number.
-                TiTu = new string[20];
-                Sub.LlenaMatriz(ref TiTu, "");
-                TiTu[0] = RutAnt.ToString();
-                TiTu[1] = Sub.validarut(RutAnt);
-                TiTu[19] = Dt.Rows[0]["CerHNroCert"].ToString();
+                Campos = new string[20];
+                Sub.LlenaMatriz(ref Campos, "");
+                Campos[0] = RutAnt.ToString();
+                Campos[1] = Sub.validarut(RutAnt);
+                Campos[19] = Dt.Rows[0]["CerHNroCert"].ToString();
                 Datcer = new long[6] { 0, 0, 0,0,0,0 };
                 Sub.LlenaMatriz(ref Datcer, 0);
             }
@@ -965,38 +953,38 @@ namespace SistemaHonorarios
                 // still 0, so nothing is written for it.
                 if (Convert.ToInt32(Dt.Rows[i]["CerHRut"].ToString()) != RutAnt)
                 {
-                    TiTu[2] = Datcer[5].ToString();
+                    Campos[2] = Datcer[5].ToString();
                     if (Datcer[5] > 0)
                     {
                         // Field 18 is filled only for years from 2021 onward. Earlier years leave
                         // it empty.
                         if (CerHAño >= 2021)
-                            TiTu[18] = Datcer[2].ToString();
-                        SbBuf = Sub.LlenaStb(TiTu, ";");
+                            Campos[18] = Datcer[2].ToString();
+                        SbBuf = Sub.LlenaStb(Campos, ";");
                         MyWriter.WriteLine(SbBuf.ToString());
                     }
                     RutAnt = Convert.ToInt32(Dt.Rows[i]["CerHRut"].ToString());
-                    TiTu = new string[20];
-                    Sub.LlenaMatriz(ref TiTu, "");
-                    TiTu[0] = RutAnt.ToString();
-                    TiTu[1] = Sub.validarut(RutAnt);
+                    Campos = new string[20];
+                    Sub.LlenaMatriz(ref Campos, "");
+                    Campos[0] = RutAnt.ToString();
+                    Campos[1] = Sub.validarut(RutAnt);
                     // The new provider's totals start from this row's values instead of 0, so the
                     // row is counted once.
                     Datcer[2] = Registros[2];
-                    TiTu[19] = Dt.Rows[i]["CerHNroCert"].ToString();
-                    MarcaMeses(ref TiTu, Dt.Rows[i]);
+                    Campos[19] = Dt.Rows[i]["CerHNroCert"].ToString();
+                    MarcaMeses(ref Campos, Dt.Rows[i]);
                     Datcer[5] = Registros[5];
                     // When a new provider starts on the last row, its one-row line is written
                     // here. MarcaFin then keeps the later check from writing it a second time.
                     if ((i + 1) == Dt.Rows.Count)
                     {
 
-                        TiTu[2] = Datcer[5].ToString();
+                        Campos[2] = Datcer[5].ToString();
                         if (Datcer[5] > 0)
                         {
                             if (CerHAño >= 2021)
-                                TiTu[18] = Datcer[2].ToString();
-                            SbBuf = Sub.LlenaStb(TiTu, ";");
+                                Campos[18] = Datcer[2].ToString();
+                            SbBuf = Sub.LlenaStb(Campos, ";");
                             MyWriter.WriteLine(SbBuf.ToString());
                         }
                     }
@@ -1007,25 +995,24 @@ namespace SistemaHonorarios
                     MarcaFin = false;
                     Datcer[5] = Datcer[5] + Registros[5];
                     Datcer[2] = Datcer[2] + Registros[2];
-                    MarcaMeses(ref TiTu, Dt.Rows[i]);
+                    MarcaMeses(ref Campos, Dt.Rows[i]);
                 }
                 // Flushes the last provider when its final row continued an existing group.
                 if ((i + 1) == Dt.Rows.Count && !MarcaFin)
                 {
-                    TiTu[2] = Datcer[5].ToString();
+                    Campos[2] = Datcer[5].ToString();
                     if (Datcer[5] > 0)
                     {
                         if (CerHAño >= 2021)
-                            TiTu[18] = Datcer[2].ToString();
-                        SbBuf = Sub.LlenaStb(TiTu, ";");
+                            Campos[18] = Datcer[2].ToString();
+                        SbBuf = Sub.LlenaStb(Campos, ";");
                         MyWriter.WriteLine(SbBuf.ToString());
                     }
                 }
             }
             // Closing the writer flushes its buffer and also closes the underlying file stream.
             MyWriter.Close();
-            LineaSal = "se genero archivo " + Arch;
-            return LineaSal;
+            return "se genero archivo " + Arch;
         }
         /// <summary>
         /// Reconciliation rows for withholding and solidarity loan. Each row compares the
