@@ -86,7 +86,7 @@ namespace SistemaHonorarios.Tests
             Assert.Equal(new[] { "7654321" }, Busca("Clientes", false, "ROJAS")); // no paternal surname: IIF keeps the row
             Assert.Equal(new[] { "7654321" }, Busca("Clientes", true, "7654"));
             Assert.Equal(new[] { "76543210" }, Busca("Empresas", false, "SUR"));
-            // Account code search (mend of ClassBaseDatos.2.cs:818): group accounts (xxxx000) are left out.
+            // Account code search: group accounts (xxxx000) are left out.
             Assert.Equal(new[] { "1010001", "1010002" }, Busca("PLCUENT", true, "101"));
             Assert.Equal(new[] { "1010001" }, Busca("PLCUENT", false, "CAJA"));
             Assert.Equal(new[] { "2" }, Busca("CentroCosto", false, "ADMIN"));
@@ -107,7 +107,7 @@ namespace SistemaHonorarios.Tests
             DataTable Sin = Ba.Leertxt(Archivo, ';', false, "");
             Assert.Equal(3, Sin.Rows.Count);
             Assert.Equal("Folio", Sin.Rows[0]["C1"]);
-            // Paperless: a title line first, the names on line 2 (mend of Leertxt's data pass).
+            // Paperless: a title line first, the names on line 2.
             Archivo = Path.Combine(Entorno.Carpeta, "paperless.txt");
             File.WriteAllText(Archivo, "Informe Paperless\nRut;Folio\n111;22\n333;44\n");
             DataTable Pap = Ba.Leertxt(Archivo, ';', true, OrigXml.Paperless.ToString());

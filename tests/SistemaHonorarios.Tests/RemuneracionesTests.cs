@@ -112,13 +112,13 @@ namespace SistemaHonorarios.Tests
             Liquido(A, 3, 2024, 500000);
             Liquido(B, 3, 2024, -20000);
             Liquido(C, 3, 2024, 300000);
-            // Castro has no bank (NULL): a number column of the legacy layout takes 0 (mend at 1057).
+            // Castro has no bank (NULL): a number column of the legacy layout takes 0.
             DataSet Ds = D.LibroRem(false, false, "0");
             DataTable L = Ds.Tables["PerVariable"];
             Assert.Equal(3, L.Rows.Count);
             DataRow R = L.Select("DARUT=" + A)[0];
             Assert.Equal("Alvarez Ñuñez Ana", R["NOMBRE"]);
-            Assert.Equal("Bodega", R["DNOMCC"]); // from CentroCosto (mend at 1101)
+            Assert.Equal("Bodega", R["DNOMCC"]); // from CentroCosto
             Assert.Equal("1", R["DV"]);
             Assert.Equal(500000d, Convert.ToDouble(R["DOTNOIM"]));
             Assert.Equal(0d, Convert.ToDouble(Ds.Tables["Personal"].Select("MRUT=" + C)[0]["MBANCO"]));
@@ -131,7 +131,7 @@ namespace SistemaHonorarios.Tests
         {
             var D = Marzo();
             Antiguos();
-            // Alvarez and Bravo (cc 2) come first: deleting forward skipped Bravo (mend at 1114-1131).
+            // Alvarez and Bravo (cc 2) come first, one after the other, and both must go.
             DataSet Ds = D.LibroRem(true, true, "1");
             DataRow R = Ds.Tables["PerVariable"].Rows.Cast<DataRow>().Single();
             Assert.Equal(1, Ds.Tables["PerVariable"].Rows.Count);
