@@ -864,7 +864,7 @@ namespace SistemaHonorarios
                     default:
                         if (Filtro.Trim().Length > 0)
                         {
-                            Wer.Append(DevStr("Uper", ClassParametros.BaseDatosDefecto, Campos[1]));
+                            Wer.Append(DevStr("Uper", Motor, Campos[1]));
                             Wer.Append(") LIKE '%" + Filtro + "%'");
                         }
                         Wer.Append(" ORDER BY " + Campos[0]);
